@@ -1,0 +1,6 @@
+namespace Jalrafen
+{
+    public class StartupMarker
+    {
+    }
+}

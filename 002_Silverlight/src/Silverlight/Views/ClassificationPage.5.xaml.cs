@@ -1,0 +1,385 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+using System.Windows.Resources;
+using Jalrafen;
+using Silverlight.Web;
+using Jalrafen.ServiceReference_wcfhs;
+using System.Windows.Browser;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.DomainServices.Client;
+using System.Threading;
+using System.ComponentModel;
+
+
+namespace Silverlight.Views
+{
+    public partial class ClassificationPage : Page
+    {
+        /// <summary>
+        /// 下载页面--资源列表单击
+        /// </summary>
+        private void listbox_gywjlb1_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                if (currentPage < 1)
+                {
+                    currentPage = 1;
+                    var myLinqQuery1 = domainService.wn_gyzyfbs.Where(IsSelectedRecord);
+                    if (myLinqQuery1.Count() > 0)
+                    {
+                        if (myLinqQuery1.First().DownloadCount == null)
+                        {
+                            myLinqQuery1.First().DownloadCount = 1;
+                        }
+                        else
+                        {
+                            myLinqQuery1.First().DownloadCount = myLinqQuery1.First().DownloadCount + 1;
+                        }
+                    }
+
+                    var myLinqQuery2 = domainService.wn_yhs.Where(MatchesSelectedKey);
+                    if (myLinqQuery2.Count() > 0)
+                    {
+                        if (myLinqQuery2.First().Points == null)
+                        {
+                            myLinqQuery2.First().Points = GlobalState.hqxzsf;
+                        }
+                        else
+                        {
+                            myLinqQuery2.First().Points = myLinqQuery2.First().Points + GlobalState.hqxzsf;
+                        }
+                    }
+
+                    try
+                    {
+                        domainService.SubmitChanges();
+                        Thread.Sleep(200);
+                    }
+                    catch
+                    {
+
+                    }
+                }
+            }
+            catch
+            {
+               
+            }
+
+        }
+
+
+        /// <summary>
+        /// 提交评价
+        /// </summary>
+        private void btn_tjpj_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                if (pageCount < 1)
+                {
+                    pageCount = 1;
+                    if (directRadio.IsChecked.Value)
+                    {
+                        var myLinqQuery1 = domainService.wn_gyzyfbs.Where(MatchesSelectedRecordId);
+                        if (myLinqQuery1.First().ReviewStatus == null)
+                        {
+                            myLinqQuery1.First().ReviewStatus = 1;
+                        }
+                        else
+                        {
+                            myLinqQuery1.First().ReviewStatus = myLinqQuery1.First().ReviewStatus + 1;
+                        }
+                        var myLinqQuery2 = domainService.wn_yhs.Where(IsCurrentUser);
+                        if (myLinqQuery2.First().ProvinceCode == null)
+                        {
+                            myLinqQuery2.First().ProvinceCode = 1;
+                        }
+                        else
+                        {
+                            myLinqQuery2.First().ProvinceCode = myLinqQuery2.First().ProvinceCode + 1;
+                        }
+                    }
+                    if (externalRadio.IsChecked.Value)
+                    {
+                        var myLinqQuery1 = domainService.wn_gyzyfbs.Where(HasSelectedRecordId);
+                        if (myLinqQuery1.First().ReviewLevel == null)
+                        {
+                            myLinqQuery1.First().ReviewLevel = 1;
+                        }
+                        else
+                        {
+                            myLinqQuery1.First().ReviewLevel = myLinqQuery1.First().ReviewLevel + 1;
+                        }
+                        var myLinqQuery2 = domainService.wn_yhs.Where(IsSelectedKey);
+                        if (myLinqQuery2.First().StatusCode == null)
+                        {
+                            myLinqQuery2.First().StatusCode = 1;
+                        }
+                        else
+                        {
+                            myLinqQuery2.First().StatusCode = myLinqQuery2.First().StatusCode + 1;
+                        }
+                    }
+                    domainService.SubmitChanges();
+                    MessageBox.Show("评价成功！", "结果框", MessageBoxButton.OK);
+                }
+                else
+                {
+                    MessageBox.Show("您已评价，请不要重复操作！", "结果框", MessageBoxButton.OK);
+                    return;
+                }
+
+            }
+            catch
+            {
+
+            }
+
+        }
+
+
+        private void btn_tjpj_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            
+        }
+
+
+        /// <summary>
+        /// 下载选择的文件 转发到自建服务
+        /// </summary>
+        private void btn_xzwj_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                if (listbox_gywjlb1.SelectedIndex >= 0)
+                {
+                    if (listbox_gywjlb1.SelectedIndex < 0)
+                    {
+                        MessageBox.Show("请选择资源！", "温馨提示", MessageBoxButton.OK);
+                        return;
+                    }
+                    TextBlock mytext1 = (TextBlock)listbox_gywjlb1.SelectedItem;
+                    string strgylj = (string)mytext1.Tag;
+                    string strgyfwdz = "Service1.svc";//服务地址
+                    //配置WCF的绑定参数
+                    HttpTransportBindingElement httpBindingElement = new HttpTransportBindingElement();
+                    httpBindingElement.MaxReceivedMessageSize = Int32.MaxValue;
+                    httpBindingElement.MaxBufferSize = Int32.MaxValue;
+                    BinaryMessageEncodingBindingElement binary = new BinaryMessageEncodingBindingElement();
+                    CustomBinding myBinding = new CustomBinding(binary, httpBindingElement);
+                    myBinding.Name = "UploadImageBinding";
+                    Service1Client myService1Client = new Service1Client(myBinding,new EndpointAddress(new Uri(Application.Current.Host.Source, strgyfwdz)));
+                    myService1Client.IsFileexcistCompleted+=new EventHandler<IsFileexcistCompletedEventArgs>(OnFileExistsChecked);
+                    myService1Client.IsFileexcistAsync(strgylj);
+
+                    //自建服务---------------------------------------------------------------------
+                    strgylj = string.Format(GlobalState.WCFfwdz + "Uploads/" + strgylj);
+                    category2Filter = strgylj;
+                    try
+                    {
+                        GlobalState.BasePath = (string)mytext1.Tag;
+                        if (GlobalState.BasePath.Contains(".mp4") || GlobalState.BasePath.Contains(".flv") || GlobalState.BasePath.Contains(".f4v"))
+                        {
+                            FpPramx5YG = new ChildWindow_jyzy_spbf(this);
+                            FpPramx5YG.Show();
+                        }
+                        else
+                        {
+                            htmlHostDialog = new ChildWindow_htmlhost_jyzy(this);
+                            htmlHostDialog.Show();
+                        }
+
+                    }
+                    catch (System.Exception ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
+
+                    //--------------------------------------------------------------------------
+                }
+                else
+                {
+                    MessageBox.Show("请先选择资源！", "温馨提示", MessageBoxButton.OK);
+                    return;
+                }
+            }
+            catch
+            {
+
+            }
+        }
+
+
+        private void IgnoreRoutedEvent(object sender, RoutedEventArgs e)
+        {
+        }
+
+
+
+        #region
+        private void btn_xzlph_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                QueryStatusText.Text = "正在下载资源......";
+                LoadOperation<ResourceFile> loadOp1 = domainService.Load(domainService.GetWn_gyzyfbQuery());
+                loadOp1.Completed += new EventHandler(OnFirstFilterClick);
+            }
+            catch
+            {
+
+            }
+        }
+
+
+        private void btn_hplzy_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                QueryStatusText.Text = "正在下载资源......";
+                LoadOperation<ResourceFile> loadOp1 = domainService.Load(domainService.GetWn_gyzyfbQuery());
+                loadOp1.Completed += new EventHandler(OnSecondFilterClick);
+            }
+            catch
+            {
+
+            }
+        }
+
+
+        private void btn_zxzy_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                QueryStatusText.Text = "正在下载资源......";
+                LoadOperation<ResourceFile> loadOp1 = domainService.Load(domainService.GetWn_gyzyfbQuery());
+                loadOp1.Completed += new EventHandler(OnThirdFilterClick);
+            }
+            catch
+            {
+
+            }
+        }
+
+
+        #endregion
+
+
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (isBusy) {
+                return;
+            }
+            isBusy = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/Jalrafen;component/Views/jyzyxz.xaml", System.UriKind.Relative));
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
+            this.stackpanel_gyfl = ((System.Windows.Controls.StackPanel)(this.FindName("stackpanel_gyfl")));
+            this.FilterLabel1 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl1mc")));
+            this.Level1Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx1")));
+            this.FilterLabel2 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl2mc")));
+            this.Level2Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx2")));
+            this.FilterLabel3 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl3mc")));
+            this.Level3Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx3")));
+            this.FilterLabel4 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl4mc")));
+            this.Level4Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx4")));
+            this.FilterLabel5 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl5mc")));
+            this.Level5Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx5")));
+            this.Level1TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx1")));
+            this.Level2TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx2")));
+            this.Level3TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx3")));
+            this.Level4TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx4")));
+            this.Level5TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx5")));
+            this.btn_cxsh = ((System.Windows.Controls.Button)(this.FindName("btn_cxsh")));
+            this.listbox_gywjlb1 = ((System.Windows.Controls.ListBox)(this.FindName("listbox_gywjlb1")));
+            this.ApplicantLabel = ((System.Windows.Controls.TextBlock)(this.FindName("sqyhxx")));
+            this.datapager_xzfy = ((System.Windows.Controls.DataPager)(this.FindName("datapager_xzfy")));
+            this.queryStatusText = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_cxzt")));
+            this.QueryStatusText = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_cxjd")));
+            this.refreshButton = ((System.Windows.Controls.Button)(this.FindName("btn_tbsx")));
+            this.datagrid_xszy = ((System.Windows.Controls.DataGrid)(this.FindName("datagrid_xszy")));
+            this.directRadio = ((System.Windows.Controls.RadioButton)(this.FindName("rb_dz")));
+            this.externalRadio = ((System.Windows.Controls.RadioButton)(this.FindName("rb_tc")));
+            this.submitRatingButton = ((System.Windows.Controls.Button)(this.FindName("btn_tjpj")));
+            this.downloadFileButton = ((System.Windows.Controls.Button)(this.FindName("btn_xzwj")));
+            this.exportButton = ((System.Windows.Controls.Button)(this.FindName("btn_xzlph")));
+            this.btn_hplzy = ((System.Windows.Controls.Button)(this.FindName("btn_hplzy")));
+            this.showLatestButton = ((System.Windows.Controls.Button)(this.FindName("btn_zxzy")));
+        }
+
+
+        private void HandleDataLoaded(object sender, EventArgs e)
+        {
+            ShowLoadedData();
+        }
+
+        private static bool MatchesCategoryCode(ResourceCategory e)
+        {
+            return e.Description == "";
+        }
+
+        private void HandleRefreshProgress(object sender, EventArgs e)
+        {
+            QueryStatusText.Text = "";
+            LoadFilteredData();
+        }
+
+        private static int? GetDownloadPoints(ResourceFile e)
+        {
+            return e.DownloadCount;
+        }
+
+        private static DateTime? GetSubmitTime(ResourceFile e)
+        {
+            return e.UploadTime;
+        }
+
+        private static int? ReadDownloadPoints(ResourceFile e)
+        {
+            return e.DownloadCount;
+        }
+
+        private static DateTime? ReadSubmitTime(ResourceFile e)
+        {
+            return e.UploadTime;
+        }
+
+        private static int? SelectDownloadPoints(ResourceFile e)
+        {
+            return e.DownloadCount;
+        }
+
+        private static DateTime? FetchSubmitTime(ResourceFile e)
+        {
+            return e.UploadTime;
+        }
+
+        private static int? LookupDownloadPoints(ResourceFile e)
+        {
+            return e.DownloadCount;
+        }
+
+        private static DateTime? SelectSubmitTime(ResourceFile e)
+        {
+            return e.UploadTime;
+        }
+
+        private static int? PickDownloadPoints(ResourceFile e)
+        {
+            return e.DownloadCount;
+        }
+
+        private static DateTime? PickSubmitTime(ResourceFile e)
+        {
+            return e.UploadTime;
+        }
+
+    }
+}

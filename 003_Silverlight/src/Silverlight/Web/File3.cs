@@ -1,0 +1,386 @@
+namespace Silverlight.Web {
+    using System;
+    using System.Data.Objects.DataClasses;
+    using System.Xml.Serialization;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Entity mapped to the wn_gyzyfb type of welvabexModel. IsReference=true makes DataContract
+    /// serialization keep object identity, so an instance reached twice in one graph is written
+    /// once and referenced after that.
+    /// </summary>
+    [DataContract(IsReference=true)][Serializable()][EdmEntityType(NamespaceName="welvabexModel", Name="wn_gyzyfb")]public class PublicResource : EntityObject {
+
+        private long id;
+        private Nullable<int> categoryId;
+        private string resourceCategory;
+        private string summary;
+        private string publishedBy;
+        private string fileUrl;
+        private string applicantUser;
+        private Nullable<System.DateTime> submitTime;
+        private Nullable<bool> isReviewed;
+        private string reviewerName;
+        private Nullable<int> uploadPoints;
+        private Nullable<int> downloadPoints;
+        private Nullable<int> uploadDate;
+        private Nullable<int> uploader;
+        private Nullable<int> uploadTimes;
+        private Nullable<int> fileFormat;
+        private string applicantDepartment;
+        private string originalFileName;
+        /// <summary>
+        /// Sets only the key; every other property stays null until assigned. The returned object
+        /// is not attached to any context.
+        /// </summary>
+        public static PublicResource Createwn_gyzyfb(long id) {
+            PublicResource publicResource = new PublicResource();
+            publicResource.ID = id;
+            return publicResource;
+        }
+
+        /// <summary>
+        /// The only non-nullable member and the entity key, so a new instance needs a distinct ID
+        /// before it is saved.
+        /// </summary>
+        [DataMember][EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]public long ID {
+            get {
+                return id;
+            }
+            set {
+                if ((id != value)) {
+                    this.ReportPropertyChanging("ID");
+                    // The equality check means assigning an unchanged key reports no change.
+                    // Entity Framework rejects a key change on an entity it already tracks, so a
+                    // new value must be set before the entity is attached.
+                    id = StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("ID");
+                }
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> CategoryId {
+            get {
+                return categoryId;
+            }
+            set {
+                // This setter has no equality check, so every assignment, even of the same value,
+                // is reported as a change and can mark the property modified. The same holds for
+                // every non-key setter in this file.
+                this.ReportPropertyChanging("lbid");
+                categoryId = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("lbid");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string ResourceCategory {
+            get {
+                return resourceCategory;
+            }
+            set {
+                this.ReportPropertyChanging("zyfl");
+                // The second argument true allows null, matching IsNullable=true on the mapping
+                // attribute. Passing false would make SetValidValue throw on null.
+                resourceCategory = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("zyfl");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string Summary {
+            get {
+                return summary;
+            }
+            set {
+                this.ReportPropertyChanging("flms");
+                summary = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("flms");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string PublishedBy {
+            get {
+                return publishedBy;
+            }
+            set {
+                this.ReportPropertyChanging("fbyh");
+                publishedBy = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("fbyh");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string fileurl {
+            get {
+                return fileUrl;
+            }
+            set {
+                this.ReportPropertyChanging("fileurl");
+                // The nullable flag is passed explicitly, so an empty or null URL is stored as
+                // given and no format check is made here.
+                fileUrl = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("fileurl");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string ApplicantUser {
+            get {
+                return applicantUser;
+            }
+            set {
+                this.ReportPropertyChanging("sqyhm");
+                applicantUser = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("sqyhm");
+            }
+        }
+
+        /// <summary>
+        /// Nullable, so a record can exist with no submit time. Callers that sort or filter by time
+        /// must handle null.
+        /// </summary>
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<System.DateTime> SubmitTime {
+            get {
+                return submitTime;
+            }
+            set {
+                this.ReportPropertyChanging("sj");
+                submitTime = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("sj");
+            }
+        }
+
+        /// <summary>
+        /// Three states: null, true and false. A test such as "== true" treats null the same as
+        /// false.
+        /// </summary>
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<bool> IsReviewed {
+            get {
+                return isReviewed;
+            }
+            set {
+                this.ReportPropertyChanging("sfsh");
+                isReviewed = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("sfsh");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string ReviewerName {
+            get {
+                return reviewerName;
+            }
+            set {
+                this.ReportPropertyChanging("shyhm");
+                reviewerName = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("shyhm");
+            }
+        }
+
+        /// <summary>
+        /// Nullable int, so arithmetic on UploadPoints or DownloadPoints yields null when either
+        /// operand is null, and code that totals points must handle this.
+        /// </summary>
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> UploadPoints {
+            get {
+                return uploadPoints;
+            }
+            set {
+                this.ReportPropertyChanging("scjf");
+                uploadPoints = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("scjf");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> DownloadPoints {
+            get {
+                return downloadPoints;
+            }
+            set {
+                this.ReportPropertyChanging("xzjf");
+                downloadPoints = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("xzjf");
+            }
+        }
+
+        /// <summary>
+        /// Stored as an int rather than a DateTime, so no date conversion or validation happens at
+        /// this layer.
+        /// </summary>
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> UploadDate {
+            get {
+                return uploadDate;
+            }
+            set {
+                this.ReportPropertyChanging("scrq");
+                uploadDate = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("scrq");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> Uploader {
+            get {
+                return uploader;
+            }
+            set {
+                this.ReportPropertyChanging("schz");
+                uploader = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("schz");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> UploadTimes {
+            get {
+                return uploadTimes;
+            }
+            set {
+                this.ReportPropertyChanging("sctc");
+                uploadTimes = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("sctc");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> FileFormat {
+            get {
+                return fileFormat;
+            }
+            set {
+                this.ReportPropertyChanging("wjgs");
+                fileFormat = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("wjgs");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string ApplicantDepartment {
+            get {
+                return applicantDepartment;
+            }
+            set {
+                this.ReportPropertyChanging("sqbm");
+                applicantDepartment = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("sqbm");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string OriginalFileName {
+            get {
+                return originalFileName;
+            }
+            set {
+                this.ReportPropertyChanging("yswjm");
+                originalFileName = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("yswjm");
+            }
+        }
+    }
+
+    /// <summary>
+    /// Entity mapped to wn_jfsz. It holds one upload score and one download score per row, each
+    /// nullable.
+    /// </summary>
+    [DataContract(IsReference=true)][Serializable()][EdmEntityType(NamespaceName="welvabexModel", Name="wn_jfsz")]public class PointRule : EntityObject {
+
+        private int id;
+        private Nullable<int> uploadScore;
+        private Nullable<int> downloadScore;
+        /// <summary>
+        /// Sets only the key, so both scores start as null and a caller reading them must supply
+        /// its own value when they are unset.
+        /// </summary>
+        public static PointRule Createwn_jfsz(int id) {
+            PointRule pointRule = new PointRule();
+            pointRule.ID = id;
+            return pointRule;
+        }
+
+        /// <summary>
+        /// The key is an int here, whereas PublicResource uses a long, so code that handles keys
+        /// generically must not assume one type.
+        /// </summary>
+        [DataMember][EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]public int ID {
+            get {
+                return id;
+            }
+            set {
+                if ((id != value)) {
+                    this.ReportPropertyChanging("ID");
+                    id = StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("ID");
+                }
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> UploadScore {
+            get {
+                return uploadScore;
+            }
+            set {
+                this.ReportPropertyChanging("scfs");
+                uploadScore = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("scfs");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public Nullable<int> DownloadScore {
+            get {
+                return downloadScore;
+            }
+            set {
+                this.ReportPropertyChanging("xzfs");
+                downloadScore = StructuralObject.SetValidValue(value);
+                this.ReportPropertyChanged("xzfs");
+            }
+        }
+    }
+
+    /// <summary>
+    /// Entity mapped to wn_rjzc. Only ID is required, and Title and Note may be null.
+    /// </summary>
+    [DataContract(IsReference=true)][Serializable()][EdmEntityType(NamespaceName="welvabexModel", Name="wn_rjzc")]public class DailyRecord : EntityObject {
+
+        private int id;
+        private string title;
+        private string note;
+        /// <summary>
+        /// Sets only the key. The entity is not attached to a context until a caller adds it.
+        /// </summary>
+        public static DailyRecord Createwn_rjzc(int id) {
+            DailyRecord dailyRecord = new DailyRecord();
+            dailyRecord.ID = id;
+            return dailyRecord;
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]public int ID {
+            get {
+                return id;
+            }
+            set {
+                if ((id != value)) {
+                    this.ReportPropertyChanging("ID");
+                    id = StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("ID");
+                }
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string Title {
+            get {
+                return title;
+            }
+            set {
+                this.ReportPropertyChanging("jqm");
+                // Null is accepted because the nullable flag is true. No length limit is enforced
+                // here, so an oversized value fails only when the database rejects it on save.
+                title = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("jqm");
+            }
+        }
+
+        [DataMember][EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]public string Note {
+            get {
+                return note;
+            }
+            set {
+                this.ReportPropertyChanging("zcm");
+                note = StructuralObject.SetValidValue(value, true);
+                this.ReportPropertyChanged("zcm");
+            }
+        }
+    }
+}
