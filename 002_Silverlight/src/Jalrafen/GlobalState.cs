@@ -16,28 +16,28 @@ namespace Jalrafen
         /// glyMainPage reads this in its constructor and again in its first timer tick.
         /// </summary>
         public static bool IsLogin = false;
-        public static string SecretKey = "YOUR_SECRET_KEY";
-        public static string salt = "YOUR_SALT";
+        public static string jmmy = "113222";
+        public static string salt = "email";
         /// <summary>
         /// 获取到的盐值 加密器
         /// </summary>
-        public static string AccessCode="";
+        public static string hqjqm="";
         /// <summary>
         /// 是否允许注册
         /// </summary>
-        public static bool IsRegistered = false;
+        public static bool isrjzc = false;
         /// <summary>
         /// 用户名
         /// </summary>
-        public static string UserName="";
+        public static string yhm="";
         /// <summary>
         /// 用户权限
         /// </summary>
-        public static string UserRight="";
+        public static string yhqx="";
         /// <summary>
         /// 真实姓名
         /// </summary>
-        public static string RealName="";
+        public static string zsxm="";
         /// <summary>
         /// E-mail
         /// </summary>
@@ -45,7 +45,7 @@ namespace Jalrafen
         /// <summary>
         /// 部门编号
         /// </summary>
-        public static string DepartmentName="";
+        public static string ssbm="";
 
         /// <summary>
         /// 多方验收，验收用户邮箱地址
@@ -54,7 +54,7 @@ namespace Jalrafen
         /// <summary>
         /// 多方验收，验收用户的用户名
         /// </summary>
-        public static string OtherUserName="";
+        public static string dfyhm="";
         /// <summary>
         /// 验收用户的权限
         /// </summary>
@@ -62,15 +62,31 @@ namespace Jalrafen
         /// <summary>
         /// 多方验收，验收用户的真实姓名
         /// </summary>
-        public static string OtherRealName="";
+        public static string dfzsxm="";
         /// <summary>
         /// 获取系统中设置的审批方式
         /// </summary>
-        public static int DownloadLimit=0;
+        public static int hqxzsf=0;
         /// <summary>
         /// 获取系统中设置的生成方式
         /// </summary>
-        public static int UploadCount=0;
-        public static string VideoAddress = "";
+        public static int hqscfs=0;
+        public static string BasePath = "";
+        /// <summary>
+        /// 当前选中资源的编号
+        /// </summary>
+        public static long ID = 0;
+        /// <summary>
+        /// 当前选中资源的上传用户名
+        /// </summary>
+        public static string zt_yhm = "";
+        /// <summary>
+        /// WCF服务地址
+        /// </summary>
+        public static string WCFfwdz = "";
+        /// <summary>
+        /// 网站地址
+        /// </summary>
+        public static string URLPath = "";
     }
 }

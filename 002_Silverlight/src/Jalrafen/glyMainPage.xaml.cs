@@ -18,7 +18,7 @@ namespace Jalrafen
             {
                 this.Content = new Default();
             }
-            WelcomeTextBlock.Text = GlobalState.RealName + @"您已登录：" + GlobalState.UserRight;
+            WelcomeTextBlock.Text = GlobalState.zsxm + @"您已登录：" + GlobalState.yhqx;
              // One-shot, one-second delay before the start page is loaded into ContentFrame.
              startTimer.Interval = new TimeSpan(0,0,1);
              startTimer.Tick += new EventHandler(StartTimer_Tick);
@@ -74,11 +74,11 @@ namespace Jalrafen
             // Logout clears only these six fields; the Other* fields, AccessCode, DownloadLimit,
             // UploadCount and the rest keep their values.
             GlobalState.IsLogin = false;
-            GlobalState.UserName = "";
-            GlobalState.UserRight = "";
-            GlobalState.RealName = "";
+            GlobalState.yhm = "";
+            GlobalState.yhqx = "";
+            GlobalState.zsxm = "";
             GlobalState.email = "";
-            GlobalState.DepartmentName = "";
+            GlobalState.ssbm = "";
             this.Content = new Default();
         }
 
