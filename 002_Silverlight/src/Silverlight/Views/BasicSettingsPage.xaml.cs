@@ -803,7 +803,7 @@ namespace Silverlight.Views
                                         {
                                             Description = tbx_flsm.Text.Trim(),
 
-                                            CategoryName = tbx_fl1mc.Text.Trim() + MessageBoxPlus.divskf_2011 + tbx_fl2mc.Text.Trim() + MessageBoxPlus.divskf_2011 + tbx_fl3mc.Text.Trim() + MessageBoxPlus.divskf_2011 + tbx_fl4mc.Text.Trim() + MessageBoxPlus.divskf_2011 + tbx_fl5mc.Text.Trim(),
+                                            CategoryName = tbx_fl1mc.Text.Trim() + " " + tbx_fl2mc.Text.Trim() + " " + tbx_fl3mc.Text.Trim() + " " + tbx_fl4mc.Text.Trim() + " " + tbx_fl5mc.Text.Trim(),
                                             CategoryCode = flxx
                                         };
                                         context.wn_gyfls.Add(gyfl);
@@ -854,7 +854,7 @@ namespace Silverlight.Views
                           select ss;
                 if (obj.Count() > 0)
                 {
-                    string[] flslt = obj.First().CategoryName.Split('|');
+                    string[] flslt = obj.First().CategoryName.Split(' ');
                     string[] flsmlt = obj.First().CategoryCode.Split('|');
                     try
                     {
@@ -1010,7 +1010,7 @@ namespace Silverlight.Views
                                 }
                                 foreach (var item in obj)
                                 {
-                                    item.CategoryName = tbx_fl1mc1.Text.Trim() + MessageBoxPlus.divskf_2011 + tbx_fl2mc1.Text.Trim() + MessageBoxPlus.divskf_2011 + tbx_fl3mc1.Text.Trim() + MessageBoxPlus.divskf_2011 + tbx_fl4mc1.Text.Trim() + MessageBoxPlus.divskf_2011 + tbx_fl5mc1.Text.Trim();
+                                    item.CategoryName = tbx_fl1mc1.Text.Trim() + " " + tbx_fl2mc1.Text.Trim() + " " + tbx_fl3mc1.Text.Trim() + " " + tbx_fl4mc1.Text.Trim() + " " + tbx_fl5mc1.Text.Trim();
                                     item.CategoryCode = flxx;
                                 }
                                 context.SubmitChanges();

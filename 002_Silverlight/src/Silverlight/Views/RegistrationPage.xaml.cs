@@ -16,6 +16,7 @@ using System.Windows.Browser;
 using Silverlight.Web;
 using System.Windows.Media.Imaging;
 using System.ServiceModel.DomainServices.Client;
+using Jalrafen;
 
 namespace Silverlight.Views
 {
@@ -25,7 +26,7 @@ namespace Silverlight.Views
         string strName = "";
         Random rd = new Random();
 
-        CryptoHelper _gjqm = new CryptoHelper();
+        SecurityHelper _gjqm = new SecurityHelper();
         //验证码类
         IndentifyCodeClass indentifyCodeClass = new IndentifyCodeClass();
 
@@ -380,7 +381,7 @@ namespace Silverlight.Views
                 MessageBox.Show("对不起，请输入相同的密码！", "系统提示", MessageBoxButton.OK);
                 return;
             }
-            _yhmm = CryptoHelper.Encrypt(_gjqm.ConvertSQL(RegisterPasswordBox.Password.Trim()), GlobalState.salt, GlobalState.jmmy);
+            _yhmm = SecurityHelper.Encrypt(_gjqm.ConvertSQL(RegisterPasswordBox.Password.Trim()), GlobalState.salt, GlobalState.jmmy);
 
 
             if (textbox_yzm.Text.Trim().ToUpper() != yzmzfc.ToUpper())

@@ -450,6 +450,15 @@ namespace Silverlight.Views
             datapager_tjdy.Source = itemListView;
         }
 
+        //排名统计：RankComboBox 第0项按部门（ranktype1），第1项按个人（ranktypes）
+        private void RankStatButton_Click(object sender, RoutedEventArgs e)
+        {
+            itemListView = new PagedCollectionView(RankComboBox.SelectedIndex == 1 ? ranktypes() : ranktype1());
+            itemListView.PageSize = 27;
+            datagrid_tjkh.ItemsSource = itemListView;
+            datagrid_tjkh.SelectedIndex = -1;
+            datapager_tjdy.Source = itemListView;
+        }
        
     }
 }

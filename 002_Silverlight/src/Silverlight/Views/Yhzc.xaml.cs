@@ -12,6 +12,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using System.Windows.Navigation;
+using Jalrafen;
 using Jalrafen.ServiceReference_wcfhs;
 using Silverlight.Web;
 
@@ -24,7 +25,7 @@ namespace Silverlight.Views
         private string fileFullName = "";
         Random ran = new Random();
 
-        CryptoHelper Gjqmc = new CryptoHelper();
+        SecurityHelper Gjqmc = new SecurityHelper();
         IndentifyCodeClass IndentifyCodeClss = new IndentifyCodeClass();
         private string SandomStr = "";
 
@@ -343,7 +344,7 @@ namespace Silverlight.Views
             }
             else
             {
-                str_yhmm = CryptoHelper.Encrypt(Gjqmc.ConvertSQL(passwordBox.Password.Trim()), GlobalState.salt, GlobalState.jmmy);
+                str_yhmm = SecurityHelper.Encrypt(Gjqmc.ConvertSQL(passwordBox.Password.Trim()), GlobalState.salt, GlobalState.jmmy);
             }
 
             if (textbox_yzm.Text.Trim().ToUpper() != SandomStr.ToUpper())

@@ -16,6 +16,7 @@ using System.ServiceModel.DomainServices.Client;
 using System.Collections.ObjectModel;
 namespace Silverlight.Views
 {
+    using StringTable = global::StringTable.StringTable;
     public partial class NoticeManagementPage : Page
     {
         #region<<<<<<通用变量>>>>>>>
@@ -27,7 +28,7 @@ namespace Silverlight.Views
          string xzbm = "";
          string filname = "";
          Random r = new Random();
-         CryptoHelper jm = new CryptoHelper();
+         SecurityHelper jm = new SecurityHelper();
          DomainService1 domainservice = new DomainService1();
          public ObservableCollection<ApplicantRecord> userList = new ObservableCollection<ApplicantRecord>();
          public ObservableCollection<DepartmentEntry> departmentList = new ObservableCollection<DepartmentEntry>();
