@@ -157,11 +157,11 @@ namespace Silverlight.Views
             }
             if (str3 != string.Empty && str1 != string.Empty && str2 == string.Empty)
             {
-                _Bm = str1 + "->" + str3;
+                _Bm = str1 + "-" + str3;
             }
             if (str3 != string.Empty && str1 != string.Empty && str2 != string.Empty)
             {
-                _Bm = str2 + "->" + str1 + "->" + str3;
+                _Bm = str2 + "-" + str1 + "-" + str3;
             }
 
             DepartmentTree.Tag = _Bm.ToString();

@@ -129,7 +129,7 @@ namespace Silverlight.Views
 
 
                 if (NameSearchBox.Text.Trim() != string.Empty) { criteria = new { NameKeyword = NameSearchBox.Text.Trim(), DepartmentKeyword = criteria.DepartmentKeyword }; }
-                // The department keyword is the dotted path built when a tree node is selected.
+                // The department keyword is the path built when a tree node is selected.
                 if(dqxzbmdm.Trim().Length>0)  criteria = new { NameKeyword = criteria.NameKeyword, DepartmentKeyword =dqxzbmdm };
 
 
@@ -223,15 +223,15 @@ namespace Silverlight.Views
 
             // A top-level node has no TreeViewItem parent, so the path is just its own header.
             if (selectedName != string.Empty && parentName == string.Empty ) { dqxzbmdm = selectedName; }
-            // A second-level node gives a two-part path of the form parent.selected. For example,
-            // section "East" under department "Sales" gives "Sales.East".
-            if (selectedName != string.Empty && parentName != string.Empty &&  grandparentName == string.Empty ) { dqxzbmdm = parentName + "." + selectedName; }
+            // A second-level node gives a two-part path of the form parent-selected, as registration
+            // stores it in Code. For example, section "East" under department "Sales" gives "Sales-East".
+            if (selectedName != string.Empty && parentName != string.Empty &&  grandparentName == string.Empty ) { dqxzbmdm = parentName + "-" + selectedName; }
             // A third-level node gives the full three-part path. For example, unit "Team1" under
-            // "East" under "Sales" gives "Sales.East.Team1". The tree is built with exactly three
+            // "East" under "Sales" gives "Sales-East-Team1". The tree is built with exactly three
             // levels, so no deeper case exists.
-            if (selectedName != string.Empty && parentName != string.Empty && grandparentName != string.Empty ) { dqxzbmdm = grandparentName +"."+parentName + "." + selectedName; }
+            if (selectedName != string.Empty && parentName != string.Empty && grandparentName != string.Empty ) { dqxzbmdm = grandparentName +"-"+parentName + "-" + selectedName; }
             
-            // The tree's Tag carries the same dotted path as dqxzbmdm.
+            // The tree's Tag carries the same path as dqxzbmdm.
             this.DepartmentTree.Tag = dqxzbmdm;
             this.SelectedDepartmentText.Text = "已选择部门："+dqxzbmdm;
         }

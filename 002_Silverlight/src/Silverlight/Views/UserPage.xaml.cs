@@ -97,11 +97,11 @@ namespace Silverlight.Views
             }
             if (strbm != string.Empty && strfbm != string.Empty && strffbm == string.Empty)
             {
-                fullbm = strfbm + "." + strbm;
+                fullbm = strfbm + "-" + strbm;
             }
             if (strbm != string.Empty && strfbm != string.Empty && strffbm != string.Empty)
             {
-                fullbm = strffbm + "." + strfbm + "." + strbm;
+                fullbm = strffbm + "-" + strfbm + "-" + strbm;
             }
             zc_ssbm.Tag = fullbm;
             tbk_xzbm.Text = "当前系统部门为：" + fullbm;
