@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Threading;
 using Silverlight.Views;
-using Divelements.SilverlightTools;
 
 namespace Jalrafen
 {
@@ -16,7 +15,7 @@ namespace Jalrafen
         {
             InitializeComponent();
             op = ck_wjsh;
-            this.url = "http://" + GlobalState.BasePath;
+            this.url = "../download/" + GlobalState.BasePath;
 // The first page load waits 600 ms after construction instead of happening here.
 t.Interval = TimeSpan.FromMilliseconds(600) ;
             this.host.SourceUri = null;

@@ -253,15 +253,15 @@ namespace Jalrafen
                         domainService_yh.SubmitChanges();
                         textblock_bgts.Visibility = Visibility.Visible;
                         textblock_bgts.Text = "用户登录已成功，正在打开系统页面......";
-                        if (GlobalState.yhqx == "sys")
+                        if (GlobalState.yhqx == "系统管理员")
                         {
                             this.Content = new adminMainPage();
                         }
-                        if (GlobalState.yhqx == "sjy")
+                        if (GlobalState.yhqx == "资源管理员")
                         {
                             this.Content = new glyMainPage();
                         }
-                        if (GlobalState.yhqx == "yh")
+                        if (GlobalState.yhqx == "用户")
                         {
                             this.Content = new ptyhMainPage();
                         }
@@ -412,7 +412,7 @@ namespace Jalrafen
                         string yhminf_mm = jq.Decrypt(wn_yhLoadOperation3.Entities.First().Password, GlobalState.salt, GlobalState.jmmy);
 
                         string fs_email = "noreply@mail.example";
-                        service.SendAsync("smtp.163.com", wn_yhLoadOperation3.Entities.First().email, "国卫健康指数管理与决策平台管理系统密码找回", "<P>您在国卫健康指数管理与决策平台管理系统中申请找回密码,  <br><br>&nbsp;您的用户名是:" + yhm + " ,密码是:" + yhminf_mm + ". <br>您也可以修改一个比较简单的密码；<br></P>", fs_email, "25", "YOUR_SMTP_AUTH_CODE");
+                        service.SendAsync(fs_email, wn_yhLoadOperation3.Entities.First().email, "国卫健康指数管理与决策平台管理系统密码找回", "<P>您在国卫健康指数管理与决策平台管理系统中申请找回密码,  <br><br>&nbsp;您的用户名是:" + yhm + " ,密码是:" + yhminf_mm + ". <br>您也可以修改一个比较简单的密码；<br></P>", fs_email, "YOUR_SMTP_AUTH_CODE", "smtp.163.com");
                     };
                 }
                 catch { }

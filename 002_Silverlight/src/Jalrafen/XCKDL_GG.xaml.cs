@@ -13,7 +13,7 @@ namespace Jalrafen
 {
     public partial class LoginWindow : ChildWindow
     {
-        CryptoHelper jmclass;
+        SecurityHelper jmclass;
         IndentifyCodeClass Identify;
         string ImageCode = "";
         string pagename = "";
@@ -62,7 +62,7 @@ namespace Jalrafen
                         }
                         else
                         {
-                            if (zcm == CryptoHelper.Encrypt(GlobalState.hqjqm, GlobalState.salt, GlobalState.jmmy))
+                            if (zcm == SecurityHelper.Encrypt(GlobalState.hqjqm, GlobalState.salt, GlobalState.jmmy))
                             {
                                 iszc = true;
                                 zcqdl = iszc;
@@ -126,7 +126,7 @@ namespace Jalrafen
             dzy = xdzy;
 
             #region 系统用到的初始值
-            jmclass = new CryptoHelper();
+            jmclass = new SecurityHelper();
 
             Identify = new IndentifyCodeClass();
             btn_rjzc.Visibility = Visibility.Collapsed;
@@ -191,7 +191,7 @@ namespace Jalrafen
                 #endregion
 
                 textblock_bgts.Visibility = Visibility.Visible; textblock_bgts.Text = Jalrafen.fanyi._1简体中文._4;
-                wn_yhQuery = _DomainService1.GetWn_yhQuery().Where(c => c.UserName.Trim() == yhm && c.mm == (CryptoHelper.Encrypt(yhmm, GlobalState.salt, GlobalState.jmmy)) && c.sfxk == true);
+                wn_yhQuery = _DomainService1.GetWn_yhQuery().Where(c => c.UserName.Trim() == yhm && c.mm == (SecurityHelper.Encrypt(yhmm, GlobalState.salt, GlobalState.jmmy)) && c.sfxk == true);
                 loadOp = this._DomainService1.Load(wn_yhQuery);
                 loadOp.Completed += (SS, EE) =>
                 {

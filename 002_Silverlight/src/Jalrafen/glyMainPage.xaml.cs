@@ -71,8 +71,8 @@ namespace Jalrafen
 
         private void btn_zx_Click(object sender, RoutedEventArgs e)
         {
-            // Logout clears only these six fields; the Other* fields, AccessCode, DownloadLimit,
-            // UploadCount and the rest keep their values.
+            // Logout clears only these six fields; the df* fields, hqjqm, hqscfs, hqxzsf and the
+            // rest keep their values.
             GlobalState.IsLogin = false;
             GlobalState.yhm = "";
             GlobalState.yhqx = "";
