@@ -28,7 +28,7 @@ namespace SilverlightPrint
 
             // Without elevated trust the chosen paper size and orientation reach the printer only
             // partly, so the notice is shown.
-            if (!App.Current.HasElevatedPermissions)
+            if (!Application.Current.HasElevatedPermissions)
             {
                 this.tbNotice.Visibility = System.Windows.Visibility.Visible;
             }

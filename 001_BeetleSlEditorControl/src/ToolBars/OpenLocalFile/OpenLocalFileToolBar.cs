@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using Beetle.Sl.EditorControl.Core;
-using Beetle.Sl.EditorControl.Core.Event;
 
 namespace Beetle.Sl.EditorControl.ToolBars.OpenLocalFile
 {
