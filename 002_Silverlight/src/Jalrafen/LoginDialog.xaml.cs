@@ -145,8 +145,8 @@ namespace Jalrafen
                 textblock_bgts.Text = "请稍候，正在检查账号密码";
 
                 var query2 = from ld in DomainService1.GetWn_yhQuery()
-                             where ld.UserName.Trim() == e1.UserName && ld.mm == SecurityHelper.Encrypt(e1.EncryptedPassword, GlobalState.salt, GlobalState.jmmy)
-                             && ld.sfxk == true
+                             where ld.UserName.Trim() == e1.UserName && ld.Password == SecurityHelper.Encrypt(e1.EncryptedPassword, GlobalState.salt, GlobalState.jmmy)
+                             && ld.IsEnabled == true
                              select ld;
                 login_op = DomainService1.Load(query2);
                 login_op.Completed += delegate(object sender1, EventArgs e2)

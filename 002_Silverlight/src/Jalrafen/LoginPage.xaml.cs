@@ -210,7 +210,7 @@ namespace Jalrafen
                 wn_yhQuery3 = from a in domainService_yh.GetWn_yhQuery()
                               where a.UserName.Trim() == yhm
                                     && a.Password == SecurityHelper.Encrypt(yhmm, GlobalState.salt, GlobalState.jmmy)
-                                    && a.sfxk == true
+                                    && a.IsEnabled == true
                               select a;
 
                 wn_yhLoadOperation3 = domainService_yh.Load(wn_yhQuery3);

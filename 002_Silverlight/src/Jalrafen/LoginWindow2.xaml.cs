@@ -209,7 +209,7 @@ namespace Jalrafen
 
 
 
-                userQuery = dmsflg.GetWn_yhQuery().Where(aa => aa.UserName.Trim() == yhm && aa.mm == SecurityHelper.Encrypt(yhmm, GlobalState.salt, GlobalState.jmmy) && aa.sfxk == true);
+                userQuery = dmsflg.GetWn_yhQuery().Where(aa => aa.UserName.Trim() == yhm && aa.Password == SecurityHelper.Encrypt(yhmm, GlobalState.salt, GlobalState.jmmy) && aa.IsEnabled == true);
 
 
                 userLoad = dmsflg.Load<UserAccount>(userQuery);

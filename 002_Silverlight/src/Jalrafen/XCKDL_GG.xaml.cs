@@ -191,7 +191,7 @@ namespace Jalrafen
                 #endregion
 
                 textblock_bgts.Visibility = Visibility.Visible; textblock_bgts.Text = Jalrafen.fanyi._1简体中文._4;
-                wn_yhQuery = _DomainService1.GetWn_yhQuery().Where(c => c.UserName.Trim() == yhm && c.mm == (SecurityHelper.Encrypt(yhmm, GlobalState.salt, GlobalState.jmmy)) && c.sfxk == true);
+                wn_yhQuery = _DomainService1.GetWn_yhQuery().Where(c => c.UserName.Trim() == yhm && c.Password == (SecurityHelper.Encrypt(yhmm, GlobalState.salt, GlobalState.jmmy)) && c.IsEnabled == true);
                 loadOp = this._DomainService1.Load(wn_yhQuery);
                 loadOp.Completed += (SS, EE) =>
                 {
