@@ -20,7 +20,7 @@ namespace Jalrafen.Web.ClientBin
         [OperationContract]
         public void ActionUpload(string fileName, byte[] fileData, bool isAppend)
         {
-            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("/TempFileUpload/Upload");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath + "TempFileUpload\\Upload\\";
 
             if (!Directory.Exists(directoryPath))
             {
@@ -135,7 +135,7 @@ namespace Jalrafen.Web.ClientBin
         /// <param name="bflj">备份路径</param>
         /// <param name="wjm">文件名</param>
         /// <returns></returns>
-        [OperationContract]
+        [OperationContract(Name = "sqlbf")]
         public string BackupDatabase(string ljzf, string xzsjk, string bflj, string wjm)
         {
             string TempPollConnStr = ljzf;
@@ -180,7 +180,7 @@ namespace Jalrafen.Web.ClientBin
         /// <param name="bflj">备份路径</param>
         /// <param name="wjm">文件名</param>
         /// <returns></returns>
-        [OperationContract]
+        [OperationContract(Name = "sqlhf")]
         public string RestoreDatabase(string ljzf, string xzsjk, string bflj, string wjm)
         {
             string TempPollConnStr = ljzf;
@@ -206,7 +206,7 @@ namespace Jalrafen.Web.ClientBin
 
         }
 
-        [OperationContract]
+        [OperationContract(Name = "hqjqm")]
         public string GetMachineCode()
         {
             string cpuInfo = "";
@@ -275,7 +275,7 @@ namespace Jalrafen.Web.ClientBin
             suanfa = Math.Abs(suanfa);
             return suanfa.ToString();
         }
-        [OperationContract]
+        [OperationContract(Name = "hqfwqsj")]
         public DateTime GetServerTime()
         {
             return DateTime.Now;

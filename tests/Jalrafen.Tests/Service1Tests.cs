@@ -1,0 +1,133 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.ServiceModel;
+using System.Text;
+using Jalrafen.ServiceReference_wcfhs;
+using Xunit;
+
+namespace Jalrafen.Tests
+{
+    /// <summary>
+    /// Service1 called through the client's own Service1Client, as the Silverlight pages call it.
+    /// </summary>
+    public class Service1Tests
+    {
+        private readonly Service1Client client = Server.Client();
+
+        private string UploadTwoChunks()
+        {
+            string name = "t" + Guid.NewGuid().ToString("N") + ".txt";
+            Assert.Null(Server.Upload(client, name, Encoding.UTF8.GetBytes("first;"), false).Error);
+            Assert.Null(Server.Upload(client, name, Encoding.UTF8.GetBytes("second"), true).Error);
+            return name;
+        }
+
+        [Fact]
+        public void ActionUpload_SecondChunkIsAppended()
+        {
+            string name = UploadTwoChunks();
+            Assert.Equal("first;second", File.ReadAllText(Path.Combine(Server.UploadFolder, name)));
+        }
+
+        [Fact]
+        public void ActionUpload_NotAppend_StartsTheFileAgain()
+        {
+            string name = UploadTwoChunks();
+            Assert.Null(Server.Upload(client, name, Encoding.UTF8.GetBytes("new"), false).Error);
+            Assert.Equal("new", File.ReadAllText(Path.Combine(Server.UploadFolder, name)));
+        }
+
+        [Fact]
+        public void IsFileexcist_TrueForUploaded_FalseForNeverUploaded()
+        {
+            string name = UploadTwoChunks();
+            Assert.True(Server.Exists(client, name));
+            Assert.False(Server.Exists(client, "never" + Guid.NewGuid().ToString("N")));
+        }
+
+        [Fact]
+        public void FileDelete_RemovesTheUploadedFile()
+        {
+            string name = UploadTwoChunks();
+            Assert.Equal("file deleted", Server.Delete(client, name));
+            Assert.False(File.Exists(Path.Combine(Server.UploadFolder, name)));
+            Assert.False(Server.Exists(client, name));
+        }
+
+        [Fact]
+        public void FileNameClimbingOutOfTheUploadFolder_IsRefused()
+        {
+            string outside = Path.Combine(Server.WebRoot, "TempFileUpload", "x");
+            File.WriteAllText(outside, "keep");
+
+            AsyncCompletedEventArgs upload = Server.Upload(client, "../x", Encoding.UTF8.GetBytes("bad"), false);
+            Assert.IsAssignableFrom<FaultException>(upload.Error);
+            Assert.False(Server.Exists(client, "../x"));
+            Assert.StartsWith("File delete error:", Server.Delete(client, "../x"));
+            Assert.Equal("keep", File.ReadAllText(outside));
+        }
+
+        [Fact]
+        public void EveryAddressTheClientUses_ReachesTheService()
+        {
+            foreach (string address in new[] { "Service1.svc", "../Service1.svc", "WcfHelp/Service1.svc", "../wcfhs/Service1.svc", "../podeztgl/Service1.svc" })
+            {
+                Service1Client other = Server.Client(new Uri(new Uri(new Uri(Server.Url), "ClientBin/Jalrafen.xap"), address).ToString());
+                Assert.False(Server.Exists(other, "never" + Guid.NewGuid().ToString("N")));
+            }
+        }
+
+        [Fact]
+        public void GetServerTime_ReturnsTheServersClock()
+        {
+            DateTime time = Server.Call<hqfwqsjCompletedEventArgs>(h => client.hqfwqsjCompleted += h, () => client.GetServerTimeAsync()).Result;
+            Assert.InRange(time, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
+        }
+
+        [Fact]
+        public void GetMachineCode_ReturnsTheSameNumberEachTime()
+        {
+            string code = Server.Call<hqjqmCompletedEventArgs>(h => client.hqjqmCompleted += h, () => client.GetMachineNameAsync()).Result;
+            Assert.True(double.Parse(code) > 0);
+            Assert.Equal(code, Server.Call<hqjqmCompletedEventArgs>(h => client.hqjqmCompleted += h, () => client.GetMachineNameAsync()).Result);
+        }
+
+        [Fact]
+        public void Send_DeliversTheMessageToTheSmtpServer()
+        {
+            string subject = "reset " + Guid.NewGuid().ToString("N");
+            bool sent = Server.Call<SendCompletedEventArgs>(h => client.SendCompleted += h,
+                () => client.SendAsync("admin@example.org", "teacher@example.org", subject, "<b>密码</b>", "admin", "secret", "127.0.0.1")).Result;
+
+            Assert.True(sent);
+            string message = Directory.GetFiles(Path.Combine(Server.Maildir, "new")).Select(File.ReadAllText).Single(m => m.Contains(subject));
+            Assert.Contains("teacher@example.org", message);
+        }
+
+        [Fact]
+        public void Send_UnreachableSmtpHost_ReturnsFalse()
+        {
+            bool sent = Server.Call<SendCompletedEventArgs>(h => client.SendCompleted += h,
+                () => client.SendAsync("admin@example.org", "teacher@example.org", "s", "b", "admin", "secret", "no-such-host.invalid")).Result;
+            Assert.False(sent);
+        }
+
+        [Fact]
+        public void BackupDatabase_ServerNotThere_ReturnsTheFailureMessage()
+        {
+            string answer = Server.Call<sqlbfCompletedEventArgs>(h => client.sqlbfCompleted += h,
+                () => client.sqlbfAsync("Data Source=127.0.0.1,1;Connect Timeout=2;User ID=sa;Password=x", "welvabex", "/tmp", "b1")).Result;
+            Assert.EndsWith("备份数据库失败", answer);
+        }
+
+        [Fact]
+        public void RestoreDatabase_ServerNotThere_ReturnsTheFailureMessage()
+        {
+            string answer = Server.Call<sqlhfCompletedEventArgs>(h => client.sqlhfCompleted += h,
+                () => client.RestoreDatabaseAsync("Data Source=127.0.0.1,1;Connect Timeout=2;User ID=sa;Password=x", "welvabex", "/tmp", "b1")).Result;
+            Assert.EndsWith("还原数据库失败", answer);
+        }
+    }
+}
