@@ -38,7 +38,7 @@ namespace Silverlight.Views
                 string[] yhsz = lx.Split('|').Where(TextContainsMarker).ToArray();//申请用户
                 foreach (string item in yhsz)
                 {
-                    ApplicantUser ty = new ApplicantUser() { yhm = item.Split(' ')[0], xm = item.Split(' ')[1], bm = item.Split(' ')[2] };
+                    ApplicantRecord ty = new ApplicantRecord() { yhm = item.Split(' ')[0], xm = item.Split(' ')[1], bm = item.Split(' ')[2] };
                     this.data_sqsyyh.Add(ty);
                 }
                 datagrid_sqyh.ItemsSource = data_sqsyyh;
@@ -395,7 +395,7 @@ namespace Silverlight.Views
         {
             try
             {
-                ApplicantUser tg = (ApplicantUser)datagrid_sqyh_Copy.SelectedItem;
+                ApplicantRecord tg = (ApplicantRecord)datagrid_sqyh_Copy.SelectedItem;
                 ApplicantInfoText.Text = "申请用户：" + tg.yhm;
             }
             catch

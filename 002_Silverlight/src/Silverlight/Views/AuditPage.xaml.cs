@@ -41,7 +41,7 @@ namespace Silverlight.Views
         public ObservableCollection<CategoryItem> data_bt = new ObservableCollection<CategoryItem>();
         private ChildWindow_dfyh userDialog = null;
         private ChildWindow_dfzyfb publishDialog = null;
-        public ObservableCollection<ApplicantUser> data_sqsyyh = new ObservableCollection<ApplicantUser>();
+        public ObservableCollection<ApplicantRecord> data_sqsyyh = new ObservableCollection<ApplicantRecord>();
         public ObservableCollection<ApplicantDepartment> data_sqsybm = new ObservableCollection<ApplicantDepartment>();
         private string categoryFilter = "";
         private string titleFilter = "";

@@ -353,7 +353,7 @@ namespace Silverlight.Views
                 IEnumerable<string> nn1 = sqr.Split('|').Where(IsKeywordPresent);
                 foreach (var item in nn1)
                 {
-                    ApplicantUser dp = new ApplicantUser();
+                    ApplicantRecord dp = new ApplicantRecord();
                     dp.yhm = item.Split(' ')[0];
                     dp.xm = item.Split(' ')[1];
                     dp.bm = item.Split(' ')[2];

@@ -38,7 +38,7 @@ namespace Silverlight.Views
         ChildWindow_dfyh childWindow_dfyh;
         ChildWindow_dfzyfb resourceEditDialog;
         
-        public ObservableCollection<ApplicantUser> data_sqsyyh = new ObservableCollection<ApplicantUser>();
+        public ObservableCollection<ApplicantRecord> data_sqsyyh = new ObservableCollection<ApplicantRecord>();
         public ObservableCollection<ApplicantDepartment> data_sqsybm = new ObservableCollection<ApplicantDepartment>();
         
         private string category1Name = "";

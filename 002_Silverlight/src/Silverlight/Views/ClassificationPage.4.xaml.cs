@@ -345,7 +345,7 @@ namespace Silverlight.Views
                 {
                     // A user entry must hold at least three space-separated parts, read in the
                     // order yhm, xm, bm. Fewer parts throw and abort the rest of the handler.
-                    ApplicantUser cyd = new ApplicantUser()
+                    ApplicantRecord cyd = new ApplicantRecord()
                     {
                         yhm = s.Split(' ')[0],
                         xm = s.Split(' ')[1],

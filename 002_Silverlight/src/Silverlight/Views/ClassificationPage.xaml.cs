@@ -40,7 +40,7 @@ namespace Silverlight.Views
         public ObservableCollection<CategoryItem> data_bt = new ObservableCollection<CategoryItem>();
         private ChildWindow_dfyh userSelectDialog;
         private ChildWindow_dfzyfb distributeDialog;
-        public ObservableCollection<ApplicantUser> data_sqsyyh = new ObservableCollection<ApplicantUser>();
+        public ObservableCollection<ApplicantRecord> data_sqsyyh = new ObservableCollection<ApplicantRecord>();
         public ObservableCollection<ApplicantDepartment> data_sqsybm = new ObservableCollection<ApplicantDepartment>();
         private string zy_id = "";
         private string statusText = "";

@@ -8,7 +8,7 @@ namespace Silverlight.Web {
     /// Attachment shares the data contract namespace with Contact; its member names are part of the
     /// wire format and must stay as declared.
     /// </summary>
-    [global::System.Runtime.Serialization.DataContractAttribute(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [global::System.Runtime.Serialization.DataContractAttribute(Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class Attachment : global::System.ServiceModel.DomainServices.Client.Entity {
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Attachment() {
@@ -21,7 +21,7 @@ namespace Silverlight.Web {
         /// Subject and UnitName allow up to 100 characters, twice the Contact limit; a
         /// 101-character value throws during validation.
         /// </summary>
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="bt")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="Title")]
         [global::System.ComponentModel.DataAnnotations.StringLengthAttribute(100)]
         public string Subject
         {
@@ -45,7 +45,7 @@ namespace Silverlight.Web {
         
         private string unitName;
         
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="dwmc")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="UnitName")]
         [global::System.ComponentModel.DataAnnotations.StringLengthAttribute(100)]
         public string UnitName
         {
@@ -133,7 +133,7 @@ namespace Silverlight.Web {
         /// <summary>
         /// Content has no length limit on the client; any size passes validation here.
         /// </summary>
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="nr")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="Content")]
         public string Content
         {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -157,10 +157,9 @@ namespace Silverlight.Web {
         private System.Nullable<System.DateTime> uploadedAt;
         
         /// <summary>
-        /// The serialized name "sj" is the same one Contact.Code uses; the two classes are separate
-        /// contracts, so there is no clash within one type.
+        /// The serialized name "UploadDate" is the one the server's Attachment gives this member.
         /// </summary>
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="sj")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="UploadDate")]
         public System.Nullable<System.DateTime> UploadedAt
         {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -192,7 +191,7 @@ namespace Silverlight.Web {
         /// OriginalFileName has no length attribute, so names of any length pass validation on the
         /// client.
         /// </summary>
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="yswjm")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="OriginalFileName")]
         public string OriginalFileName
         {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -7,7 +7,7 @@ namespace Silverlight.Web {
     /// Contact is a client-side entity; the data contract namespace and the member names below form
     /// the wire format, so renaming either breaks matching with the service's serialized records.
     /// </summary>
-    [global::System.Runtime.Serialization.DataContractAttribute(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [global::System.Runtime.Serialization.DataContractAttribute(Name="Department", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class Contact : global::System.ServiceModel.DomainServices.Client.Entity {
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Contact() {
@@ -16,7 +16,7 @@ namespace Silverlight.Web {
         
         private string title;
         
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="ej")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="Description")]
         [global::System.ComponentModel.DataAnnotations.StringLengthAttribute(50)]
         public string Title
         {
@@ -83,7 +83,7 @@ namespace Silverlight.Web {
         private string notes;
         
         [global::System.ComponentModel.DataAnnotations.StringLengthAttribute(50)]
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="shj")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="Code")]
         public string Notes
         {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -106,7 +106,7 @@ namespace Silverlight.Web {
         
         private string code;
         
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="sj")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="Remarks")]
         [global::System.ComponentModel.DataAnnotations.StringLengthAttribute(50)]
         public string Code
         {
@@ -136,7 +136,7 @@ namespace Silverlight.Web {
         /// </summary>
         [global::System.ComponentModel.DataAnnotations.RequiredAttribute()]
         [global::System.ComponentModel.DataAnnotations.StringLengthAttribute(50)]
-        [global::System.Runtime.Serialization.DataMemberAttribute(Name="yj")]
+        [global::System.Runtime.Serialization.DataMemberAttribute(Name="Name")]
         public string Owner
         {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -15,6 +15,15 @@ namespace Silverlight.Web
     public sealed class DomainService1 : DomainContext
     {
         /// <summary>
+        /// Initializes a new instance of the <see cref="DomainService1"/> class at the service's
+        /// address, relative to the folder the application's .xap is served from.
+        /// </summary>
+        public DomainService1() : 
+                this(new WebDomainClient<IDomainService1Contract>(new Uri("Silverlight-Web-DomainService1.svc", UriKind.Relative)))
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="DomainService1"/> class.
         /// </summary>
         public DomainService1(DomainClient domainClient) : 

@@ -9,7 +9,7 @@ namespace Silverlight.Web
     /// <summary>
     /// The 'FileAttachment' entity class.
     /// </summary>
-    [DataContract(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [DataContract(Name="NoticeItem", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class FileAttachment : Entity
     {
         /// <summary>
@@ -34,7 +34,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'Title' value.
         /// </summary>
-        [DataMemberAttribute(Name = "bt")]
+        [DataMemberAttribute(Name = "Title")]
         [StringLengthAttribute(100)]
         public string Title
         {
@@ -117,7 +117,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'Note' value.
         /// </summary>
-        [DataMemberAttribute(Name = "nr")]
+        [DataMemberAttribute(Name = "Content")]
         public string Note
         {
             get
@@ -139,7 +139,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'Date' value.
         /// </summary>
-        [DataMemberAttribute(Name = "sj")]
+        [DataMemberAttribute(Name = "Date")]
         public System.Nullable<System.DateTime> Date
         {
             get
@@ -163,7 +163,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'UserName' value.
         /// </summary>
-        [DataMemberAttribute(Name = "yhm")]
+        [DataMemberAttribute(Name = "UserName")]
         [StringLengthAttribute(200)]
         public string UserName
         {
@@ -186,7 +186,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'OriginalFileName' value.
         /// </summary>
-        [DataMemberAttribute(Name = "yswjm")]
+        [DataMemberAttribute(Name = "OriginalFileName")]
         [StringLengthAttribute(100)]
         public string OriginalFileName
         {

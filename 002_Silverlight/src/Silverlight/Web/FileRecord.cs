@@ -9,7 +9,7 @@ namespace Silverlight.Web
     /// <summary>
     /// The 'FileRecord' entity class.
     /// </summary>
-    [DataContract(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [DataContract(Name="SubmissionRecord", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class FileRecord : Entity
     {
         /// <summary>
@@ -110,12 +110,11 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'EndTime' value.
         /// </summary>
-        [DataMemberAttribute(Name = "jssj")]
+        [DataMemberAttribute(Name = "EndTime")]
         public System.Nullable<System.DateTime> EndTime
         {
-            // The wire name in the attribute differs from the property name. Renaming the property
-            // is safe, but the attribute name must keep matching the server contract or the value
-            // will not deserialize.
+            // The attribute name must keep matching the server contract or the value will not
+            // deserialize.
             get
             {
                 return this._endTime;
@@ -137,7 +136,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'StartTime' value.
         /// </summary>
-        [DataMemberAttribute(Name = "kssj")]
+        [DataMemberAttribute(Name = "StartTime")]
         public System.Nullable<System.DateTime> StartTime
         {
             get
@@ -276,7 +275,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'UserName' value.
         /// </summary>
-        [DataMemberAttribute(Name = "yhm")]
+        [DataMemberAttribute(Name = "UserName")]
         [StringLengthAttribute(200)]
         public string UserName
         {
@@ -301,7 +300,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Gets or sets the 'OriginalFileName' value.
         /// </summary>
-        [DataMemberAttribute(Name = "yswjm")]
+        [DataMemberAttribute(Name = "OriginalFileName")]
         public string OriginalFileName
         {
             get

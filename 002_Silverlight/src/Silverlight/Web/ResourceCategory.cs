@@ -8,11 +8,11 @@ using System.Runtime.Serialization;
 namespace Silverlight.Web
 {
     /// <summary>
-    /// The contract namespace and the short member names below form the wire format shared with the
+    /// The contract namespace and the member names below form the wire format shared with the
     /// service; renaming a C# property is safe, but changing a Name or this namespace breaks
     /// serialization with the server.
     /// </summary>
-    [DataContract(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [DataContract(Name="CategoryEntry", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class ResourceCategory : Entity
     {
 
@@ -32,7 +32,7 @@ namespace Silverlight.Web
         {
         }
 
-        [DataMember(Name="flmc")]
+        [DataMember(Name="Name")]
         public string CategoryName
         {
             get
@@ -57,7 +57,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="flms")]
+        [DataMember(Name="Description")]
         public string CategoryCode
         {
             get
@@ -76,7 +76,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="flsm")]
+        [DataMember(Name="Remark")]
         [StringLength(50)]
         public string Description
         {

@@ -11,7 +11,7 @@ namespace Silverlight.Web
     /// Same contract namespace as ResourceCategory; both must match the service side for the two
     /// types to deserialize.
     /// </summary>
-    [DataContract(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [DataContract(Name="PublicResource", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class ResourceFile : Entity
     {
 
@@ -59,7 +59,7 @@ namespace Silverlight.Web
         /// The wire name differs from the property name; keep the DataMember Name fixed when
         /// renaming FileName.
         /// </summary>
-        [DataMember(Name="fbyh")]
+        [DataMember(Name="PublishedBy")]
         [StringLength(200)]
         public string FileName
         {
@@ -109,11 +109,10 @@ namespace Silverlight.Web
         }
 
         /// <summary>
-        /// Remark is sent as flms, the same wire name CategoryCode uses in ResourceCategory; that
-        /// is harmless since they are different contracts, but each must stay matched to its own
-        /// server type.
+        /// Remark is sent as Summary, the name the server's PublicResource gives this member; each
+        /// entity's wire names must stay matched to its own server type.
         /// </summary>
-        [DataMember(Name="flms")]
+        [DataMember(Name="Summary")]
         [StringLength(300)]
         public string Remark
         {
@@ -165,7 +164,7 @@ namespace Silverlight.Web
         /// CategoryId is nullable, so a file can exist with no category; null compares unequal to
         /// any set value and does raise change events.
         /// </summary>
-        [DataMember(Name="lbid")]
+        [DataMember(Name="CategoryId")]
         public System.Nullable<int> CategoryId
         {
             get
@@ -186,7 +185,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="schz")]
+        [DataMember(Name="Uploader")]
         public System.Nullable<int> ReviewStatus
         {
             get
@@ -205,7 +204,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="scjf")]
+        [DataMember(Name="UploadPoints")]
         public System.Nullable<int> ReviewScore
         {
             get
@@ -224,7 +223,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="scrq")]
+        [DataMember(Name="UploadDate")]
         public System.Nullable<int> ReviewerId
         {
             get
@@ -243,7 +242,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="sctc")]
+        [DataMember(Name="UploadTimes")]
         public System.Nullable<int> ReviewLevel
         {
             get
@@ -265,7 +264,7 @@ namespace Silverlight.Web
         /// <summary>
         /// IsReviewed is a nullable bool, so it has three states: true, false and null for not set.
         /// </summary>
-        [DataMember(Name="sfsh")]
+        [DataMember(Name="IsReviewed")]
         public System.Nullable<bool> IsReviewed
         {
             get
@@ -287,7 +286,7 @@ namespace Silverlight.Web
         /// <summary>
         /// ReviewerName is limited to 200 characters by the validation step in the setter.
         /// </summary>
-        [DataMember(Name="shyhm")]
+        [DataMember(Name="ReviewerName")]
         [StringLength(200)]
         public string ReviewerName
         {
@@ -311,7 +310,7 @@ namespace Silverlight.Web
         /// UploadTime is nullable and carries no validation attributes, so any date or null is
         /// accepted on the client.
         /// </summary>
-        [DataMember(Name="sj")]
+        [DataMember(Name="SubmitTime")]
         public System.Nullable<System.DateTime> UploadTime
         {
             get
@@ -330,7 +329,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="sqbm")]
+        [DataMember(Name="ApplicantDepartment")]
         public string ApplicantDepartment
         {
             get
@@ -349,7 +348,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="sqyhm")]
+        [DataMember(Name="ApplicantUser")]
         public string ApplicantName
         {
             get
@@ -372,7 +371,7 @@ namespace Silverlight.Web
         /// FileSize is a nullable int, so it holds at most int.MaxValue; a larger size cannot be
         /// stored here.
         /// </summary>
-        [DataMember(Name="wjgs")]
+        [DataMember(Name="FileFormat")]
         public System.Nullable<int> FileSize
         {
             get
@@ -394,7 +393,7 @@ namespace Silverlight.Web
         /// <summary>
         /// DownloadCount has no range attribute, so negative values pass client validation.
         /// </summary>
-        [DataMember(Name="xzjf")]
+        [DataMember(Name="DownloadPoints")]
         public System.Nullable<int> DownloadCount
         {
             get
@@ -413,7 +412,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="yswjm")]
+        [DataMember(Name="OriginalFileName")]
         public string OriginalFileName
         {
             get
@@ -435,7 +434,7 @@ namespace Silverlight.Web
         /// <summary>
         /// ResourceClass is limited to 100 characters by the validation step in the setter.
         /// </summary>
-        [DataMember(Name="zyfl")]
+        [DataMember(Name="ResourceCategory")]
         [StringLength(100)]
         public string ResourceClass
         {

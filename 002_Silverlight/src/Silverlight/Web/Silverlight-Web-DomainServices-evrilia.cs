@@ -14,7 +14,7 @@ namespace Silverlight.Web
     /// serialization will not map this type; renaming the class is safe, changing these strings is
     /// not.
     /// </summary>
-    [DataContract(Name="wn_yhly", Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [DataContract(Name="Message", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class UserMessage : Entity
     {
         private string _blybm;
@@ -63,7 +63,7 @@ namespace Silverlight.Web
         /// The property name differs from the wire name given in DataMember; bindings and
         /// ValidateProperty use the property name, serialization uses the wire name.
         /// </summary>
-        [DataMember(Name="blyyh")]
+        [DataMember(Name="Recipient")]
         public string MessageUser
         {
             get
@@ -115,7 +115,7 @@ namespace Silverlight.Web
         /// StringLength(100) is checked by ValidateProperty before the field changes; a longer
         /// title raises a validation error, and null passes.
         /// </summary>
-        [DataMember(Name="lybt")]
+        [DataMember(Name="Title")]
         [StringLength(100)]
         public string MessageTitle
         {
@@ -135,7 +135,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="lyms")]
+        [DataMember(Name="Description")]
         public string MessageDescription
         {
             get
@@ -154,7 +154,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="lysj")]
+        [DataMember(Name="PostedTime")]
         public DateTime? MessageTime
         {
             get
@@ -175,7 +175,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="lywjurl")]
+        [DataMember(Name="AttachmentUrl")]
         public string MessageFileUrl
         {
             get
@@ -198,7 +198,7 @@ namespace Silverlight.Web
         /// Content is limited to 200 characters, fewer than the description field, which has no
         /// limit here.
         /// </summary>
-        [DataMember(Name="lyyh")]
+        [DataMember(Name="Author")]
         [StringLength(200)]
         public string MessageContent
         {
@@ -218,7 +218,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="sfyd")]
+        [DataMember(Name="IsRead")]
         public bool? IsRead
         {
             get
@@ -239,7 +239,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="ydsj")]
+        [DataMember(Name="ReadTime")]
         public DateTime? ReadTime
         {
             get
@@ -258,7 +258,7 @@ namespace Silverlight.Web
             }
         }
 
-        [DataMember(Name="yswjm")]
+        [DataMember(Name="OriginalFileName")]
         public string OriginalFileName
         {
             get
@@ -293,7 +293,7 @@ namespace Silverlight.Web
     /// The wire contract name and namespace must match the server's data contract exactly, or WCF
     /// serialization will not map this type.
     /// </summary>
-    [DataContract(Name="wn_yhqx", Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [DataContract(Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class Permission : Entity
     {
         private int _iD;
@@ -337,7 +337,7 @@ namespace Silverlight.Web
         /// <summary>
         /// Names longer than 50 characters fail validation before the value is stored.
         /// </summary>
-        [DataMember(Name="mc")]
+        [DataMember(Name="Name")]
         [StringLength(50)]
         public string Name
         {

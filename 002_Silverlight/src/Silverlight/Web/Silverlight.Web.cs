@@ -10,7 +10,7 @@ namespace Silverlight.Web {
     /// <summary>
     /// The 'ScoreRange' entity class.
     /// </summary>
-    [global::System.Runtime.Serialization.DataContractAttribute(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [global::System.Runtime.Serialization.DataContractAttribute(Name="PointRule", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class ScoreRange : Entity {
         
         private int _rangeId;
@@ -54,10 +54,10 @@ namespace Silverlight.Web {
         }
         
         /// <summary>
-        /// The wire name "scfs" must match the server's data member name; renaming the C# property
-        /// is safe, changing this Name breaks serialization.
+        /// The wire name "UploadScore" must match the server's data member name; renaming the C#
+        /// property is safe, changing this Name breaks serialization.
         /// </summary>
-        [DataMemberAttribute(Name="scfs")]
+        [DataMemberAttribute(Name="UploadScore")]
         public Nullable<int> LowerBound {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -85,7 +85,7 @@ namespace Silverlight.Web {
         /// Like LowerBound, nothing here checks that UpperBound is at or above LowerBound; both may
         /// be null independently.
         /// </summary>
-        [DataMemberAttribute(Name="xzfs")]
+        [DataMemberAttribute(Name="DownloadScore")]
         public Nullable<int> UpperBound {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -113,7 +113,7 @@ namespace Silverlight.Web {
     /// <summary>
     /// The 'NoteRecord' entity class.
     /// </summary>
-    [global::System.Runtime.Serialization.DataContractAttribute(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [global::System.Runtime.Serialization.DataContractAttribute(Name="DailyRecord", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class NoteRecord : Entity {
         
         private int _noteId;
@@ -147,10 +147,9 @@ namespace Silverlight.Web {
         }
         
         /// <summary>
-        /// The wire name "jqm" must match the server contract even though the property is called
-        /// Title.
+        /// The wire name "Title" must match the server contract.
         /// </summary>
-        [DataMemberAttribute(Name="jqm")]
+        [DataMemberAttribute(Name="Title")]
         [StringLengthAttribute(100)]
         public string Title {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -172,7 +171,7 @@ namespace Silverlight.Web {
             }
         }
         
-        [DataMemberAttribute(Name="zcm")]
+        [DataMemberAttribute(Name="Note")]
         [StringLengthAttribute(100)]
         public string Summary {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -202,7 +201,7 @@ namespace Silverlight.Web {
     /// <summary>
     /// The 'Notice' entity class.
     /// </summary>
-    [global::System.Runtime.Serialization.DataContractAttribute(Namespace="http://schemas.datacontract.org/2004/07/Jalrafen.Web")]
+    [global::System.Runtime.Serialization.DataContractAttribute(Name="Announcement", Namespace="http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class Notice : Entity {
         
         private string _publisher;

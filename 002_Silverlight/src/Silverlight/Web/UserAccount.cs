@@ -16,7 +16,7 @@ namespace Silverlight.Web
     /// The DataContract namespace must match the one the server side serializes with, or the fields
     /// will not bind when the entity is sent or received.
     /// </summary>
-    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/Silverlight.Web")]
+    [DataContract(Name="User", Namespace = "http://schemas.datacontract.org/2004/07/Silverlight.Web")]
     public sealed class UserAccount : Entity
     {
         private string _code;
@@ -48,7 +48,7 @@ namespace Silverlight.Web
         private string _photo;
         private string _realName;
 
-        [DataMember()]
+        [DataMember(Name = "bm")]
         [StringLength(50)]
         public string Code
         {
@@ -223,7 +223,7 @@ namespace Silverlight.Web
         /// A limit of 100 allows up to 100 characters. A 101-character value fails validation
         /// before the field is assigned.
         /// </summary>
-        [DataMember()]
+        [DataMember(Name = "mm")]
         [StringLength(100)]
         public string Password
         {
@@ -243,7 +243,7 @@ namespace Silverlight.Web
             }
         }
         
-        [DataMember()]
+        [DataMember(Name = "qx")]
         [StringLength(50)]
         public string Role
         {
@@ -385,7 +385,7 @@ namespace Silverlight.Web
             }
         }
         
-        [DataMember()]
+        [DataMember(Name = "sfxk")]
         
         public Nullable<Boolean> IsEnabled
         {
@@ -570,7 +570,7 @@ namespace Silverlight.Web
         /// <summary>
         /// UserName has the widest limit of any field here, 200 characters.
         /// </summary>
-        [DataMember()]
+        [DataMember(Name = "yhm")]
         [StringLength(200)]
         public string UserName
         {
@@ -630,7 +630,7 @@ namespace Silverlight.Web
             }
         }
         
-        [DataMember()]
+        [DataMember(Name = "zsxm")]
         [StringLength(50)]
         public string RealName
         {

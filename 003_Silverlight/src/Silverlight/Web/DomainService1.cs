@@ -146,7 +146,7 @@ namespace Silverlight.Web {
             }
         }
 
-        public IQueryable<PublicResource> GetResourcePublications() {
+        public IQueryable<PublicResource> GetWn_gyzyfb() {
             return this.ObjectContext.PublicResources;
         }
 
