@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 using System.ComponentModel.DataAnnotations;
 using System.ServiceModel.DomainServices.Client;
 using System.Windows.Browser;
-using Divelements.SilverlightTools;
 using System.ServiceModel.DomainServices.Client.ApplicationServices;
 using Beetle.Sl.EditorControl;
 using System.Windows.Resources;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Silverlight.Web;
+using Jalrafen;
 using System.Windows.Data;
 using System.Windows.Printing;
 using System.Windows.Input;

@@ -10,6 +10,7 @@ using System.Windows.Media.Animation;
 using System.ServiceModel.DomainServices.Client;
 using Beetle.Sl.EditorControl;
 using Silverlight.Web;
+using Jalrafen;
 namespace Silverlight.Views
 {
     public partial class AuditPage : Page
@@ -323,7 +324,7 @@ namespace Silverlight.Views
                 listbox_gywjlb1.Items.Clear();
                 ApplicantInfoText.Text = "";
                 PublisherText.Text = "";
-                string dzid = selectedResource.ID;
+                long dzid = selectedResource.ID;
                 detailQuery = domainService.GetWn_gyzyfbQuery().Where(c => c.ID == dzid);
                 loadOperation = domainService.Load(detailQuery);
                 // The load completes asynchronously, so attaching the handler after Load still
@@ -381,11 +382,11 @@ namespace Silverlight.Views
                     }
                 }
                 DeleteStatusText.Text = "修改中";
-                string dzid = zyxx.ID;
+                long dzid = zyxx.ID;
                 detailQuery = domainService.GetWn_gyzyfbQuery().Where(c => c.ID == dzid);
                 loadOperation = domainService.Load(detailQuery);
                 // The edit continues in OnApproveClick once the record is loaded.
-                loadOperation.Completed += new EventHandler(OnApproveClick);
+                loadOperation.Completed += new EventHandler(new ApproveScope { State = zyxx, RecordId = dzid, Page = this }.OnApproveClick);
             }
             catch 
             { }

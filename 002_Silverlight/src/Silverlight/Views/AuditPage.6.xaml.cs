@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Silverlight.Web;
+using Jalrafen;
 using Jalrafen.ServiceReference_wcfhs;
 
 namespace Silverlight.Views

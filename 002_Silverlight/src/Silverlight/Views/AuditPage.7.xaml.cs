@@ -8,6 +8,7 @@ using System.Windows.Media.Animation;
 using System.ServiceModel.DomainServices.Client.ApplicationServices;
 using System.ServiceModel.DomainServices.Client;
 using Silverlight.Web;
+using Jalrafen;
 
 namespace Silverlight.Views
 {
@@ -309,8 +310,8 @@ namespace Silverlight.Views
             private bool MatchesUser(UserAccount user)
             {
                 // The uploader's user name is taken as the text before the first '|' in the
-                // selected resource's FileName; a FileName without '|' compares the whole name.
-                return Page.selectedResource.FileName.Split('|')[0] == user.UserName;
+                // selected resource's fbyh; an fbyh without '|' compares the whole name.
+                return Page.selectedResource.fbyh.Split('|')[0] == user.UserName;
             }
         }
     }

@@ -9,10 +9,10 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
 using Silverlight.Web;
+using Jalrafen;
 using System.ServiceModel.DomainServices.Client;
 using System.Windows.Browser;
 using System.IO.IsolatedStorage;
-using Divelements.SilverlightTools.Controls;
 
 namespace Silverlight.Views
 {
@@ -228,40 +228,40 @@ namespace Silverlight.Views
                         // branch leaves qj null.
                         if (filter.KeywordFilter.Split('|').Length == 1)
                         {
-                            // Every branch uses the same ordering: top-level entries first, then
-                            // newest creation date. Paging depends on this order staying stable
+                            // Every branch uses the same ordering: reviewed entries first, then
+                            // newest upload time. Paging depends on this order staying stable
                             // between loads.
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesTypeAndFirstKeyword(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 2)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesTypeAndFirstTwoKeywords(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 3)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesTypeAndFirstThreeKeywords(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 4)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesTypeAndFirstFourKeywords(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 5)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesTypeAndFirstFiveKeywords(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                     }
@@ -271,35 +271,35 @@ namespace Silverlight.Views
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesKeywordAndYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 2)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesTwoKeywordsAndYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 3)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesThreeKeywordsAndYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 4)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesFourKeywordsAndYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 5)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesFiveKeywordsAndYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                     }
@@ -312,35 +312,35 @@ namespace Silverlight.Views
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesKeywordAndOwnerExcludingMarker(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 2)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchesTwoKeywordsAndOwnerExcludingMarker(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 3)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchThreeKeywords(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 4)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchFourKeywords(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 5)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchFiveKeywords(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                     }
@@ -350,35 +350,35 @@ namespace Silverlight.Views
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchOneKeywordInYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 2)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchTwoKeywordsInYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 3)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchThreeKeywordsInYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 4)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchFourKeywordsInYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                         if (filter.KeywordFilter.Split('|').Length == 5)
                         {
                             qj = from cw in domainService.wn_gyzyfbs
                                  where filter.MatchFiveKeywordsInYear(cw)
-                                 orderby cw.istoplevel descending, cw.createdate descending
+                                 orderby cw.IsReviewed descending, cw.UploadTime descending
                                  select cw;
                         }
                     }

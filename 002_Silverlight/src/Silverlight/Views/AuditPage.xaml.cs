@@ -15,7 +15,6 @@ using Jalrafen;
 using Silverlight.Web;
 using System.Windows.Controls.Data;
 using Jalrafen.ServiceReference_wcfhs;
-using Jalrafen.DOMAINS.Common;
 using System.Windows.Controls.DataVisualization;
 
 namespace Silverlight.Views
@@ -29,7 +28,7 @@ namespace Silverlight.Views
 
         #region 成员变量
         public PagedCollectionView itemListView;
-        CryptoHelper resourceHelper = new CryptoHelper();
+        SecurityHelper resourceHelper = new SecurityHelper();
         private DomainService1 domainService = new DomainService1();
         public IEnumerable<UserAccount> Users = null;
         public PagedCollectionView pageview;
@@ -102,7 +101,7 @@ namespace Silverlight.Views
         {
             // Cleared first so that calling this again does not append a second set of years.
             cbx_gywjflsm_Copy.Items.Clear();
-            cbx_gywjflsm_Copy.Items.Add("--所有--");
+            cbx_gywjflsm_Copy.Items.Add("无");
             int nowyear = System.DateTime.Now.Year;
             for (int i = 0; i < 10; i++)
             {
@@ -116,7 +115,7 @@ namespace Silverlight.Views
                 // ten years back to nine ahead.
                 cbx_gywjflsm_Copy.Items.Add((nowyear + i).ToString());
             }
-            // Index 0 is the "all" entry, so no year filter is applied at first.
+            // Index 0 is the "无" entry, which SearchRecords reads as no year filter.
             cbx_gywjflsm_Copy.SelectedIndex = 0;
         }
         // 当用户导航至此页面时执行。

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Silverlight.Web;
+using Jalrafen;
 
 namespace Silverlight.Views
 {
@@ -197,39 +198,39 @@ namespace Silverlight.Views
                         // BindFiles.
                         if (criteria.FilterText.Split('|').Length == 1)//第一条查找
                         {
-                            // All branches share one ordering: ZXFB descending first, then FBRQ
-                            // descending within equal ZXFB.
+                            // All branches share one ordering: DownloadCount descending first, then
+                            // UploadTime descending within equal DownloadCount.
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstTerm(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 2) //第二次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstTwoTerms(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 3)//第三次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstThreeTerms(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 4)//第四次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstFourTerms(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 5)//第五次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstFiveTerms(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                     }
@@ -241,35 +242,35 @@ namespace Silverlight.Views
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstTermAndYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 2)//第二次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstTwoTermsAndYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 3)//第三次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstThreeTermsAndYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 4)//第四次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstFourTermsAndYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 5)//第五次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstFiveTermsAndYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                     }
@@ -285,35 +286,35 @@ namespace Silverlight.Views
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstTermUnlisted(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 2)//第二次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchFirstTwoTermsUnlisted(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 3)//第三次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchRecordTerms3(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 4)//第四次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchRecordTerms4(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 5)//第五次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchRecordTerms5(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
 
@@ -327,35 +328,35 @@ namespace Silverlight.Views
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchRecordTerms1ByYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 2)//第二次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchRecordTerms2ByYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 3)//第三次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchRecordTerms3ByYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 4)//第四次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchRecordTerms4ByYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                         if (criteria.FilterText.Split('|').Length == 5)//第五次查找[AND]
                         {
                             results = (from c in this.domainContext.wn_gyzyfbs
                                        where criteria.MatchRecordTerms5ByYear(c)
-                                       orderby c.ZXFB descending, c.FBRQ descending
+                                       orderby c.DownloadCount descending, c.UploadTime descending
                                        select c);
                         }
                     }

@@ -7,10 +7,10 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Silverlight.Web;
+using Jalrafen;
 using System.Windows.Data;
 using Microsoft.Expression.Media;
 using System.Windows.Browser;
-using Divelements.SilverlightTools;
 using System.Net.Browser;
 
 

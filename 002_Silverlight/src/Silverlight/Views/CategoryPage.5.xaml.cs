@@ -46,14 +46,14 @@ namespace Silverlight.Views
                 if (departmentIndex < 1)
                 {
                     departmentIndex = 1;
-                    var t = domainContext.wn_gyzyfbs.Where(k => k.ID == GlobalState.ID);
+                    var t = domainContext.wn_gyzyfbs.Where(IsSelectedRecord);
                     if (t.Count() > 0)
                     {
                         if (t.First().DownloadCount == null)
                             t.First().DownloadCount = 1;
                         else t.First().DownloadCount = t.First().DownloadCount + 1;
                     }
-                    var p = domainContext.wn_yhs.Where(k => k.YHM == GlobalState.zt_yhm);
+                    var p = domainContext.wn_yhs.Where(IsSelectedOwner);
                     if (p.Count() > 0)
                     {
                         if (p.First().Points == null)
@@ -79,24 +79,24 @@ namespace Silverlight.Views
                     applicantIndex = 1;
                     if ((bool)(FirstOptionRadio.IsChecked) == true)
                     {
-                        var w = domainContext.wn_gyzyfbs.Where(k => k.ID == GlobalState.ID);
+                        var w = domainContext.wn_gyzyfbs.Where(IsSelectedEntry);
                         if (w.First().ReviewStatus == null)
                             w.First().ReviewStatus = 1;
                         else w.First().ReviewStatus = w.First().ReviewStatus + 1;
 
-                        var p = domainContext.wn_yhs.Where(k => k.YHM == GlobalState.zt_yhm);
+                        var p = domainContext.wn_yhs.Where(IsSelectedAccount);
                         if (p.First().ProvinceCode == null)
                             p.First().ProvinceCode = 1;
                         else p.First().ProvinceCode = p.First().ProvinceCode + 1;
                     }
                     if ((bool)(SecondOptionRadio.IsChecked) == true)
                     {
-                        var w = domainContext.wn_gyzyfbs.Where(k => k.ID == GlobalState.ID);
+                        var w = domainContext.wn_gyzyfbs.Where(IsSelectedItem);
                         if (w.First().ReviewLevel == null)
                             w.First().ReviewLevel = 1;
                         else w.First().ReviewLevel = w.First().ReviewLevel + 1;
 
-                        var p = domainContext.wn_yhs.Where(k => k.YHM == GlobalState.zt_yhm);
+                        var p = domainContext.wn_yhs.Where(IsSelectedPublisher);
                         if (p.First().StatusCode == null)
                             p.First().StatusCode = 1;
                         else p.First().StatusCode = p.First().StatusCode + 1;

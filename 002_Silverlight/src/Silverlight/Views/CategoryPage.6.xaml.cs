@@ -1,5 +1,6 @@
 using Jalrafen.ServiceReference_wcfhs;
 using Silverlight.Web;
+using Jalrafen;
 using System;
 using System.Linq;
 using System.Windows;

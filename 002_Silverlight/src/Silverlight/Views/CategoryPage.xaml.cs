@@ -13,7 +13,6 @@ using System.Windows.Navigation;
 using Silverlight.Views;
 using System.Windows.Browser;
 using System.ServiceModel.DomainServices.Client;
-using Divelements.SilverlightTools;
 using System.IO.IsolatedStorage;
 using System.Collections.ObjectModel;
 
@@ -92,7 +91,7 @@ namespace Silverlight.Views
         {
             // Clearing first keeps the entries from doubling if this runs more than once.
             this.cbx_gywjflsm_Copy.Items.Clear();
-            this.cbx_gywjflsm_Copy.Items.Add("全部");
+            this.cbx_gywjflsm_Copy.Items.Add("请选择");
             int year = DateTime.Now.Year;
             for (int i = 0; i < 10; i++)
             {
@@ -103,10 +102,10 @@ namespace Silverlight.Views
             for (int i = 0; i < 10; i++)
             {
                 // Adds the current year and the nine after it. For 2024 this gives 2024 to 2033,
-                // so the list holds 21 items with "全部" at index 0.
+                // so the list holds 21 items with "请选择" at index 0.
                 this.cbx_gywjflsm_Copy.Items.Add((year + i).ToString());
             }
-            // Index 0 is the "全部" entry, so the page starts with no year filter.
+            // Index 0 is the "请选择" entry, which RunSearch reads as no year filter.
             this.cbx_gywjflsm_Copy.SelectedIndex = 0;
         }
     }

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Silverlight.Web;
+using Jalrafen;
 using System.Windows.Controls.Primitives;
 
 namespace Silverlight.Views
@@ -216,7 +217,7 @@ namespace Silverlight.Views
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchThreeKeywords)
-                                     .OrderByDescending(FetchDownloadPoints)
+                                     .OrderByDescending(SelectDownloadPoints)
                                      .ThenByDescending(FetchSubmitTime);
                         }
                         if (filter.Keywords.Split('|').Length == 4)
@@ -224,7 +225,7 @@ namespace Silverlight.Views
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchFourKeywords)
                                      .OrderByDescending(LookupDownloadPoints)
-                                     .ThenByDescending(LookupSubmitTime);
+                                     .ThenByDescending(SelectSubmitTime);
                         }
                         if (filter.Keywords.Split('|').Length == 5)
                         {

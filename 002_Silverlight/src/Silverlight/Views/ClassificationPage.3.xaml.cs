@@ -11,13 +11,15 @@ namespace Silverlight.Views
     using System.Windows.Controls.Navigation;
     using System.ServiceModel.DomainServices.Client;
     using Silverlight.Web;
+    using Jalrafen;
 using System.Linq;
 
     public partial class ClassificationPage : Page
     {
 /// <summary>
-/// Clears the previous results, counts the visible filter labels, then lists files whose fl1 to fl5
-/// slots hold filterId. Files are ordered by wjdl, then by newest scrq, and at most 1000 are kept.
+/// Clears the previous results, counts the visible filter labels, then lists the reviewed files of
+/// category filterId. Files are ordered by download count, then by newest upload, and at most 1000
+/// are kept.
 /// </summary>
 private void SearchWithFilterOne()
 {
@@ -60,36 +62,26 @@ private void SearchWithFilterOne()
         // value.
         int flid = filterId;
         this.QueryStatusText.Text = "正在获取作业标准类别";
-               // Only this exact user name skips the scdw restriction. Any other name, including
-               // an empty one, takes the restricted branch.
+               // Only this exact user name skips the applicant restriction. Any other name,
+               // including an empty one, takes the restricted branch.
                if ((GlobalState.yhm == "超级管理员"))
         {
-                // A file matches if any one of its five slots equals the filter, so a file tagged
-                // at several levels still appears only once.
-                var gg = from qq in this.domainService.wn_gyzyfbs
-                         where (qq.fl1 == flid) ||
-                          (qq.fl2 == flid) ||
-                            (qq.fl3 == flid) ||
-                             (qq.fl4 == flid) ||
-                              (qq.fl5 == flid)
-                         orderby qq.wjdl descending, qq.scrq descending
-                         select qq;
-                // Take comes after the ordering, so the 1000 kept are the first by wjdl and then
-                // the most recent by scrq. Older files beyond that are dropped.
+                var gg = this.domainService.wn_gyzyfbs
+                         .Where(new CategoryFilterOne { flid = flid }.MatchesId)
+                         .OrderByDescending(SelectSequence16)
+                         .ThenByDescending(SelectDate16);
+                // Take comes after the ordering, so the 1000 kept are the most downloaded and,
+                // among equal counts, the most recent. Files beyond that are dropped.
                 results = gg.Take(1000);
         }
         else
         {
-            // Same query as above, but it also requires scdw to equal keyword, so other users see
-            // only those files.
-            var gg = from qq in this.domainService.wn_gyzyfbs
-                     where ((qq.scdw == keyword))&&((qq.fl1 == flid)||
-                      (qq.fl2 == flid) ||
-                        (qq.fl3 == flid) ||
-                         (qq.fl4 == flid) ||
-                          (qq.fl5 == flid))
-                     orderby qq.wjdl descending, qq.scrq descending
-                     select qq;
+            // Same query as above, but it also requires the file's applicants to hold the user's
+            // department or name, so other users see only those files.
+            var gg = this.domainService.wn_gyzyfbs
+                     .Where(new CategoryFilterOne { flid = flid }.MatchesCodeExcluded)
+                     .OrderByDescending(SelectSequence17)
+                     .ThenByDescending(SelectDate17);
             results = gg.Take(1000);
         }
         // The same keyword is passed on to BindRecords for both branches.
@@ -110,7 +102,8 @@ private void SearchWithFilterOne()
 
                 }
  /// <summary>
- /// Identical to SearchWithFilterOne, including the wjdl then scrq ordering.
+ /// Same as SearchWithFilterOne, but ordered by the count of good ratings (ReviewStatus), then by
+ /// newest upload.
  /// </summary>
  private void SearchWithFilterTwo()
         {
@@ -147,26 +140,18 @@ private void SearchWithFilterOne()
         this.QueryStatusText.Text = "正在获取作业标准类别";
                if ((GlobalState.yhm == "超级管理员"))
         {
-                var gg = from qq in this.domainService.wn_gyzyfbs
-                         where (qq.fl1 == flid) ||
-                          (qq.fl2 == flid) ||
-                            (qq.fl3 == flid) ||
-                             (qq.fl4 == flid) ||
-                              (qq.fl5 == flid)
-                         orderby qq.wjdl descending, qq.scrq descending
-                         select qq;
+                var gg = this.domainService.wn_gyzyfbs
+                         .Where(new CategoryFilterTwo { flid = flid }.MatchesId)
+                         .OrderByDescending(SelectCategory01)
+                         .ThenByDescending(SelectDate18);
                 results = gg.Take(1000);
         }
         else
         {
-            var gg = from qq in this.domainService.wn_gyzyfbs
-                     where ((qq.scdw == keyword))&&((qq.fl1 == flid)||
-                      (qq.fl2 == flid) ||
-                        (qq.fl3 == flid) ||
-                         (qq.fl4 == flid) ||
-                          (qq.fl5 == flid))
-                     orderby qq.wjdl descending, qq.scrq descending
-                     select qq;
+            var gg = this.domainService.wn_gyzyfbs
+                     .Where(new CategoryFilterTwo { flid = flid }.MatchesCodeExcluded)
+                     .OrderByDescending(SelectCategory02)
+                     .ThenByDescending(SelectDate19);
             results = gg.Take(1000);
         }
         BindRecords(visibleFilterCount, results, keyword);
@@ -184,8 +169,8 @@ private void SearchWithFilterOne()
                 }
 
  /// <summary>
- /// Differs from the other two searches only in ordering: it sorts by scrq alone, newest first, so
- /// wjdl does not group the list.
+ /// Differs from the other two searches only in ordering: it sorts by upload time alone, newest
+ /// first, so the download count does not group the list.
  /// </summary>
  private void SearchWithFilterThree()
  {
@@ -222,27 +207,17 @@ private void SearchWithFilterOne()
         this.QueryStatusText.Text = "正在获取作业标准类别";
                if ((GlobalState.yhm == "超级管理员"))
         {
-                var gg = from qq in this.domainService.wn_gyzyfbs
-                         where (qq.fl1 == flid) ||
-                          (qq.fl2 == flid) ||
-                            (qq.fl3 == flid) ||
-                             (qq.fl4 == flid) ||
-                              (qq.fl5 == flid)
-                         orderby qq.scrq descending
-                         select qq;
-                // The 1000 limit here keeps the newest uploads by scrq only.
+                var gg = this.domainService.wn_gyzyfbs
+                         .Where(new CategoryFilterOne { flid = flid }.MatchesId)
+                         .OrderByDescending(SelectDate20);
+                // The 1000 limit here keeps the newest uploads only.
                 results = gg.Take(1000);
         }
         else
         {
-            var gg = from qq in this.domainService.wn_gyzyfbs
-                     where ((qq.scdw == keyword))&&((qq.fl1 == flid)||
-                      (qq.fl2 == flid) ||
-                        (qq.fl3 == flid) ||
-                         (qq.fl4 == flid) ||
-                          (qq.fl5 == flid))
-                     orderby qq.scrq descending
-                     select qq;
+            var gg = this.domainService.wn_gyzyfbs
+                     .Where(new CategoryFilterOne { flid = flid }.MatchesCodeExcluded)
+                     .OrderByDescending(SelectDate21);
             results = gg.Take(1000);
         }
         BindRecords(visibleFilterCount, results, keyword);

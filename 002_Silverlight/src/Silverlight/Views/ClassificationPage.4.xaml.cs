@@ -8,6 +8,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Silverlight.Web;
+using Jalrafen;
 using System.ServiceModel.DomainServices.Client;
 
 
@@ -334,9 +335,9 @@ namespace Silverlight.Views
                 data_sqsybm.Clear();
                 // SelectedItem is null when the selection is cleared, for example when the grid is
                 // rebound. cs.sqyhm then throws into the outer catch.
-                Y5xrA3Bisk = (ResourceItem)datagrid_xszy.SelectedItem;
+                gyzysh_bt = (ResourceItem)datagrid_xszy.SelectedItem;
                 ResourceItem cs = (ResourceItem)datagrid_xszy.SelectedItem;
-                oXaroIR6fx = cs.sqyhm;
+                wj_id = cs.sqyhm;
                 string smm = cs.sqyhm;
                 // sqyhm is a '|'-separated list that mixes users and departments. Entries accepted
                 // by HasKeyword are users.

@@ -97,7 +97,7 @@ namespace Silverlight.Views
                         {
                             myLinqQuery1.First().ReviewStatus = myLinqQuery1.First().ReviewStatus + 1;
                         }
-                        var myLinqQuery2 = domainService.wn_yhs.Where(IsCurrentUser);
+                        var myLinqQuery2 = domainService.wn_yhs.Where(HasSelectedKey);
                         if (myLinqQuery2.First().ProvinceCode == null)
                         {
                             myLinqQuery2.First().ProvinceCode = 1;
@@ -188,8 +188,8 @@ namespace Silverlight.Views
                         GlobalState.BasePath = (string)mytext1.Tag;
                         if (GlobalState.BasePath.Contains(".mp4") || GlobalState.BasePath.Contains(".flv") || GlobalState.BasePath.Contains(".f4v"))
                         {
-                            FpPramx5YG = new ChildWindow_jyzy_spbf(this);
-                            FpPramx5YG.Show();
+                            videoDialog = new ChildWindow_jyzy_spbf(this);
+                            videoDialog.Show();
                         }
                         else
                         {
@@ -273,51 +273,9 @@ namespace Silverlight.Views
         #endregion
 
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (isBusy) {
-                return;
-            }
-            isBusy = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri("/Jalrafen;component/Views/jyzyxz.xaml", System.UriKind.Relative));
-            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
-            this.stackpanel_gyfl = ((System.Windows.Controls.StackPanel)(this.FindName("stackpanel_gyfl")));
-            this.FilterLabel1 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl1mc")));
-            this.Level1Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx1")));
-            this.FilterLabel2 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl2mc")));
-            this.Level2Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx2")));
-            this.FilterLabel3 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl3mc")));
-            this.Level3Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx3")));
-            this.FilterLabel4 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl4mc")));
-            this.Level4Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx4")));
-            this.FilterLabel5 = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_fl5mc")));
-            this.Level5Combo = ((System.Windows.Controls.ComboBox)(this.FindName("cbx_gywjflxx5")));
-            this.Level1TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx1")));
-            this.Level2TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx2")));
-            this.Level3TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx3")));
-            this.Level4TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx4")));
-            this.Level5TextBox = ((System.Windows.Controls.TextBox)(this.FindName("tbx_gywjflxx5")));
-            this.btn_cxsh = ((System.Windows.Controls.Button)(this.FindName("btn_cxsh")));
-            this.listbox_gywjlb1 = ((System.Windows.Controls.ListBox)(this.FindName("listbox_gywjlb1")));
-            this.ApplicantLabel = ((System.Windows.Controls.TextBlock)(this.FindName("sqyhxx")));
-            this.datapager_xzfy = ((System.Windows.Controls.DataPager)(this.FindName("datapager_xzfy")));
-            this.queryStatusText = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_cxzt")));
-            this.QueryStatusText = ((System.Windows.Controls.TextBlock)(this.FindName("tbk_cxjd")));
-            this.refreshButton = ((System.Windows.Controls.Button)(this.FindName("btn_tbsx")));
-            this.datagrid_xszy = ((System.Windows.Controls.DataGrid)(this.FindName("datagrid_xszy")));
-            this.directRadio = ((System.Windows.Controls.RadioButton)(this.FindName("rb_dz")));
-            this.externalRadio = ((System.Windows.Controls.RadioButton)(this.FindName("rb_tc")));
-            this.submitRatingButton = ((System.Windows.Controls.Button)(this.FindName("btn_tjpj")));
-            this.downloadFileButton = ((System.Windows.Controls.Button)(this.FindName("btn_xzwj")));
-            this.exportButton = ((System.Windows.Controls.Button)(this.FindName("btn_xzlph")));
-            this.btn_hplzy = ((System.Windows.Controls.Button)(this.FindName("btn_hplzy")));
-            this.showLatestButton = ((System.Windows.Controls.Button)(this.FindName("btn_zxzy")));
-        }
-
-
         private void HandleDataLoaded(object sender, EventArgs e)
         {
-            ShowLoadedData();
+            LoadCategoryFilters();
         }
 
         private static bool MatchesCategoryCode(ResourceCategory e)

@@ -10,6 +10,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace Silverlight.Views
 {
+    using StringTable = global::StringTable.StringTable;
     public partial class ClassificationPage : Page
     {
         private static int? SelectSequence01(ResourceFile file)
@@ -234,32 +235,32 @@ namespace Silverlight.Views
 
         private bool IsSelectedRecord(ResourceFile file)
         {
-            return file.ID == Y5xrA3Bisk.ID;
+            return file.ID == gyzysh_bt.ID;
         }
 
         private bool MatchesSelectedKey(UserAccount user)
         {
-            return Y5xrA3Bisk.fbyh.Split('|')[0] == user.UserName;
+            return gyzysh_bt.fbyh.Split('|')[0] == user.UserName;
         }
 
         private bool MatchesSelectedRecordId(ResourceFile file)
         {
-            return file.ID == Y5xrA3Bisk.ID;
+            return file.ID == gyzysh_bt.ID;
         }
 
         private bool HasSelectedKey(UserAccount user)
         {
-            return Y5xrA3Bisk.fbyh.Split('|')[0] == user.UserName;
+            return gyzysh_bt.fbyh.Split('|')[0] == user.UserName;
         }
 
         private bool HasSelectedRecordId(ResourceFile file)
         {
-            return file.ID == Y5xrA3Bisk.ID;
+            return file.ID == gyzysh_bt.ID;
         }
 
         private bool IsSelectedKey(UserAccount user)
         {
-            return Y5xrA3Bisk.fbyh.Split('|')[0] == user.UserName;
+            return gyzysh_bt.fbyh.Split('|')[0] == user.UserName;
         }
 
         private static void OnFileExistsChecked(object sender, IsFileexcistCompletedEventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Controls;
 using Silverlight.Web;
+using Jalrafen;
 
 namespace Silverlight.Views
 {
@@ -9,6 +10,27 @@ namespace Silverlight.Views
     {
         private sealed partial class FilterContext
         {
+            private static Func<string, bool> CachedTokenPredicate1;
+            private static Func<string, bool> CachedTokenPredicate2;
+            private static Func<string, bool> CachedTokenPredicate3;
+            private static Func<string, bool> CachedTokenPredicate4;
+            private static Func<string, bool> CachedTokenPredicate5;
+            private static Func<string, bool> CachedTokenPredicate6;
+            private static Func<string, bool> CachedTokenPredicate7;
+            private static Func<string, bool> CachedTokenPredicate8;
+            private static Func<string, bool> CachedTokenPredicate9;
+            private static Func<string, bool> CachedTokenPredicate10;
+            private static Func<string, bool> CachedTokenPredicate11;
+            private static Func<string, bool> CachedTokenPredicate12;
+            private static Func<string, bool> CachedTokenPredicate13;
+            private static Func<string, bool> CachedTokenPredicate14;
+            private static Func<string, bool> CachedTokenPredicate15;
+            private static Func<string, bool> CachedTokenPredicate16;
+            private static Func<string, bool> CachedTokenPredicate17;
+            private static Func<string, bool> CachedTokenPredicate18;
+            private static Func<string, bool> CachedTokenPredicate19;
+            private static Func<string, bool> CachedTokenPredicate20;
+
             /// <summary>
             /// Keeps a reviewed file of category flid only if its lower-cased remark contains all
             /// five '|'-separated keyword terms and its upload year equals YearText. No applicant
@@ -559,12 +581,12 @@ namespace Silverlight.Views
                 return false;
             }
 
-            private static bool TokenPrefixOfCode11(string token)
+            internal static bool TokenPrefixOfCode11(string token)
             {
                 return GlobalState.ssbm.StartsWith(token);
             }
 
-            private static bool CodePrefixOfToken11(string token)
+            internal static bool CodePrefixOfToken11(string token)
             {
                 return token.StartsWith(GlobalState.ssbm);
             }
@@ -595,13 +617,13 @@ namespace Silverlight.Views
                     string[] applicants = aa.ApplicantName.Split('|');
                     if (CachedTokenPredicate23 == null)
                     {
-                        CachedTokenPredicate23 = new Func<string, bool>(IsPrefixOfSettingName);
+                        CachedTokenPredicate23 = new Func<string, bool>(CategoryFilterOne.TokenPrefixOfCode11);
                     }
                     if (applicants.Where(CachedTokenPredicate23).Count<string>() <= 0)
                     {
                         if (CachedTokenPredicate24 == null)
                         {
-                            CachedTokenPredicate24 = new Func<string, bool>(StartsWithSettingName);
+                            CachedTokenPredicate24 = new Func<string, bool>(CategoryFilterOne.CodePrefixOfToken11);
                         }
                         if (applicants.Where(CachedTokenPredicate24).Count<string>() <= 0)
                         {

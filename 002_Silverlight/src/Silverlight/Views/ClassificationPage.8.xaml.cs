@@ -21,11 +21,24 @@ namespace Silverlight.Views
         }
         #endregion
 
-        public ClassificationPage()
+        /// <summary>
+        /// The site root: the folder above ClientBin, from which the .xap is served.
+        /// </summary>
+        private string GetHostRoot()
         {
-            InitializeComponent();
-            DownLoadFile2.ServiceUri = new Uri(this.GetHostRoot() + "/jsfilehander.ashx");
-            Loaded += new RoutedEventHandler(Loadedb);
+            string xap = Application.Current.Host.Source.AbsoluteUri;
+            string clientBin = xap.Substring(0, xap.LastIndexOf('/'));
+            return clientBin.Substring(0, clientBin.LastIndexOf('/'));
+        }
+
+        /// <summary>
+        /// The file service page and the server folder GetOperatePath passes to it; nothing in the
+        /// client sets them yet.
+        /// </summary>
+        private static class ApplicationStrings
+        {
+            public static string FileServices = "";
+            public static string srcdzydz = "";
         }
 
 
@@ -56,7 +69,7 @@ namespace Silverlight.Views
                 // ApplicantName part is a prefix of the department code or starts with it, or the
                 // whole name contains the user name. With department "0102", parts "01" and
                 // "010203" both match.
-                AddXzjylb.ItemsSource = from a in context.wn_gyzyfbs
+                AddXzjylb.ItemsSource = from a in domainService.wn_gyzyfbs
                                         where ((a.CategoryId == flid) && a.IsReviewed.Value && ((from d in a.ApplicantName.Split('|')
                                                                                          where GlobalState.ssbm.StartsWith(d)
                                                                                          select d).Count() > 0 || (from d in a.ApplicantName.Split('|')
@@ -73,7 +86,7 @@ namespace Silverlight.Views
                 Smallpro.Visibility = Visibility.Collapsed;
                 Bigpro.Visibility = Visibility.Collapsed;
                 // Drops pending context changes so the failed load leaves nothing behind.
-                context.RejectChanges();
+                domainService.RejectChanges();
                 MessageBox.Show("数据获取失败，请刷新后再试。" + ex.Message);
             }
         }

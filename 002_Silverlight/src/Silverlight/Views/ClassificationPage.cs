@@ -17,6 +17,8 @@ namespace Silverlight.Views
 
     public partial class ClassificationPage : Page
     {
+        private static Func<ResourceCategory, bool> CategoryFilter;
+
         /// <summary>
         /// Builds the filter area from the first category that CategoryFilter accepts. The name
         /// field gives the labels and the code field gives the options for up to five levels. Any

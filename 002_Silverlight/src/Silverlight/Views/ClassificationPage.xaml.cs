@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -34,7 +35,7 @@ namespace Silverlight.Views
         /// </summary>
         private int pageSize = 30;
         private int pageIndex = 0;
-        private int xzpagesize = 0;
+        private int visibleFilterCount = 0;
         private string keyword = "";
         public ObservableCollection<ResourceItem> data_zysh = new ObservableCollection<ResourceItem>();
         public ObservableCollection<CategoryItem> data_bt = new ObservableCollection<CategoryItem>();
@@ -65,6 +66,8 @@ namespace Silverlight.Views
         public ClassificationPage()
         {
             InitializeComponent();
+            DownLoadFile2.ServiceUri = new Uri(this.GetHostRoot() + "/jsfilehander.ashx");
+            Loaded += new RoutedEventHandler(IgnoreRoutedEvent);
             // Replacing Content hides the page for visitors who are not signed in, but the
             // constructor keeps running, so the loads below still start for them.
             if (!GlobalState.IsLogin)
