@@ -13,7 +13,7 @@ using Jalrafen;
 
 namespace Silverlight.Views
 {
-    public class SearchPage : Page
+    public partial class SearchPage : Page
     {
         EntityQuery<UserAccount> lcdzq;
         LoadOperation<UserAccount> zxlcdzq = null;
@@ -22,19 +22,6 @@ namespace Silverlight.Views
 
 
         String dqxzbmdm = "";
-
-        internal System.Windows.Controls.Grid LayoutRoot;
-        internal System.Windows.Controls.Image image_dlyzm1;
-        internal System.Windows.Controls.TextBlock LoginStatusText;
-        internal System.Windows.Controls.RadioButton PreciseSearchRadio;
-        internal System.Windows.Controls.RadioButton FuzzySearchRadio;
-        internal System.Windows.Controls.TextBox NameSearchBox;
-        internal System.Windows.Controls.Button SearchButton;
-        internal System.Windows.Controls.ComboBox HistoryComboBox;
-        internal System.Windows.Controls.TextBlock StatusText;
-        internal System.Windows.Controls.TreeView DepartmentTree;
-        internal System.Windows.Controls.TextBlock SelectedDepartmentText;
-        internal System.Windows.Controls.DataGrid ResultsGrid;
 
         private void OnDepartmentsLoaded(object e, EventArgs aa)
         {
@@ -235,44 +222,5 @@ namespace Silverlight.Views
             this.DepartmentTree.Tag = dqxzbmdm;
             this.SelectedDepartmentText.Text = "已选择部门："+dqxzbmdm;
         }
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-        #region InitializeComponent
-        [System.Diagnostics.DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-                return;
-
-            _contentLoaded = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri("/Jalrafen;component/Views/ljyh.xaml", System.UriKind.Relative));
-            this.LayoutRoot = (System.Windows.Controls.Grid)this.FindName("LayoutRoot");
-            this.image_dlyzm1 = (System.Windows.Controls.Image)this.FindName("image_dlyzm1");
-            this.LoginStatusText = (System.Windows.Controls.TextBlock)this.FindName("tbk_dlzt2");
-            this.PreciseSearchRadio = (System.Windows.Controls.RadioButton)this.FindName("rb_bq");
-            this.FuzzySearchRadio = (System.Windows.Controls.RadioButton)this.FindName("rb_hz");
-            this.NameSearchBox = (System.Windows.Controls.TextBox)this.FindName("tbx_cxxm");
-            this.SearchButton = (System.Windows.Controls.Button)this.FindName("btn_zxcx");
-            this.HistoryComboBox = (System.Windows.Controls.ComboBox)this.FindName("cbx_ls");
-            this.StatusText = (System.Windows.Controls.TextBlock)this.FindName("tbk_jz");
-            this.DepartmentTree = (System.Windows.Controls.TreeView)this.FindName("zc_ssbm");
-            this.SelectedDepartmentText = (System.Windows.Controls.TextBlock)this.FindName("tbk_xzbm");
-            this.ResultsGrid = (System.Windows.Controls.DataGrid)this.FindName("dg_cxshyh");
-        }
-        private bool _contentLoaded;
-        #endregion InitializeComponent
     }
 }
