@@ -95,7 +95,7 @@ namespace Silverlight.Views
         {
             // Success is recognised only by an exact match on the trimmed reply text. Any other
             // reply, including a reworded success message, is reported as a failure.
-            if (e.Result.Trim() == "删除成功.")
+            if (e.Result.Trim() == "file deleted")
             {
                 MessageBox.Show("资料删除成功！", "提示", MessageBoxButton.OK);
                 TextBlock wj = new TextBlock();

@@ -554,7 +554,7 @@ namespace Silverlight.Views
         }
         void service_DeleteCompleted(object sender, FileDeleteCompletedEventArgs e)
         {
-            if (e.Result.Trim() == "删除文件成功")
+            if (e.Result.Trim() == "file deleted")
             {
                 MessageBox.Show("请求已成功处理", "系统提示", MessageBoxButton.OK);
                 //根据ID从图纸列表删除相应值
