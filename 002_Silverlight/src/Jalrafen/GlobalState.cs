@@ -73,14 +73,6 @@ namespace Jalrafen
         public static int hqscfs=0;
         public static string BasePath = "";
         /// <summary>
-        /// 当前选中资源的编号
-        /// </summary>
-        public static long ID = 0;
-        /// <summary>
-        /// 当前选中资源的上传用户名
-        /// </summary>
-        public static string zt_yhm = "";
-        /// <summary>
         /// WCF服务地址
         /// </summary>
         public static string WCFfwdz = "";

@@ -619,7 +619,7 @@ namespace Silverlight.Views
                 }
                 this.ApplicantSearchLabel.Text = "正在搜索，请稍后...";
                 string cxyh = this.ApplicantSearchTextBox.Text.Trim();
-                this.queryyh1 = dataContext_pelberia.GetWn_yhQuery().Where(c => (c.UserName.Contains(cxyh) || c.RealName.Contains(cxyh)) && c.sfxk == true);
+                this.queryyh1 = dataContext_pelberia.GetWn_yhQuery().Where(c => (c.UserName.Contains(cxyh) || c.RealName.Contains(cxyh)) && c.IsEnabled == true);
                 this.loadoperationyh1 = this.dataContext_pelberia.Load(queryyh1);
                 this.loadoperationyh1.Completed += (ss, ee) =>
                 {

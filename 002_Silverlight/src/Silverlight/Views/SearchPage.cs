@@ -135,7 +135,7 @@ namespace Silverlight.Views
                     }
                     // Precise mode needs both a name and a department. Both are matched with
                     // Contains and combined with AND, and only users with sfxk true are returned.
-                    lcdzq = dsvus.GetWn_yhQuery().Where(user => user.zsxm.Contains(criteria.NameKeyword) && user.Code.Contains(criteria.DepartmentKeyword) && user.sfxk == true);
+                    lcdzq = dsvus.GetWn_yhQuery().Where(user => user.RealName.Contains(criteria.NameKeyword) && user.Code.Contains(criteria.DepartmentKeyword) && user.IsEnabled == true);
                 }
                 else if (FuzzySearchRadio.IsChecked.Value)
                 {
@@ -144,17 +144,17 @@ namespace Silverlight.Views
                     {
                         // In fuzzy mode with both terms given, a user matches on the name OR on
                         // the department path, as long as sfxk is true.
-                        lcdzq = dsvus.GetWn_yhQuery().Where(user => ( user.zsxm.Contains(criteria.NameKeyword)  ||  user.Code.Contains(criteria.DepartmentKeyword))   &&   user.sfxk == true);
+                        lcdzq = dsvus.GetWn_yhQuery().Where(user => ( user.RealName.Contains(criteria.NameKeyword)  ||  user.Code.Contains(criteria.DepartmentKeyword))   &&   user.IsEnabled == true);
 
                     }
                     else if (criteria.NameKeyword != string.Empty && criteria.DepartmentKeyword == string.Empty)
                     {
-                        lcdzq = dsvus.GetWn_yhQuery().Where(user => user.zsxm.Contains(criteria.NameKeyword) && user.sfxk == true);
+                        lcdzq = dsvus.GetWn_yhQuery().Where(user => user.RealName.Contains(criteria.NameKeyword) && user.IsEnabled == true);
 
                     }
                     else if (criteria.NameKeyword == string.Empty && criteria.DepartmentKeyword != string.Empty)
                     {
-                        lcdzq = dsvus.GetWn_yhQuery().Where(user => user.Code.Contains(criteria.DepartmentKeyword) && user.sfxk == true);
+                        lcdzq = dsvus.GetWn_yhQuery().Where(user => user.Code.Contains(criteria.DepartmentKeyword) && user.IsEnabled == true);
 
                     }
                     else
