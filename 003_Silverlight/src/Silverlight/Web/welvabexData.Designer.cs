@@ -13,6 +13,28 @@ namespace Silverlight.Web
         {
         }
         /// <summary>
+        /// Initializes a new welvabexEntities object using the connection string named welvabexEntities in Web.config.
+        /// </summary>
+        public welvabexEntities() : 
+                base("name=welvabexEntities", "welvabexEntities")
+        {
+        }
+        /// <summary>
+        /// The row of each server's machine code, read and written by AnnouncementPage.
+        /// </summary>
+        public global::System.Data.Objects.ObjectSet<global::Silverlight.Web.t_base_xzgk_cjglyxggg> t_base_xzgk_cjglyxggg
+        {
+            get
+            {
+                if ((this._t_base_xzgk_cjglyxggg == null))
+                {
+                    this._t_base_xzgk_cjglyxggg = base.CreateObjectSet<global::Silverlight.Web.t_base_xzgk_cjglyxggg>("t_base_xzgk_cjglyxggg");
+                }
+                return this._t_base_xzgk_cjglyxggg;
+            }
+        }
+        private global::System.Data.Objects.ObjectSet<global::Silverlight.Web.t_base_xzgk_cjglyxggg> _t_base_xzgk_cjglyxggg;
+        /// <summary>
         /// There are no comments for wn_bm in the schema.
         /// </summary>
         public global::System.Data.Objects.ObjectSet<global::Silverlight.Web.Department> Departments
