@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Controls;
 using Silverlight.Views;
 
@@ -7,16 +6,10 @@ namespace Jalrafen
     /// <summary>
     /// 视频播放框（教学资源）：播放 GlobalState.BasePath 指向的视频文件
     /// </summary>
-    public class ChildWindow_jyzy_spbf : ChildWindow
+    public class ChildWindow_jyzy_spbf : ChildWindow_spbf
     {
         public ChildWindow_jyzy_spbf(ClassificationPage ck_wjsh)
         {
-            this.Width = 640;
-            this.Height = 480;
-            MediaElement player = new MediaElement();
-            player.AutoPlay = true;
-            player.Source = new Uri("../download/" + GlobalState.BasePath, UriKind.Relative);
-            this.Content = player;
         }
     }
 }
