@@ -6,14 +6,8 @@ using Xunit;
 
 namespace Jalrafen.Tests
 {
-    /// <summary>
-    /// CryptoHelper.salt ("email") and CryptoHelper.Password ("113222") are both under the 8 bytes
-    /// Rfc2898DeriveBytes takes as a salt, so every Encrypt/Decrypt with them throws
-    /// "Salt is not at least eight bytes" before the model is reached.
-    /// </summary>
     static class Pages
     {
-        public const string SaltTooShort = "CryptoHelper.salt and Password are under 8 bytes: Encrypt/Decrypt with them throw";
         public const string NoPropertyNameTable = "The property name table is not part of the source.";
     }
 
@@ -41,7 +35,7 @@ namespace Jalrafen.Tests
             Assert.Equal("请登录后再进行查询", new WebPage("WebForm1.aspx").Open().PostBack("btn_sc", "删除").Label("Label_xsgssj"));
         }
 
-        [Fact(Skip = Pages.SaltTooShort)]
+        [Fact]
         public void Login_WithPassword_StopsAtThePropertyNameTable()
         {
             Assert.Equal(Pages.NoPropertyNameTable, page.PostBack("TextBox_dlmm", "abc", "btn_sfrz", "登录").Label("Label_xsgssj"));
@@ -65,7 +59,7 @@ namespace Jalrafen.Tests
             Assert.Equal("登陆密码不能为空", page.PostBack("TextBox_dlmm", "", "btn_sfrz", "身份认证").Label("Label_xsgssj"));
         }
 
-        [Fact(Skip = Pages.SaltTooShort)]
+        [Fact]
         public void Authentication_WithPassword_StopsAtThePropertyNameTable()
         {
             Assert.Equal(Pages.NoPropertyNameTable, page.PostBack("TextBox_dlmm", "abc", "btn_sfrz", "身份认证").Label("Label_xsgssj"));
@@ -102,7 +96,7 @@ namespace Jalrafen.Tests
             Assert.Equal(0L, Sql("SELECT count(*) FROM t_base_xzgk_cjglyxggg"));
         }
 
-        [Fact(Skip = Pages.SaltTooShort)]
+        [Fact]
         public void WithRow_ShowsThePassword_AndSavesTheNewOneEncrypted()
         {
             Sql("INSERT OR REPLACE INTO t_base_xzgk_cjglyxggg (Bgbm, XKXM) VALUES (@code, @p0)",

@@ -16,8 +16,8 @@ namespace Jalrafen
         /// glyMainPage reads this in its constructor and again in its first timer tick.
         /// </summary>
         public static bool IsLogin = false;
-        public static string jmmy = "113222";
-        public static string salt = "email";
+        public static string jmmy = "YOUR_SECRET_KEY";
+        public static string salt = "YOUR_SALT";
         /// <summary>
         /// 获取到的盐值 加密器
         /// </summary>

@@ -10,8 +10,8 @@ using System.Text;
 namespace Silverlight.Web { 
 	public class CryptoHelper
 	{
-        public static string Password = "113222";
-        public static string salt="email";
+        public static string Password = "YOUR_SECRET_KEY";
+        public static string salt="YOUR_SALT";
         /// <summary>
         /// 获取服务器强唯一标识码
         /// </summary>
