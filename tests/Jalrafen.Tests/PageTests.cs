@@ -72,7 +72,7 @@ namespace Jalrafen.Tests
 
         private static object Sql(string sql, params object[] values)
         {
-            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(Server.WebRoot, "App_Data", "welvabex.db")))
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(Server.WebRoot, "App_Data", "welvabex.db") + ";BusyTimeout=1000"))
             using (SQLiteCommand command = new SQLiteCommand(sql, connection))
             {
                 connection.Open();
