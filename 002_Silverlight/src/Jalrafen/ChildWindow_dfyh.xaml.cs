@@ -46,7 +46,7 @@ namespace Jalrafen
                 System.ServiceModel.Channels.CustomBinding myCustomSTBinding = new System.ServiceModel.Channels.CustomBinding(new System.ServiceModel.Channels.BindingElement[] { et, httpBindleon });
                 myCustomSTBinding.Name = "BasicHttpBinding_IService11";
                 Service1Client proxyleon = new Service1Client(myCustomSTBinding,
-                    new EndpointAddress(new Uri((Uri)Application.Current.Host.Source, "../Service1.svc")));
+                    new EndpointAddress(new Uri(Application.Current.Host.Source, "../Service1.svc")));
                 // The handler runs on the UI thread, so the button can be changed directly.
                 // Reading e2.Result rethrows any transport error, and that error is not caught
                 // here.

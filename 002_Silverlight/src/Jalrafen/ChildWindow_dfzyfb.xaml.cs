@@ -44,7 +44,7 @@ namespace Jalrafen
                 System.ServiceModel.Channels.CustomBinding myCustomSTBinding = new System.ServiceModel.Channels.CustomBinding(new System.ServiceModel.Channels.BindingElement[] { et, httpBindleon });
                 myCustomSTBinding.Name = "BasicHttpBinding_IService11";
                 Service1Client proxyleon = new Service1Client(myCustomSTBinding,
-                    new EndpointAddress(new Uri((Uri)Application.Current.Host.Source, "../Service1.svc")));
+                    new EndpointAddress(new Uri(Application.Current.Host.Source, "../Service1.svc")));
                 // Accessing e2.Result throws if the call failed, and nothing here catches that
                 // exception.
                 proxyleon.SendCompleted += new EventHandler<SendCompletedEventArgs>(delegate(Object sender2, SendCompletedEventArgs e2)

@@ -66,7 +66,7 @@ namespace Silverlight.Views
                     CustomBinding binding = new CustomBinding(messageEncodingBindingElement, transportBindingElement);
                     binding.Name = "BasicHttpBinding_IService1";
 
-                    Service1Client service = new Service1Client(binding, new EndpointAddress(new Uri((Uri)Application.Current.Host.Source, "../podeztgl/Service1.svc")));
+                    Service1Client service = new Service1Client(binding, new EndpointAddress(new Uri(Application.Current.Host.Source, "../podeztgl/Service1.svc")));
 
                     service.FileDeleteCompleted += OnFileDeleteCompleted;
                     service.FileDeleteAsync(path);
@@ -118,7 +118,7 @@ namespace Silverlight.Views
                 CustomBinding binding = new CustomBinding(messageEncodingBindingElement, transportBindingElement);
                 binding.Name = "BasicHttpBinding_IService1";
 
-                Service1Client service = new Service1Client(binding, new EndpointAddress(new Uri((Uri)Application.Current.Host.Source, "../podeztgl/Service1.svc")));
+                Service1Client service = new Service1Client(binding, new EndpointAddress(new Uri(Application.Current.Host.Source, "../podeztgl/Service1.svc")));
 
                 service.IsFileexcistCompleted += OnFileExistenceChecked;
 

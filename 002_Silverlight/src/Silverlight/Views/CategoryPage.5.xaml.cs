@@ -136,7 +136,7 @@ MaxBufferSize =2147483647
 }
 });
                     binding.Name = "CustomBinding_Service";
-                    var endpoint = new System.ServiceModel.EndpointAddress(new Uri((Uri)Application.Current.Host.Source, "../wcfhs/Service1.svc"));
+                    var endpoint = new System.ServiceModel.EndpointAddress(new Uri(Application.Current.Host.Source, "../wcfhs/Service1.svc"));
                     Jalrafen.ServiceReference_wcfhs.Service1Client s = new Jalrafen.ServiceReference_wcfhs.Service1Client(binding, endpoint);
                     s.IsFileexcistCompleted += OnFileCheckCompleted;
                     s.IsFileexcistAsync(flurl);

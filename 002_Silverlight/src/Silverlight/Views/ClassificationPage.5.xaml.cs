@@ -176,7 +176,7 @@ namespace Silverlight.Views
                     BinaryMessageEncodingBindingElement binary = new BinaryMessageEncodingBindingElement();
                     CustomBinding myBinding = new CustomBinding(binary, httpBindingElement);
                     myBinding.Name = "UploadImageBinding";
-                    Service1Client myService1Client = new Service1Client(myBinding,new EndpointAddress(new Uri((Uri)Application.Current.Host.Source, strgyfwdz)));
+                    Service1Client myService1Client = new Service1Client(myBinding,new EndpointAddress(new Uri(Application.Current.Host.Source, strgyfwdz)));
                     myService1Client.IsFileexcistCompleted+=new EventHandler<IsFileexcistCompletedEventArgs>(OnFileExistsChecked);
                     myService1Client.IsFileexcistAsync(strgylj);
 

@@ -58,7 +58,7 @@ namespace Silverlight.Views
             System.ServiceModel.Channels.BinaryMessageEncodingBindingElement binaryMessageEncodingBindingElement = new System.ServiceModel.Channels.BinaryMessageEncodingBindingElement();
             System.ServiceModel.Channels.CustomBinding customBinding = new System.ServiceModel.Channels.CustomBinding(binaryMessageEncodingBindingElement, httpTransportBindingElement);
             customBinding.Name = "CustomBinding_Service1";
-            Jalrafen.ServiceReference_wcfhs.Service1Client service = new Jalrafen.ServiceReference_wcfhs.Service1Client(customBinding, new System.ServiceModel.EndpointAddress(new System.Uri((System.Uri)System.Windows.Application.Current.Host.Source, "./../Service1.svc")));
+            Jalrafen.ServiceReference_wcfhs.Service1Client service = new Jalrafen.ServiceReference_wcfhs.Service1Client(customBinding, new System.ServiceModel.EndpointAddress(new System.Uri(System.Windows.Application.Current.Host.Source, "./../Service1.svc")));
             service.hqfwqsjCompleted += new EventHandler<Jalrafen.ServiceReference_wcfhs.hqfwqsjCompletedEventArgs>(service_hqfwqsjCompleted);
             service.GetServerTimeAsync();
 

@@ -231,7 +231,7 @@ namespace Silverlight.Views
                     BinaryMessageEncodingBindingElement binding2 = new BinaryMessageEncodingBindingElement();
                     CustomBinding LibBinding = new CustomBinding(binding2, binding1);
                     LibBinding.Name = "simpleService";
-                    Jalrafen.ServiceReference_wcfhs.Service1Client client = new Jalrafen.ServiceReference_wcfhs.Service1Client(LibBinding, new EndpointAddress(new Uri((Uri)System.Windows.Application.Current.Host.Source, "WcfHelp/Service1.svc")));
+                    Jalrafen.ServiceReference_wcfhs.Service1Client client = new Jalrafen.ServiceReference_wcfhs.Service1Client(LibBinding, new EndpointAddress(new Uri(System.Windows.Application.Current.Host.Source, "WcfHelp/Service1.svc")));
                     client.ActionUploadCompleted +=new EventHandler<System.ComponentModel.AsyncCompletedEventArgs>(client_ActionUploadCompleted);
                     // 包装一个字符流，以便向服务器传输
                     client.ActionUploadAsync(info.Name, info.Data[0], false, info);                  

@@ -455,7 +455,7 @@ namespace Silverlight.Views
                     BinaryMessageEncodingBindingElement binaryEncoding = new BinaryMessageEncodingBindingElement();
                     CustomBinding binding = new CustomBinding(binaryEncoding, httpTransport);
                     binding.Name = "BasicHttpBinding_IService1";
-                    Service1Client service = new Service1Client(binding, new EndpointAddress(new Uri((Uri)Application.Current.Host.Source, "../Service1.svc")));
+                    Service1Client service = new Service1Client(binding, new EndpointAddress(new Uri(Application.Current.Host.Source, "../Service1.svc")));
                     service.ActionUploadCompleted += new EventHandler<System.ComponentModel.AsyncCompletedEventArgs>(UploadCompleted);
                     service.ActionUploadAsync(uploadFileInfo.Name, uploadFileInfo.Data[0], false, uploadFileInfo);
                 }
@@ -539,7 +539,7 @@ namespace Silverlight.Views
                         BinaryMessageEncodingBindingElement binaryEncoding = new BinaryMessageEncodingBindingElement();
                         CustomBinding binding = new CustomBinding(binaryEncoding, httpTransport);
                         binding.Name = "BasicHttpBinding_IService1";
-                        Service1Client service = new Service1Client(binding, new EndpointAddress(new Uri((Uri)Application.Current.Host.Source, "../Service1.svc")));
+                        Service1Client service = new Service1Client(binding, new EndpointAddress(new Uri(Application.Current.Host.Source, "../Service1.svc")));
                         service.FileDeleteCompleted += new EventHandler<FileDeleteCompletedEventArgs>(service_DeleteCompleted);
                         service.FileDeleteAsync(fileurlxx);
                     }

@@ -115,7 +115,7 @@ namespace Silverlight.Views
                 };
 
 
-                if (NameSearchBox.Text.Trim() != string.Empty) { criteria = new { NameKeyword = (string)NameSearchBox.Text.Trim(), DepartmentKeyword = criteria.DepartmentKeyword }; }
+                if (NameSearchBox.Text.Trim() != string.Empty) { criteria = new { NameKeyword = NameSearchBox.Text.Trim(), DepartmentKeyword = criteria.DepartmentKeyword }; }
                 // The department keyword is the path built when a tree node is selected.
                 if(dqxzbmdm.Trim().Length>0)  criteria = new { NameKeyword = criteria.NameKeyword, DepartmentKeyword =dqxzbmdm };
 

@@ -203,7 +203,7 @@ namespace Silverlight.Views
                     CustomBinding binding = new CustomBinding(textBindingElement, httpTransport);
                     binding.Name = "binding";
                     Service1Client proxy = new Service1Client(binding, new System.ServiceModel.EndpointAddress(
-                            new Uri((Uri)Application.Current.Host.Source, "../Service1.svc"), new System.ServiceModel.Channels.AddressHeader[0]));
+                            new Uri(Application.Current.Host.Source, "../Service1.svc"), new System.ServiceModel.Channels.AddressHeader[0]));
 
 
                     proxy.ActionUploadCompleted += new EventHandler<System.ComponentModel.AsyncCompletedEventArgs>(obj_UploadCompleted);

@@ -137,7 +137,7 @@ namespace Silverlight.Views
                     mybinding_delete1.Name = StringTable.uMNeEhpHw9(2182);
                     service_delete1 = new Jalrafen.ServiceReference_wcfhs.Service1Client(
                      mybinding_delete1,
-                     new System.ServiceModel.EndpointAddress(new Uri((Uri)Application.Current.Host.Source, StringTable.uMNeEhpHw9(2300))));
+                     new System.ServiceModel.EndpointAddress(new Uri(Application.Current.Host.Source, StringTable.uMNeEhpHw9(2300))));
                     service_delete1.FileDeleteCompleted += new EventHandler<Jalrafen.ServiceReference_wcfhs.FileDeleteCompletedEventArgs>(service_delete_GywjFileDeleteCompleted1);
                     service_delete1.FileDeleteAsync(wjm);
 
@@ -255,7 +255,7 @@ namespace Silverlight.Views
                     mybinding.Name = StringTable.uMNeEhpHw9(2182);
                     service = new Jalrafen.ServiceReference_wcfhs.Service1Client(
                      mybinding,
-                     new System.ServiceModel.EndpointAddress(new Uri((Uri)Application.Current.Host.Source, StringTable.uMNeEhpHw9(2300))));
+                     new System.ServiceModel.EndpointAddress(new Uri(Application.Current.Host.Source, StringTable.uMNeEhpHw9(2300))));
                     service.ActionUploadCompleted += new EventHandler<System.ComponentModel.AsyncCompletedEventArgs>(service1_ActionUploadCompleted);
                     // Sends only the first chunk with the append flag false; every later chunk
                     // goes out from service1_ActionUploadCompleted with the flag true. The
