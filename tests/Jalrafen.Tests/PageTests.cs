@@ -1,3 +1,4 @@
+using System;
 using System.Data.SQLite;
 using System.IO;
 using System.Net;
@@ -66,13 +67,13 @@ namespace Jalrafen.Tests
         }
     }
 
-    public class AnnouncementPageTests
+    public class AnnouncementPageTests : IDisposable
     {
         private static readonly string machineCode = new CryptoHelper().GetMachineCode();
 
         private static object Sql(string sql, params object[] values)
         {
-            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(Server.WebRoot, "App_Data", "welvabex.db") + ";BusyTimeout=1000"))
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(Server.WebRoot, "App_Data", "welvabex.db")))
             using (SQLiteCommand command = new SQLiteCommand(sql, connection))
             {
                 connection.Open();
@@ -101,18 +102,17 @@ namespace Jalrafen.Tests
         {
             Sql("INSERT OR REPLACE INTO t_base_xzgk_cjglyxggg (Bgbm, XKXM) VALUES (@code, @p0)",
                 CryptoHelper.Encrypt("geheim1", CryptoHelper.Password, CryptoHelper.salt));
-            try
-            {
-                WebPage page = new WebPage("AnnouncementPage.aspx").Open();
-                Assert.Equal("geheim1", page.TextBox("TextBox_dlmm"));
-                page.PostBack("TextBox_dlmm", "neu-2", "Btn_xggg", "保存");
-                string stored = (string)Sql("SELECT XKXM FROM t_base_xzgk_cjglyxggg WHERE Bgbm = @code");
-                Assert.Equal("neu-2", new CryptoHelper().Decrypt(stored, CryptoHelper.Password, CryptoHelper.salt));
-            }
-            finally
-            {
-                Sql("DELETE FROM t_base_xzgk_cjglyxggg WHERE Bgbm = @code");
-            }
+            WebPage page = new WebPage("AnnouncementPage.aspx").Open();
+            Assert.Equal("geheim1", page.TextBox("TextBox_dlmm"));
+            page.PostBack("TextBox_dlmm", "neu-2", "Btn_xggg", "保存");
+            string stored = (string)Sql("SELECT XKXM FROM t_base_xzgk_cjglyxggg WHERE Bgbm = @code");
+            Assert.Equal("neu-2", new CryptoHelper().Decrypt(stored, CryptoHelper.Password, CryptoHelper.salt));
+        }
+
+        /// <summary>Removes the test's row; xunit reports a failure here beside the test's own.</summary>
+        public void Dispose()
+        {
+            Sql("DELETE FROM t_base_xzgk_cjglyxggg WHERE Bgbm = @code");
         }
     }
 

@@ -2,8 +2,12 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.ServiceModel;
 using System.Text;
+using System.Transactions;
+using Jalrafen.Web.ClientBin;
 using Jalrafen.ServiceReference_wcfhs;
 using Xunit;
 
@@ -128,6 +132,32 @@ namespace Jalrafen.Tests
             string answer = Server.Call<sqlhfCompletedEventArgs>(h => client.sqlhfCompleted += h,
                 () => client.RestoreDatabaseAsync("Data Source=127.0.0.1,1;Connect Timeout=2;User ID=sa;Password=x", "welvabex", "/tmp", "b1")).Result;
             Assert.EndsWith("还原数据库失败", answer);
+        }
+    }
+
+    public class Service1HostFactoryTests
+    {
+        /// <summary>
+        /// Opening the host under Mono must not leave an ambient transaction on the opening thread:
+        /// a later page on that thread would enlist its SQLite connection in it and keep the write lock.
+        /// </summary>
+        [Fact]
+        public void OpeningTheHost_LeavesNoAmbientTransaction()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            ServiceHostBase host = new Service1HostFactory().CreateServiceHost("", new[] { new Uri("http://127.0.0.1:" + port + "/Service1.svc") });
+            host.Open();
+            try
+            {
+                Assert.Null(Transaction.Current);
+            }
+            finally
+            {
+                host.Abort();
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Channels;
+using System.Transactions;
 
 namespace Jalrafen.Web.ClientBin
 {
@@ -21,6 +22,11 @@ namespace Jalrafen.Web.ClientBin
             transport.MaxReceivedMessageSize = Int32.MaxValue;
             transport.MaxBufferSize = Int32.MaxValue;
             host.AddServiceEndpoint(typeof(Service1), new CustomBinding(encoding, transport), "");
+            // Mono's host opens a TransactionChannelListener, which sets an ambient TransactionScope
+            // on the request thread that opens the host and never disposes it. A later request on
+            // that thread would enlist its welvabexEntities connection in that transaction, which
+            // never ends, and SQLite's write lock would stay held. Drop it from the thread.
+            host.Opened += (sender, e) => Transaction.Current = null;
             return host;
         }
     }
