@@ -9,13 +9,16 @@ using Jalrafen.ServiceReference_wcfhs;
 namespace Jalrafen.Tests
 {
     /// <summary>
-    /// The server started by tests/run: its address, its web root, the SMTP stand-in's mailbox.
+    /// The server started by tests/run: its address, its web root, the SMTP stand-in's mailbox, the SQL Server stand-in.
     /// </summary>
     public static class Server
     {
         public static readonly string Url = Environment.GetEnvironmentVariable("JALRAFEN_URL") ?? "http://127.0.0.1:8080/";
         public static readonly string WebRoot = Environment.GetEnvironmentVariable("JALRAFEN_WEBROOT");
         public static readonly string Maildir = Environment.GetEnvironmentVariable("JALRAFEN_MAILDIR");
+        /// <summary>The connection string of the SQL Server stand-in, and its folder of databases.</summary>
+        public static readonly string SqlServer = Environment.GetEnvironmentVariable("JALRAFEN_SQLSERVER");
+        public static readonly string SqlData = Environment.GetEnvironmentVariable("JALRAFEN_SQLDATA");
 
         public static string UploadFolder
         {

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Data.SQLite;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -118,20 +119,56 @@ namespace Jalrafen.Tests
             Assert.False(sent);
         }
 
-        [Fact]
-        public void BackupDatabase_ServerNotThere_ReturnsTheFailureMessage()
+        private string Backup(string database, string folder, string name)
         {
-            string answer = Server.Call<sqlbfCompletedEventArgs>(h => client.sqlbfCompleted += h,
-                () => client.sqlbfAsync("Data Source=127.0.0.1,1;Connect Timeout=2;User ID=sa;Password=x", "welvabex", "/tmp", "b1")).Result;
-            Assert.EndsWith("备份数据库失败", answer);
+            return Server.Call<sqlbfCompletedEventArgs>(h => client.sqlbfCompleted += h,
+                () => client.sqlbfAsync(Server.SqlServer, database, folder, name)).Result;
+        }
+
+        private string Restore(string database, string folder, string name)
+        {
+            return Server.Call<sqlhfCompletedEventArgs>(h => client.sqlhfCompleted += h,
+                () => client.RestoreDatabaseAsync(Server.SqlServer, database, folder, name)).Result;
+        }
+
+        private static object Sql(string database, string sql)
+        {
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + database))
+            using (SQLiteCommand command = new SQLiteCommand(sql, connection))
+            {
+                connection.Open();
+                return command.ExecuteScalar();
+            }
         }
 
         [Fact]
-        public void RestoreDatabase_ServerNotThere_ReturnsTheFailureMessage()
+        public void BackupThenRestore_BringsTheDatabaseBack()
         {
-            string answer = Server.Call<sqlhfCompletedEventArgs>(h => client.sqlhfCompleted += h,
-                () => client.RestoreDatabaseAsync("Data Source=127.0.0.1,1;Connect Timeout=2;User ID=sa;Password=x", "welvabex", "/tmp", "b1")).Result;
-            Assert.EndsWith("还原数据库失败", answer);
+            string folder = Directory.CreateDirectory(Path.Combine(Server.SqlData, Guid.NewGuid().ToString("N"))).FullName;
+            string database = Path.Combine(Server.SqlData, "welvabex.db");
+            object rows = Sql(database, "SELECT count(*) FROM t_base_xzgk_cjglyxggg");
+
+            Assert.Equal("备份数据库成功！", Backup("welvabex", folder, "b1"));
+            Assert.Equal(File.ReadAllBytes(database), File.ReadAllBytes(Path.Combine(folder, "b1")));
+
+            Sql(database, "INSERT INTO t_base_xzgk_cjglyxggg (Bgbm) VALUES ('added after the backup')");
+            Assert.Equal("还原数据库成功！", Restore("welvabex", folder, "b1"));
+            Assert.Equal(rows, Sql(database, "SELECT count(*) FROM t_base_xzgk_cjglyxggg"));
+        }
+
+        [Fact]
+        public void BackupAndRestore_Failures_ReturnTheFailureMessage()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Server.SqlData, Guid.NewGuid().ToString("N"))).FullName;
+
+            Assert.EndsWith("备份数据库失败", Backup("nosuchdatabase", folder, "b1"));
+            Assert.False(File.Exists(Path.Combine(folder, "b1")));
+
+            Assert.EndsWith("还原数据库失败", Restore("welvabex", folder, "never"));
+
+            File.WriteAllText(Path.Combine(folder, "b2.bak"), "older backup");
+            Assert.Equal("备份数据库失败，文件名已存在", Backup("welvabex", folder, "b2"));
+            Assert.False(File.Exists(Path.Combine(folder, "b2")));
         }
     }
 
