@@ -150,6 +150,7 @@ namespace Beetle.Sl.EditorControl.Controls
             {
                 MemoryStream tempStream = new MemoryStream();
                 tempStream.Write(bytes, 0, bytes.Length);
+                tempStream.Position = 0;
 
                 System.Windows.Media.Imaging.BitmapImage tempImage = new System.Windows.Media.Imaging.BitmapImage();
                 tempImage.SetSource(tempStream);

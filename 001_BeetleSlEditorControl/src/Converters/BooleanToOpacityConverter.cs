@@ -22,8 +22,8 @@ namespace Beetle.Sl.EditorControl.Converters
             if (callers.Length == 2)
             {
                 // A part that fails to parse becomes 0.
-                double.TryParse(callers[0], out tv);
-                double.TryParse(callers[1], out fv);
+                double.TryParse(callers[0], NumberStyles.Float, CultureInfo.InvariantCulture, out tv);
+                double.TryParse(callers[1], NumberStyles.Float, CultureInfo.InvariantCulture, out fv);
             }
 
             var isChecked = value as bool?;

@@ -95,11 +95,15 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontSize
         }
 
         /// <summary>
-        /// A click reapplies the remembered size without opening the popup.
+        /// A click reapplies the remembered size without opening the popup; before a size is
+        /// picked it does nothing.
         /// </summary>
         public override void OnCommand(object arg)
         {
-            this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.FontSizeProperty, this.fontSizeTemp });
+            if (this.fontSizeTemp > 0)
+            {
+                this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.FontSizeProperty, this.fontSizeTemp });
+            }
         }
 
         /// <summary>
