@@ -25,6 +25,7 @@ namespace Jalrafen.Tests
         public void ConvertSQL_TrimsAndStripsQuotesStarsEqualsCommentsAndAnd()
         {
             Assert.Equal("O''Brien x  11 x", new CryptoHelper().ConvertSQL("  O'Brien* x and 1=1 --x "));
+            Assert.Equal("Grand  x", new CryptoHelper().ConvertSQL("Grand AND x"));
         }
     }
 }

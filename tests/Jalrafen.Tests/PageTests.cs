@@ -98,15 +98,14 @@ namespace Jalrafen.Tests
         }
 
         [Fact]
-        public void WithRow_ShowsThePassword_AndSavesTheNewOneEncrypted()
+        public void WithRow_BeforeAuthentication_ShowsNoPassword_AndSavesNothing()
         {
-            Sql("INSERT OR REPLACE INTO t_base_xzgk_cjglyxggg (Bgbm, XKXM) VALUES (@code, @p0)",
-                CryptoHelper.Encrypt("geheim1", CryptoHelper.Password, CryptoHelper.salt));
+            string cipher = CryptoHelper.Encrypt("geheim1", CryptoHelper.Password, CryptoHelper.salt);
+            Sql("INSERT OR REPLACE INTO t_base_xzgk_cjglyxggg (Bgbm, XKXM) VALUES (@code, @p0)", cipher);
             WebPage page = new WebPage("AnnouncementPage.aspx").Open();
-            Assert.Equal("geheim1", page.TextBox("TextBox_dlmm"));
-            page.PostBack("TextBox_dlmm", "neu-2", "Btn_xggg", "保存");
-            string stored = (string)Sql("SELECT XKXM FROM t_base_xzgk_cjglyxggg WHERE Bgbm = @code");
-            Assert.Equal("neu-2", new CryptoHelper().Decrypt(stored, CryptoHelper.Password, CryptoHelper.salt));
+            Assert.Null(page.TextBox("TextBox_dlmm"));
+            Assert.Equal("请先验证身份", page.PostBack("TextBox_dlmm", "neu-2", "Btn_xggg", "保存").Label("Label_xszt"));
+            Assert.Equal(cipher, Sql("SELECT XKXM FROM t_base_xzgk_cjglyxggg WHERE Bgbm = @code"));
         }
 
         /// <summary>Removes the test's row; xunit reports a failure here beside the test's own.</summary>

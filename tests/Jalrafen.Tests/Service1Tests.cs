@@ -75,6 +75,15 @@ namespace Jalrafen.Tests
         }
 
         [Fact]
+        public void UploadedPage_IsServedAsUploaded_NotRun()
+        {
+            string name = "lesson" + Guid.NewGuid().ToString("N") + ".aspx";
+            string page = "<%@ Page Language=\"C#\" %><p>6 x 7 = <%= 6 * 7 %></p>";
+            Assert.Null(Server.Upload(client, name, Encoding.UTF8.GetBytes(page), false).Error);
+            Assert.Equal(page, new WebPage("TempFileUpload/Upload/" + name).Open().Html);
+        }
+
+        [Fact]
         public void EveryAddressTheClientUses_ReachesTheService()
         {
             foreach (string address in new[] { "Service1.svc", "../Service1.svc", "WcfHelp/Service1.svc", "../wcfhs/Service1.svc", "../podeztgl/Service1.svc" })
@@ -166,9 +175,9 @@ namespace Jalrafen.Tests
 
             Assert.EndsWith("还原数据库失败", Restore("welvabex", folder, "never"));
 
-            File.WriteAllText(Path.Combine(folder, "b2.bak"), "older backup");
+            File.WriteAllText(Path.Combine(folder, "b2"), "older backup");
             Assert.Equal("备份数据库失败，文件名已存在", Backup("welvabex", folder, "b2"));
-            Assert.False(File.Exists(Path.Combine(folder, "b2")));
+            Assert.Equal("older backup", File.ReadAllText(Path.Combine(folder, "b2")));
         }
     }
 

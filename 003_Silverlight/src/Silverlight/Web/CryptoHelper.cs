@@ -97,7 +97,7 @@ namespace Silverlight.Web {
          inputString = inputString.Replace("*", "");
          inputString = inputString.Replace("=", "");
          inputString = inputString.Replace("--", "");
-         inputString = inputString.Replace("and", "");
+         inputString = System.Text.RegularExpressions.Regex.Replace(inputString, @"\band\b", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
          return inputString;       
         }
 

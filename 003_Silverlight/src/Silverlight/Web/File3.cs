@@ -67,9 +67,9 @@ namespace Silverlight.Web {
                 // This setter has no equality check, so every assignment, even of the same value,
                 // is reported as a change and can mark the property modified. The same holds for
                 // every non-key setter in this file.
-                this.ReportPropertyChanging("lbid");
+                this.ReportPropertyChanging("CategoryId");
                 categoryId = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("lbid");
+                this.ReportPropertyChanged("CategoryId");
             }
         }
 
@@ -78,11 +78,11 @@ namespace Silverlight.Web {
                 return resourceCategory;
             }
             set {
-                this.ReportPropertyChanging("zyfl");
+                this.ReportPropertyChanging("ResourceCategory");
                 // The second argument true allows null, matching IsNullable=true on the mapping
                 // attribute. Passing false would make SetValidValue throw on null.
                 resourceCategory = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("zyfl");
+                this.ReportPropertyChanged("ResourceCategory");
             }
         }
 
@@ -91,9 +91,9 @@ namespace Silverlight.Web {
                 return summary;
             }
             set {
-                this.ReportPropertyChanging("flms");
+                this.ReportPropertyChanging("Summary");
                 summary = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("flms");
+                this.ReportPropertyChanged("Summary");
             }
         }
 
@@ -102,9 +102,9 @@ namespace Silverlight.Web {
                 return publishedBy;
             }
             set {
-                this.ReportPropertyChanging("fbyh");
+                this.ReportPropertyChanging("PublishedBy");
                 publishedBy = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("fbyh");
+                this.ReportPropertyChanged("PublishedBy");
             }
         }
 
@@ -126,9 +126,9 @@ namespace Silverlight.Web {
                 return applicantUser;
             }
             set {
-                this.ReportPropertyChanging("sqyhm");
+                this.ReportPropertyChanging("ApplicantUser");
                 applicantUser = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("sqyhm");
+                this.ReportPropertyChanged("ApplicantUser");
             }
         }
 
@@ -141,9 +141,9 @@ namespace Silverlight.Web {
                 return submitTime;
             }
             set {
-                this.ReportPropertyChanging("sj");
+                this.ReportPropertyChanging("SubmitTime");
                 submitTime = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("sj");
+                this.ReportPropertyChanged("SubmitTime");
             }
         }
 
@@ -156,9 +156,9 @@ namespace Silverlight.Web {
                 return isReviewed;
             }
             set {
-                this.ReportPropertyChanging("sfsh");
+                this.ReportPropertyChanging("IsReviewed");
                 isReviewed = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("sfsh");
+                this.ReportPropertyChanged("IsReviewed");
             }
         }
 
@@ -167,9 +167,9 @@ namespace Silverlight.Web {
                 return reviewerName;
             }
             set {
-                this.ReportPropertyChanging("shyhm");
+                this.ReportPropertyChanging("ReviewerName");
                 reviewerName = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("shyhm");
+                this.ReportPropertyChanged("ReviewerName");
             }
         }
 
@@ -182,9 +182,9 @@ namespace Silverlight.Web {
                 return uploadPoints;
             }
             set {
-                this.ReportPropertyChanging("scjf");
+                this.ReportPropertyChanging("UploadPoints");
                 uploadPoints = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("scjf");
+                this.ReportPropertyChanged("UploadPoints");
             }
         }
 
@@ -193,9 +193,9 @@ namespace Silverlight.Web {
                 return downloadPoints;
             }
             set {
-                this.ReportPropertyChanging("xzjf");
+                this.ReportPropertyChanging("DownloadPoints");
                 downloadPoints = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("xzjf");
+                this.ReportPropertyChanged("DownloadPoints");
             }
         }
 
@@ -208,9 +208,9 @@ namespace Silverlight.Web {
                 return uploadDate;
             }
             set {
-                this.ReportPropertyChanging("scrq");
+                this.ReportPropertyChanging("UploadDate");
                 uploadDate = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("scrq");
+                this.ReportPropertyChanged("UploadDate");
             }
         }
 
@@ -219,9 +219,9 @@ namespace Silverlight.Web {
                 return uploader;
             }
             set {
-                this.ReportPropertyChanging("schz");
+                this.ReportPropertyChanging("Uploader");
                 uploader = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("schz");
+                this.ReportPropertyChanged("Uploader");
             }
         }
 
@@ -230,9 +230,9 @@ namespace Silverlight.Web {
                 return uploadTimes;
             }
             set {
-                this.ReportPropertyChanging("sctc");
+                this.ReportPropertyChanging("UploadTimes");
                 uploadTimes = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("sctc");
+                this.ReportPropertyChanged("UploadTimes");
             }
         }
 
@@ -241,9 +241,9 @@ namespace Silverlight.Web {
                 return fileFormat;
             }
             set {
-                this.ReportPropertyChanging("wjgs");
+                this.ReportPropertyChanging("FileFormat");
                 fileFormat = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("wjgs");
+                this.ReportPropertyChanged("FileFormat");
             }
         }
 
@@ -252,9 +252,9 @@ namespace Silverlight.Web {
                 return applicantDepartment;
             }
             set {
-                this.ReportPropertyChanging("sqbm");
+                this.ReportPropertyChanging("ApplicantDepartment");
                 applicantDepartment = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("sqbm");
+                this.ReportPropertyChanged("ApplicantDepartment");
             }
         }
 
@@ -263,9 +263,9 @@ namespace Silverlight.Web {
                 return originalFileName;
             }
             set {
-                this.ReportPropertyChanging("yswjm");
+                this.ReportPropertyChanging("OriginalFileName");
                 originalFileName = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("yswjm");
+                this.ReportPropertyChanged("OriginalFileName");
             }
         }
     }
@@ -311,9 +311,9 @@ namespace Silverlight.Web {
                 return uploadScore;
             }
             set {
-                this.ReportPropertyChanging("scfs");
+                this.ReportPropertyChanging("UploadScore");
                 uploadScore = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("scfs");
+                this.ReportPropertyChanged("UploadScore");
             }
         }
 
@@ -322,9 +322,9 @@ namespace Silverlight.Web {
                 return downloadScore;
             }
             set {
-                this.ReportPropertyChanging("xzfs");
+                this.ReportPropertyChanging("DownloadScore");
                 downloadScore = StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("xzfs");
+                this.ReportPropertyChanged("DownloadScore");
             }
         }
     }
@@ -364,11 +364,11 @@ namespace Silverlight.Web {
                 return title;
             }
             set {
-                this.ReportPropertyChanging("jqm");
+                this.ReportPropertyChanging("Title");
                 // Null is accepted because the nullable flag is true. No length limit is enforced
                 // here, so an oversized value fails only when the database rejects it on save.
                 title = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("jqm");
+                this.ReportPropertyChanged("Title");
             }
         }
 
@@ -377,9 +377,9 @@ namespace Silverlight.Web {
                 return note;
             }
             set {
-                this.ReportPropertyChanging("zcm");
+                this.ReportPropertyChanging("Note");
                 note = StructuralObject.SetValidValue(value, true);
-                this.ReportPropertyChanged("zcm");
+                this.ReportPropertyChanged("Note");
             }
         }
     }

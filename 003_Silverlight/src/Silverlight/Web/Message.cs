@@ -85,12 +85,12 @@ namespace Silverlight.Web
                 // still raises both change events and can mark the column modified.
                 OnAuthorChanging(value);
                 // The name passed here is the one change tracking uses for this column, so it must
-                // stay in step with the model's member name, not the C# property name.
-                ReportPropertyChanging("lyyh");
+                // stay in step with the model's member name, which is the C# property name.
+                ReportPropertyChanging("Author");
                 // The second argument allows null, matching IsNullable=true above; passing false
                 // would make a null author throw.
                 _Author = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
-                ReportPropertyChanged("lyyh");
+                ReportPropertyChanged("Author");
                 OnAuthorChanged();
             }
         }
@@ -112,11 +112,10 @@ namespace Silverlight.Web
             set
             {
                 OnTitleChanging(value);
-                // The reported name, not "Title", is what change tracking sees for this column.
-                ReportPropertyChanging("lybt");
+                ReportPropertyChanging("Title");
                 // Null is accepted because the column is nullable.
                 _Title = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
-                ReportPropertyChanged("lybt");
+                ReportPropertyChanged("Title");
                 OnTitleChanged();
             }
         }
@@ -140,9 +139,9 @@ namespace Silverlight.Web
                 OnDescriptionChanging(value);
                 // Keep this name paired with the one in ReportPropertyChanged below; a different
                 // string in either call breaks the pairing.
-                ReportPropertyChanging("lyms");
+                ReportPropertyChanging("Description");
                 _Description = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
-                ReportPropertyChanged("lyms");
+                ReportPropertyChanged("Description");
                 OnDescriptionChanged();
             }
         }
@@ -165,9 +164,9 @@ namespace Silverlight.Web
             {
                 // A null timestamp is allowed and stored as null; no default time is filled in.
                 OnPostedTimeChanging(value);
-                ReportPropertyChanging("lysj");
+                ReportPropertyChanging("PostedTime");
                 _PostedTime = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
-                ReportPropertyChanged("lysj");
+                ReportPropertyChanged("PostedTime");
                 OnPostedTimeChanged();
             }
         }
@@ -191,9 +190,9 @@ namespace Silverlight.Web
                 OnAttachmentUrlChanging(value);
                 // Only the stored location string is kept here; the file name shown to users is
                 // held separately in OriginalFileName.
-                ReportPropertyChanging("lywjurl");
+                ReportPropertyChanging("AttachmentUrl");
                 _AttachmentUrl = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
-                ReportPropertyChanged("lywjurl");
+                ReportPropertyChanged("AttachmentUrl");
                 OnAttachmentUrlChanged();
             }
         }
@@ -215,11 +214,9 @@ namespace Silverlight.Web
             set
             {
                 OnRecipientChanging(value);
-                // As with the other columns, the reported name differs from the property name and
-                // must match the model.
-                ReportPropertyChanging("blyyh");
+                ReportPropertyChanging("Recipient");
                 _Recipient = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
-                ReportPropertyChanged("blyyh");
+                ReportPropertyChanged("Recipient");
                 OnRecipientChanged();
             }
         }
@@ -241,7 +238,6 @@ namespace Silverlight.Web
             set
             {
                 OnblybmChanging(value);
-                // Here the property name and the reported name are the same string.
                 ReportPropertyChanging("blybm");
                 _blybm = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("blybm");
@@ -268,9 +264,9 @@ namespace Silverlight.Web
                 // Three states are possible: true, false and null, so callers must not treat null
                 // as false without deciding to.
                 OnIsReadChanging(value);
-                ReportPropertyChanging("sfyd");
+                ReportPropertyChanging("IsRead");
                 _IsRead = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
-                ReportPropertyChanged("sfyd");
+                ReportPropertyChanged("IsRead");
                 OnIsReadChanged();
             }
         }
@@ -294,9 +290,9 @@ namespace Silverlight.Web
                 // This value is set independently of IsRead; nothing here keeps the two
                 // consistent.
                 OnReadTimeChanging(value);
-                ReportPropertyChanging("ydsj");
+                ReportPropertyChanging("ReadTime");
                 _ReadTime = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
-                ReportPropertyChanged("ydsj");
+                ReportPropertyChanged("ReadTime");
                 OnReadTimeChanged();
             }
         }
@@ -320,9 +316,9 @@ namespace Silverlight.Web
                 // Null is allowed, so a record with an attachment location may still have no
                 // original file name.
                 OnOriginalFileNameChanging(value);
-                ReportPropertyChanging("yswjm");
+                ReportPropertyChanging("OriginalFileName");
                 _OriginalFileName = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
-                ReportPropertyChanged("yswjm");
+                ReportPropertyChanged("OriginalFileName");
                 OnOriginalFileNameChanged();
             }
         }

@@ -76,10 +76,10 @@ namespace Silverlight.Web
                 OnNameChanging(value);
                 // Change tracking sees this column under the reported name, which must match the
                 // model's member name.
-                ReportPropertyChanging("mc");
+                ReportPropertyChanging("Name");
                 // The true argument permits null, matching IsNullable=true.
                 _Name = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
-                ReportPropertyChanged("mc");
+                ReportPropertyChanged("Name");
                 OnNameChanged();
             }
         }

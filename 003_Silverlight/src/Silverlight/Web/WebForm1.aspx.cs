@@ -195,8 +195,9 @@ namespace Silverlight.Web
                     GridView_ggbt.Rows[i].Cells[1].Text = SubStr(strGGBT, 11);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Label_xsgssj.Text = ex.Message;
             }
         }
 
@@ -270,8 +271,9 @@ namespace Silverlight.Web
 
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Label_xsgssj.Text = ex.Message;
             }
         }
 

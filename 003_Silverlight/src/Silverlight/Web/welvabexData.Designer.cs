@@ -1,3 +1,5 @@
+// The entity classes are mapped to the model by their EdmEntityType attributes.
+[assembly: global::System.Data.Objects.DataClasses.EdmSchemaAttribute()]
 namespace Silverlight.Web
 {
     /// <summary>

@@ -37,7 +37,7 @@ namespace SilverlightApplication1.Web
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (!IsPostBack && Session["sfdl"] != null)
             {
                 string sfzh = cs1.GetMachineCode();
                 var g = (from p in dbEnti.t_base_xzgk_cjglyxggg where p.Bgbm == sfzh select p).FirstOrDefault();
@@ -49,6 +49,12 @@ namespace SilverlightApplication1.Web
         }
         protected void Button2_Click(object sender, EventArgs e)
         {
+            //判断是否登陆
+            if (Session["sfdl"] == null)
+            {
+                Label_xszt.Text = "请先验证身份";
+                return;
+            }
             string sfzh = cs1.GetMachineCode();
             var g = (from p in dbEnti.t_base_xzgk_cjglyxggg where p.Bgbm == sfzh select p).FirstOrDefault();
             if (g == null)

@@ -144,7 +144,7 @@ namespace Jalrafen.Web.ClientBin
             try
             {
                 con.Open();
-                if (File.Exists(bflj + "/" + wjm + ".bak"))
+                if (File.Exists(bflj + "/" + wjm))
                 {
                     return ("备份数据库失败，文件名已存在");
                 }
