@@ -48,16 +48,12 @@ namespace Jalrafen
                 Service1Client proxyleon = new Service1Client(myCustomSTBinding,
                     new EndpointAddress(new Uri(Application.Current.Host.Source, "../Service1.svc")));
                 // The handler runs on the UI thread, so the button can be changed directly.
-                // Reading e2.Result rethrows any transport error, and that error is not caught
-                // here.
                 proxyleon.SendCompleted += new EventHandler<SendCompletedEventArgs>(delegate(Object sender2, SendCompletedEventArgs e2)
                 {
-                    if (e2.Result == true)
+                    if (e2.Error == null && e2.Result == true)
                     {
                         SubmitButton.IsEnabled = true;
                         SubmitButton.Content = "已发送成功";
-                        // The dialog closes on both success and failure, so the user only sees the
-                        // failure text briefly.
                         this.DialogResult = true;
                         // This blocks the UI thread. Because no render happens until the handler
                         // returns, the status text set above is replaced before it is drawn.
@@ -68,7 +64,7 @@ namespace Jalrafen
                     {
                         SubmitButton.IsEnabled = true;
                         SubmitButton.Content = "发送处理失败";
-                        this.DialogResult = true;
+                        MessageBox.Show("发送处理失败！", "提示框", MessageBoxButton.OK);
                         System.Threading.Thread.Sleep(200);
                         SubmitButton.Content = "发送邮件";
                     }

@@ -45,11 +45,9 @@ namespace Jalrafen
                 myCustomSTBinding.Name = "BasicHttpBinding_IService11";
                 Service1Client proxyleon = new Service1Client(myCustomSTBinding,
                     new EndpointAddress(new Uri(Application.Current.Host.Source, "../Service1.svc")));
-                // Accessing e2.Result throws if the call failed, and nothing here catches that
-                // exception.
                 proxyleon.SendCompleted += new EventHandler<SendCompletedEventArgs>(delegate(Object sender2, SendCompletedEventArgs e2)
                 {
-                    if (e2.Result == true)
+                    if (e2.Error == null && e2.Result == true)
                     {
                         SubmitButton.IsEnabled = true;
                         SubmitButton.Content = "已发送成功";
@@ -61,8 +59,7 @@ namespace Jalrafen
                     {
                         SubmitButton.IsEnabled = true;
                         SubmitButton.Content = "发送处理失败";
-                        // The window closes whether the send succeeded or failed.
-                        this.DialogResult = true;
+                        MessageBox.Show("发送处理失败！", "提示框", MessageBoxButton.OK);
                         // Sleeping blocks the UI thread, and the label is reset before any
                         // repaint, so the status text is never shown.
                         System.Threading.Thread.Sleep(200);

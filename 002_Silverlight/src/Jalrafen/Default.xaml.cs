@@ -204,6 +204,7 @@ namespace Jalrafen
                 yhzl.Clear();
                 context.Load<UserAccount>(context.GetWn_yhQuery()).Completed += (SS10, EE10) =>
                 {
+                    yhzl.Clear();
                     if (rankingMode == "02")
                     {
                         var data1 = from m in context.wn_yhs orderby m.Points descending select m;
@@ -279,6 +280,7 @@ namespace Jalrafen
 
                     context.Load<UserAccount>(context.GetWn_yhQuery()).Completed += (SS10, EE10) =>
                     {
+                        data_zxph.Clear();
                         // Grouping on Contains yields at most two groups, true and false, and only
                         // the true group is used. The orderby before the group has no effect on
                         // the sums, only on the order of users inside each group.

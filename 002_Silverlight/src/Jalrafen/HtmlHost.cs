@@ -133,6 +133,7 @@ namespace Jalrafen
         public HtmlHost()
         {
             Loaded += new RoutedEventHandler(OnLoaded);
+            Unloaded += new RoutedEventHandler(OnUnloaded);
             SizeChanged += new SizeChangedEventHandler(OnSizeChanged);
             LayoutUpdated += new EventHandler(OnLayoutUpdated);
         }
@@ -214,6 +215,26 @@ namespace Jalrafen
                 }
             }
             UpdateContent();
+        }
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            if (container == null)
+            {
+                return;
+            }
+            HtmlElement pluginHost = PluginHost;
+            pluginHost.DetachEvent("onload", new EventHandler(OnPluginLoaded));
+            if (pluginHost != HtmlPage.Plugin)
+            {
+                HtmlPage.Plugin.DetachEvent("onload", new EventHandler(OnPluginLoaded));
+            }
+            if (isAttached)
+            {
+                HtmlPage.Document.Body.RemoveChild(container);
+                isAttached = false;
+            }
+            container = null;
+            isLoaded = false;
         }
         private void OnFrameLoaded(object sender, EventArgs e)
         {

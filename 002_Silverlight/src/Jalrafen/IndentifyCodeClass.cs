@@ -103,6 +103,8 @@ namespace Jalrafen
             }
             gdMain.Children.Add(gdline);
             gdMain.Children.Add(gdtxt);
+            gdMain.Measure(new Size(iw, ih));
+            gdMain.Arrange(new Rect(0, 0, iw, ih));
             WriteableBitmap bttu = new WriteableBitmap(gdMain, new TransformGroup());
             bttu.Render(gdMain, new TransformGroup());
             imgsource.Source = bttu;

@@ -393,7 +393,7 @@ namespace Jalrafen
 
                         service.SendCompleted += (s, exz) =>
                         {
-                            if (exz.Result == true)
+                            if (exz.Error == null && exz.Result == true)
                             {
                                 MessageBox.Show("密码已发送到用户设置的邮件中，请查收！", "系统提示信息", MessageBoxButton.OK);
                                 btn_yhzhmm.IsEnabled = true;

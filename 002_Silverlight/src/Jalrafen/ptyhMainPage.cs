@@ -25,8 +25,7 @@ namespace Jalrafen
                 // and starts the timer.
                 this.Content = new Default();
             }
-            // The opening parenthesis is written without a closing one.
-            this.LoginStatusText.Text = GlobalState.zsxm + "(" + GlobalState.yhqx;
+            this.LoginStatusText.Text = GlobalState.zsxm + "(" + GlobalState.yhqx + ")";
             m_DispatcherTimer.Interval = new TimeSpan(0, 0, 1);
             m_DispatcherTimer.Tick += new EventHandler(m_DispatcherTimer_Tick);
             m_DispatcherTimer.Start();

@@ -85,9 +85,9 @@ namespace SilverlightPrint
         //改变当前页码
         private void SourceVerticalScrollChanged(object sender, EventArgs e)
         {
-            // Ceiling maps the offset to a 1-based page; with 1000-high pages an offset of 1500
-            // gives page 2, while offset 0 gives 0 and is ignored below.
-            int i = (int)Math.Ceiling(this.PreviewScroller.VerticalOffset / Report.DefaultPageSize.Height);
+            // Floor plus one maps the offset to a 1-based page; with 1000-high pages an offset of
+            // 0 gives page 1, 1000 and 1500 give page 2.
+            int i = (int)Math.Floor(this.PreviewScroller.VerticalOffset / Report.DefaultPageSize.Height) + 1;
             // The inequality check avoids re-setting the same index, which would echo back through
             // the page box on every scroll tick.
             if (i > 0 && i <= Report.TotalPageCount && i != this.Report.CurrentPageIndex)
@@ -154,6 +154,8 @@ namespace SilverlightPrint
             pageSetUp.Closed += new EventHandler(pageSetUp_Closed);
             pageSetUp.PageMargin = Report.Margin;
             pageSetUp.PageSize = Report.DefaultPageSize;
+            pageSetUp.PrintPageSize = PageSizes.GetPageSizes().FirstOrDefault(p => p.Size == pageSetUp.PageSize || p.Size == new Size(pageSetUp.PageSize.Height, pageSetUp.PageSize.Width)) ?? PageSizes.Page_A4;
+            pageSetUp.IsVertical = pageSetUp.PageSize.Width <= pageSetUp.PageSize.Height;
             pageSetUp.PageFontSize = Report.FontSize;
             pageSetUp.PropertyChanged = false; ;
             pageSetUp.Show();

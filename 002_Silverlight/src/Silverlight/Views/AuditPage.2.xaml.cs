@@ -47,9 +47,7 @@ namespace Silverlight.Views
                 if (w.Count() > 0)
                 {
                     // Level labels come from CategoryName split on single spaces. For example "A B
-                    // C" gives three labels. Only 2 to 5 parts change the labels. With 1 part or
-                    // more than 5, all five labels keep their visibility and text from the
-                    // previous selection.
+                    // C" gives three labels. With more than 5 parts the first five are shown.
                     tt = w.First().CategoryName.Replace("（", "").Trim();
                     // filterKey holds the cleaned name, the same text the labels are taken from.
                     filterKey = tt;
@@ -58,8 +56,18 @@ namespace Silverlight.Views
                     // free text.
                     ts = w.First().CategoryCode;
 
-                    // Exactly one of these four blocks applies. Each block sets every label's
+                    // Exactly one of these five blocks applies. Each block sets every label's
                     // visibility, so labels beyond the count are always collapsed.
+                    if (tt.Split(' ').Length == 1)
+                    {
+                        this.LevelLabel1.Visibility = Visibility.Visible;
+                        this.LevelLabel2.Visibility = Visibility.Collapsed;
+                        this.LevelLabel3.Visibility = Visibility.Collapsed;
+                        this.LevelLabel4.Visibility = Visibility.Collapsed;
+                        this.LevelLabel5.Visibility = Visibility.Collapsed;
+                        this.LevelLabel1.Text = tt.Split(' ')[0];
+                    }
+
                     if (tt.Split(' ').Length == 2)
                     {
                         this.LevelLabel1.Visibility = Visibility.Visible;
@@ -96,7 +104,7 @@ namespace Silverlight.Views
                         this.LevelLabel4.Text = tt.Split(' ')[3];
                     }
 
-                    if (tt.Split(' ').Length == 5)
+                    if (tt.Split(' ').Length >= 5)
                     {
                         this.LevelLabel1.Visibility = Visibility.Visible;
                         this.LevelLabel2.Visibility = Visibility.Visible;
@@ -398,9 +406,10 @@ namespace Silverlight.Views
                     this.stackpanel_gyfl.Visibility = Visibility.Collapsed;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                this.stackpanel_gyfl.Visibility = Visibility.Collapsed;
+                MessageBox.Show(ex.Message, "系统提示", MessageBoxButton.OK);
             }
         }
 

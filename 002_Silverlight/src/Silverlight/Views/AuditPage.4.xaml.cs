@@ -53,9 +53,8 @@ namespace Silverlight.Views
                     this.data_sqsybm.Add(ty);
                 }
                 datagrid_sqyh_Copy.ItemsSource = data_sqsybm;
-                // A null sfsh throws here, so the status, reviewer, file list and publisher are
-                // not refreshed for that row.
-                bool fs = changetype.sfsh.Value;
+                // A null sfsh counts as not reviewed.
+                bool fs = changetype.sfsh == true;
                 string shy = changetype.shyhm;
                 try
                 {
@@ -396,8 +395,8 @@ namespace Silverlight.Views
         {
             try
             {
-                ApplicantRecord tg = (ApplicantRecord)datagrid_sqyh_Copy.SelectedItem;
-                ApplicantInfoText.Text = "申请用户：" + tg.yhm;
+                ApplicantDepartment tg = (ApplicantDepartment)datagrid_sqyh_Copy.SelectedItem;
+                ApplicantInfoText.Text = "申请部门：" + tg.bm;
             }
             catch
             {

@@ -205,13 +205,13 @@ namespace Silverlight.Views
                 {
                     if (str != "无")
                     {
-                        // Each kept value is followed by "|", so KeywordFilter always ends with a
-                        // separator. Splitting it yields one more piece than there are keywords.
-                        // "a|b|" splits into three pieces, and no keywords gives "", which splits
-                        // into one.
+                        // Each kept value is followed by "|"; the trailing separator is trimmed
+                        // after the loop, so "a|b" splits into two pieces, and no keywords gives
+                        // "", which splits into one.
                         filter.KeywordFilter = filter.KeywordFilter +str + "|";
                     }
                 }
+                filter.KeywordFilter = filter.KeywordFilter.TrimEnd('|');
                 // This status text is set before the query is built and cleared again after
                 // LoadRecords returns.
                 QueryStatusText.Text = "正在查询，请稍等...";
@@ -222,10 +222,9 @@ namespace Silverlight.Views
                 {
                     if (filter.Year == "无")
                     {
-                        // Split length is the keyword count plus one, because of the trailing
-                        // separator. Length 1 means no keywords and only the category (and year,
-                        // in the other branch) constrain the result. A length with no matching
-                        // branch leaves qj null.
+                        // Split length is the keyword count, except that no keywords also gives
+                        // length 1 with one empty piece, so only the category (and year, in the
+                        // other branch) constrain the result.
                         if (filter.KeywordFilter.Split('|').Length == 1)
                         {
                             // Every branch uses the same ordering: reviewed entries first, then
@@ -391,16 +390,17 @@ namespace Silverlight.Views
                 LoadRecords(pageIndex2, qj, filterKey);
              
 
-                // This keeps the query for later use after the current search. It is null when no
-                // branch above matched.
+                // This keeps the query for later use after the current search.
                 matchingItems = qj;
                 QueryStatusText.Text = "查询结束...";
-                Thread.Sleep(200);
-                QueryStatusText.Text = "";
+                System.Windows.Threading.DispatcherTimer clearTimer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(200) };
+                clearTimer.Tick += delegate { clearTimer.Stop(); QueryStatusText.Text = ""; };
+                clearTimer.Start();
              
             }
             catch (Exception ex)
             {
+                QueryStatusText.Text = "";
                 // Any failure while building the filter or the query is reported as a message box
                 // with the exception text. The fields already cleared stay cleared.
                 MessageBox.Show(ex.Message, "系统提示", MessageBoxButton.OK);

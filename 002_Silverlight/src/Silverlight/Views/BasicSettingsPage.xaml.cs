@@ -281,7 +281,7 @@ namespace Silverlight.Views
                         context.SubmitChanges();
                     }
                 }
-                catch { }
+                catch { throw; }
                 MessageBox.Show("添加二级部门成功！", "操作提示", MessageBoxButton.OK);
             }
             catch (Exception ee)
@@ -420,7 +420,11 @@ namespace Silverlight.Views
                         context.SubmitChanges();
                     }
                 }
-                catch { }
+                catch (Exception ee)
+                {
+                    MessageBox.Show("添加三级部门不成功：" + ee.Message, "操作提示", MessageBoxButton.OK);
+                    return;
+                }
                 MessageBox.Show("添加三级部门成功！", "操作提示", MessageBoxButton.OK);
 
 
@@ -1070,8 +1074,16 @@ namespace Silverlight.Views
         {
             try
             {
-                context.SubmitChanges();
-                MessageBox.Show("经费数据立刻生效！", "保存提示",MessageBoxButton.OK);
+                context.SubmitChanges(so =>
+                {
+                    if (so.HasError)
+                    {
+                        so.MarkErrorAsHandled();
+                        MessageBox.Show("您输入的数据格式不符合规范！\r\n经费数据填写规范为整数（不含小数点）;", "保存提示", MessageBoxButton.OK);
+                        return;
+                    }
+                    MessageBox.Show("经费数据立刻生效！", "保存提示",MessageBoxButton.OK);
+                }, null);
             }
             catch
             {

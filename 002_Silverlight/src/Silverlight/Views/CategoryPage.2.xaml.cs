@@ -39,9 +39,17 @@ namespace Silverlight.Views
                     keyword = ww11;
                     ww2 = q.First().CategoryCode;
 
-                    // Only label counts of 2 to 5 change the labels. With one label or more than
-                    // five, every label keeps the visibility and text it had for the previous
-                    // category.
+                    // Every label count changes the labels; more than five labels show the first
+                    // five.
+                    if (ww11.Split(' ').Length == 1)
+                    {
+                        this.Category1Label.Visibility = Visibility.Visible;
+                        this.Category2Label.Visibility = Visibility.Collapsed;
+                        this.Category3Label.Visibility = Visibility.Collapsed;
+                        this.Category4Label.Visibility = Visibility.Collapsed;
+                        this.Category5Label.Visibility = Visibility.Collapsed;
+                        this.Category1Label.Text = ww11.Split(' ')[0];
+                    }
                     if (ww11.Split(' ').Length == 2)
                     {
                         this.Category1Label.Visibility = Visibility.Visible;
@@ -76,7 +84,7 @@ namespace Silverlight.Views
                         this.Category3Label.Text = ww11.Split(' ')[2];
                         this.Category4Label.Text = ww11.Split(' ')[3];
                     }
-                    if (ww11.Split(' ').Length == 5)
+                    if (ww11.Split(' ').Length >= 5)
                     {
                         this.Category1Label.Visibility = Visibility.Visible;
                         this.Category2Label.Visibility = Visibility.Visible;
@@ -325,8 +333,10 @@ namespace Silverlight.Views
                     this.stackpanel_gyfl.Visibility = Visibility.Collapsed;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                this.stackpanel_gyfl.Visibility = Visibility.Collapsed;
+                MessageBox.Show(ex.Message, "错误", MessageBoxButton.OK);
             }
         }
 

@@ -177,12 +177,13 @@ namespace Silverlight.Views
                 {
                     if (itemzx != "请选择")
                     {
-                        // Every kept term gets a trailing '|'. For example, terms "a" and "b" give
-                        // "a|b|", which splits into three pieces, the last one empty. With no
+                        // Every kept term gets a trailing '|', trimmed after the loop. For example,
+                        // terms "a" and "b" give "a|b", which splits into two pieces. With no
                         // terms kept, FilterText stays "" and splits into one piece.
                         criteria.FilterText = criteria.FilterText + itemzx + "|";
                     }
                 }
+                criteria.FilterText = criteria.FilterText.TrimEnd('|');
                 //开始查询资料
                 this.QueryProgressBlock.Text = "正在检索，请稍后...";
 
@@ -192,10 +193,8 @@ namespace Silverlight.Views
                 {
                     if (criteria.YearText == "请选择")
                     {
-                        // The branches below pick a predicate by piece count, including the
-                        // trailing empty piece. When no count from one to five matches, for
-                        // example six pieces after five terms, results stays null when it reaches
-                        // BindFiles.
+                        // The branches below pick a predicate by piece count, which is the
+                        // number of terms (one to five), or one when only the year is set.
                         if (criteria.FilterText.Split('|').Length == 1)//第一条查找
                         {
                             // All branches share one ordering: DownloadCount descending first, then
@@ -362,19 +361,19 @@ namespace Silverlight.Views
                     }
                 }
 
-                // recordCount and keyword go to BindFiles together with results, which may be null
-                // here.
+                // recordCount and keyword go to BindFiles together with results.
                 BindFiles(recordCount, results, this.keyword);//绑定，用于查询完成后的结果显示
                 // Kept after binding so later actions on the page can reuse the same query.
                 this.matchingResources = results;
                 this.QueryProgressBlock.Text = "检索完成.";
-                // The completion text is set and then cleared after this pause on the calling
-                // thread.
-                System.Threading.Thread.Sleep(200);
-                this.QueryProgressBlock.Text = "";
+                // The completion text is cleared by a timer 200 ms later, after it has been drawn.
+                System.Windows.Threading.DispatcherTimer clearTimer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(200) };
+                clearTimer.Tick += delegate { clearTimer.Stop(); this.QueryProgressBlock.Text = ""; };
+                clearTimer.Start();
             }
             catch (Exception ex)
             {
+                this.QueryProgressBlock.Text = "";
                 // Any exception in the search, including cast and null errors from the controls
                 // above, ends here and is shown as its message only.
                 MessageBox.Show(ex.Message, "错误", MessageBoxButton.OK);

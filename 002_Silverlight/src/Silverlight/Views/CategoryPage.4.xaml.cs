@@ -375,9 +375,8 @@ namespace Silverlight.Views
                 }
                 #endregion
 
-                // If sfsh is null, this cast throws. The outer catch then skips the file list, so
-                // it is not rebuilt for this entry.
-                bool sfsh = (bool)gyzysh.sfsh;
+                // A null sfsh counts as not reviewed.
+                bool sfsh = gyzysh.sfsh == true;
                 try
                 {
                     #region 显示文件信息列表
@@ -408,6 +407,7 @@ namespace Silverlight.Views
             }
             catch
             {
+                listbox_gywjlb1.Items.Clear();
             }
         }
         #endregion

@@ -140,7 +140,7 @@ MaxBufferSize =2147483647
                     Jalrafen.ServiceReference_wcfhs.Service1Client s = new Jalrafen.ServiceReference_wcfhs.Service1Client(binding, endpoint);
                     s.IsFileexcistCompleted += OnFileCheckCompleted;
                     s.IsFileexcistAsync(flurl);
-                    flurl = string.Format("{0}", string.Concat("http://127.0.0.1/~~/ashx/clientbin/filereader.ashx?filepath=", flurl));
+                    flurl = string.Format("{0}", string.Concat("http://127.0.0.1/~~/ashx/clientbin/filereader.ashx?filepath=", System.Windows.Browser.HttpUtility.UrlEncode(flurl)));
                     category5Name = flurl;
                     try
                     {

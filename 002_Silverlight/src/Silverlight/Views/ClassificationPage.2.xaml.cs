@@ -176,14 +176,14 @@ namespace Silverlight.Views
                 {
                     if (item != "-请选择-")
                     {
-                        // Every kept term is followed by '|', so Keywords always ends with '|'.
-                        // Two terms "a" and "b" give "a|b|".
+                        // Every kept term is followed by '|', trimmed after the loop. Two terms
+                        // "a" and "b" give "a|b".
                         filter.Keywords += item + "|";
                     }
                 }
+                filter.Keywords = filter.Keywords.TrimEnd('|');
 
-                // The status text stays as "正在查询..." if an exception is thrown, because the catch
-                // does not reset it.
+                // The catch clears this status text if an exception is thrown.
                 QueryStatusText.Text = "正在查询...";
                 // The admin account name selects the first group of filters and the other users
                 // get the second. The name is compared exactly, so case matters.
@@ -193,10 +193,9 @@ namespace Silverlight.Views
                     // one at 245 run from this method. The year-matching branches are not reached.
                     if (filter.YearText == "-请选择-")
                     {
-                        // Because of the trailing '|', Split gives one more piece than there are
-                        // terms. "a|" splits into 2, so a single term reaches the == 2 branch.
-                        // With five terms the split gives 6, no branch matches, and jyzilb stays
-                        // null. This holds in all four groups below.
+                        // Split gives one piece per term, so a single term "a" reaches the == 1
+                        // branch and five terms the == 5 branch. This holds in all four groups
+                        // below.
                         if (filter.Keywords.Split('|').Length == 1)
                         {
                             // Each branch sorts by the download-points selector first and uses the
@@ -354,19 +353,20 @@ namespace Silverlight.Views
                     }
                 }
                 // jyzilb is a lazy sequence over the domain service collection. BindRecords
-                // enumerates it, and it may be null when no branch matched.
+                // enumerates it.
                 BindRecords(visibleFilterCount, jyzilb, keyword);
                 // The same sequence is kept in lastResults. Enumerating it again re-runs the
                 // filter against the collection's contents at that time.
                 lastResults = jyzilb;
                 QueryStatusText.Text = "查询完成！";
-                // This sleep runs on the calling thread, and the status text is cleared in the
-                // same call right after.
-                System.Threading.Thread.Sleep(200);
-                QueryStatusText.Text = "";
+                // A timer clears the status text 200 ms later, after it has been drawn.
+                System.Windows.Threading.DispatcherTimer clearTimer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(200) };
+                clearTimer.Tick += delegate { clearTimer.Stop(); QueryStatusText.Text = ""; };
+                clearTimer.Start();
             }
             catch (Exception ex)
             {
+                QueryStatusText.Text = "";
                 // Any failure, including a null selection or an error thrown from a predicate, is
                 // reported only through this message box.
                 System.Windows.MessageBox.Show(ex.Message, "错误", MessageBoxButton.OK);

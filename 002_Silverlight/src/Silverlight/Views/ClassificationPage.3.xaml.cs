@@ -90,11 +90,13 @@ private void SearchWithFilterOne()
         this.lastResults = results;
 
         this.QueryStatusText.Text = "获取完成，列表渲染中";
-                    System.Threading.Thread .Sleep(200);
-                    this.QueryStatusText.Text = "";
+                    System.Windows.Threading.DispatcherTimer clearTimer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(200) };
+                    clearTimer.Tick += delegate { clearTimer.Stop(); this.QueryStatusText.Text = ""; };
+                    clearTimer.Start();
                }
                catch (Exception ex)
                {
+                   this.QueryStatusText.Text = "";
                    // Any failure in clearing, counting, querying or binding ends here. The user
                    // sees only the exception message.
                    MessageBox.Show(ex.Message,"提示",MessageBoxButton.OK);
@@ -158,11 +160,13 @@ private void SearchWithFilterOne()
         this.lastResults = results;
 
         this.QueryStatusText.Text = "获取完成，列表渲染中";
-                    System.Threading.Thread .Sleep(200);
-                    this.QueryStatusText.Text = "";
+                    System.Windows.Threading.DispatcherTimer clearTimer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(200) };
+                    clearTimer.Tick += delegate { clearTimer.Stop(); this.QueryStatusText.Text = ""; };
+                    clearTimer.Start();
                }
                catch (Exception ex)
                {
+                   this.QueryStatusText.Text = "";
                    MessageBox.Show(ex.Message,"提示",MessageBoxButton.OK);
                }
 
@@ -224,11 +228,13 @@ private void SearchWithFilterOne()
         this.lastResults = results;
 
         this.QueryStatusText.Text = "获取完成，列表渲染中";
-                    System.Threading.Thread .Sleep(200);
-                    this.QueryStatusText.Text = "";
+                    System.Windows.Threading.DispatcherTimer clearTimer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(200) };
+                    clearTimer.Tick += delegate { clearTimer.Stop(); this.QueryStatusText.Text = ""; };
+                    clearTimer.Start();
                }
                catch (Exception ex)
                {
+                   this.QueryStatusText.Text = "";
                    MessageBox.Show(ex.Message,"提示",MessageBoxButton.OK);
                }
  }

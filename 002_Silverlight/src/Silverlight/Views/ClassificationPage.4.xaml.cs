@@ -371,10 +371,8 @@ namespace Silverlight.Views
                 }
 
 
-                // sfsh is cast from a nullable value, so a null value throws here. The handler
-                // then returns before the file list below is refreshed, and the file list of the
-                // previous resource stays on screen.
-                bool sfsh = (bool)(cs.sfsh);
+                // sfsh is nullable; a null value counts as not reviewed.
+                bool sfsh = cs.sfsh == true;
                 try
                 {
                     // yswjm and fileurl are parallel '|' lists, so entry n of each describes the
@@ -406,6 +404,7 @@ namespace Silverlight.Views
             }
             catch
             {
+                listbox_gywjlb1.Items.Clear();
                 return;
             }
         }

@@ -128,8 +128,18 @@ namespace Silverlight.Views
                             myLinqQuery2.First().StatusCode = myLinqQuery2.First().StatusCode + 1;
                         }
                     }
-                    domainService.SubmitChanges();
-                    MessageBox.Show("评价成功！", "结果框", MessageBoxButton.OK);
+                    domainService.SubmitChanges(so =>
+                    {
+                        if (so.HasError)
+                        {
+                            so.MarkErrorAsHandled();
+                            domainService.RejectChanges();
+                            pageCount = 0;
+                            MessageBox.Show("评价失败：" + so.Error.Message, "结果框", MessageBoxButton.OK);
+                            return;
+                        }
+                        MessageBox.Show("评价成功！", "结果框", MessageBoxButton.OK);
+                    }, null);
                 }
                 else
                 {
@@ -138,9 +148,11 @@ namespace Silverlight.Views
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
-
+                domainService.RejectChanges();
+                pageCount = 0;
+                MessageBox.Show("评价失败：" + ex.Message, "结果框", MessageBoxButton.OK);
             }
 
         }

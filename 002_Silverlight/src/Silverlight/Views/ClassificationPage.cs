@@ -22,7 +22,7 @@ namespace Silverlight.Views
         /// <summary>
         /// Builds the filter area from the first category that CategoryFilter accepts. The name
         /// field gives the labels and the code field gives the options for up to five levels. Any
-        /// exception is swallowed by the outer catch, so the panel can be left half-built.
+        /// exception reaching the outer catch hides the panel and is shown to the user.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadCategoryFilters()
@@ -60,9 +60,18 @@ namespace Silverlight.Views
                     // The cleaned name is also kept in keyword for later use.
                     this.keyword = str;
                     str2 = source.First<ResourceCategory>().CategoryCode;
-                    // Labels are driven by the number of single-space parts in the name. Only
-                    // counts of two to five change them; any other count leaves the labels as they
-                    // were. Two spaces in a row produce an empty part, so "A  B" counts as three.
+                    // Labels are driven by the number of single-space parts in the name; more
+                    // than five parts show the first five. Two spaces in a row produce an empty
+                    // part, so "A  B" counts as three.
+                    if (str.Split(new char[] { ' ' }).Length == 1)
+                    {
+                        this.FilterLabel1.Visibility = Visibility.Visible;
+                        this.FilterLabel2.Visibility = Visibility.Collapsed;
+                        this.FilterLabel3.Visibility = Visibility.Collapsed;
+                        this.FilterLabel4.Visibility = Visibility.Collapsed;
+                        this.FilterLabel5.Visibility = Visibility.Collapsed;
+                        this.FilterLabel1.Text = str.Split(new char[] { ' ' })[0];
+                    }
                     if (str.Split(new char[] { ' ' }).Length == 2)
                     {
                         this.FilterLabel1.Visibility = Visibility.Visible;
@@ -96,7 +105,7 @@ namespace Silverlight.Views
                         this.FilterLabel3.Text = str.Split(new char[] { ' ' })[2];
                         this.FilterLabel4.Text = str.Split(new char[] { ' ' })[3];
                     }
-                    if (str.Split(new char[] { ' ' }).Length == 5)
+                    if (str.Split(new char[] { ' ' }).Length >= 5)
                     {
                         this.FilterLabel1.Visibility = Visibility.Visible;
                         this.FilterLabel2.Visibility = Visibility.Visible;
@@ -395,8 +404,10 @@ namespace Silverlight.Views
                     this.stackpanel_gyfl.Visibility = Visibility.Collapsed;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                this.stackpanel_gyfl.Visibility = Visibility.Collapsed;
+                MessageBox.Show(ex.Message, "错误", MessageBoxButton.OK);
             }
         }
 

@@ -109,6 +109,11 @@ namespace Silverlight.Views
         //获取服务器时间完成
         void service_hqfwqsjCompleted(object sender, Jalrafen.ServiceReference_wcfhs.hqfwqsjCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                this.Title = "网安信管理平台---时间服务器连接失败，请刷新后再试";
+                return;
+            }
             fwqsj = e.Result;
             tabcontrol_gggl.IsEnabled = true;
             this.Title = "网安信管理平台---系统公告管理";
@@ -158,18 +163,27 @@ namespace Silverlight.Views
                     };
                     ds.wn_xtggs.Add(xzgg);
 
-                    ds.SubmitChanges();
+                    ds.SubmitChanges(so =>
+                    {
+                        if (so.HasError)
+                        {
+                            so.MarkErrorAsHandled();
+                            ds.RejectChanges();
+                            MessageBox.Show("数据库修改出错.\r\n错误原因:" + so.Error.Message, "提示信息", MessageBoxButton.OK);
+                            return;
+                        }
 
-                    MessageBox.Show("公告的代码已经成功捕获.请单击发布公告按钮保存到数据库", "提示信息", MessageBoxButton.OK);
-                    btn_getxaml.IsEnabled = true;
+                        MessageBox.Show("公告的代码已经成功捕获.请单击发布公告按钮保存到数据库", "提示信息", MessageBoxButton.OK);
+                        btn_getxaml.IsEnabled = true;
 
-                    //清空显示
-                    titleBox.Text = "";
-                    editor.Xaml = "";
-                    SaveXAML = "";
-                    listbox_ggbt.ItemsSource = null;
-                    editTitleBox.Text = "";
-                    editor1.Xaml = "";
+                        //清空显示
+                        titleBox.Text = "";
+                        editor.Xaml = "";
+                        SaveXAML = "";
+                        listbox_ggbt.ItemsSource = null;
+                        editTitleBox.Text = "";
+                        editor1.Xaml = "";
+                    }, null);
                 };
             }
             catch
@@ -228,9 +242,11 @@ namespace Silverlight.Views
                 return;
             }
 
-            year = int.Parse(yearBox.Text.Trim());
-
-            month = int.Parse(monthBox.Text.Trim());
+            if (!(int.TryParse(yearBox.Text.Trim(), out year) & int.TryParse(monthBox.Text.Trim(), out month)))
+            {
+                MessageBox.Show("年份或者月份必须是数字", "提示信息", MessageBoxButton.OK);
+                return;
+            }
 
             qlxsgg = ds.GetWn_xtggQuery().OrderByDescending(p => p.StartTime);
             lsxsgg = ds.Load(qlxsgg);
@@ -325,40 +341,48 @@ namespace Silverlight.Views
                     hqggxq.First().Content = SaveXAML;
                     hqggxq.First().StartTime = fwqsj;
 
-                    ds.SubmitChanges();
-
-                    MessageBox.Show("公告修改成功", "提示信息", MessageBoxButton.OK);
-
-                    //重新加载列表
-                    NoticeItem ggxg = listbox_ggbt.SelectedItem as NoticeItem;
-
-                    ggxg.bt = editTitleBox.Text.Trim();
-
-                    ggxg.nr = SaveXAML;
-
-                    ggxg.ggsj = fwqsj.ToLongDateString();
-
-                    string ggbt = "";
-                    if (editTitleBox.Text.Trim().Length > 18)
+                    ds.SubmitChanges(so =>
                     {
-                        ggbt = editTitleBox.Text.Trim().Substring(0, 18) + "...";
-                    }
-                    else
-                    {
-                        ggbt = editTitleBox.Text.Trim();
-                    }
+                        if (so.HasError)
+                        {
+                            so.MarkErrorAsHandled();
+                            MessageBox.Show("数据库修改出错.\r\n错误原因:" + so.Error.Message, "提示信息", MessageBoxButton.OK);
+                            return;
+                        }
 
-                    ggxg.ggbt = ggbt;
+                        MessageBox.Show("公告修改成功", "提示信息", MessageBoxButton.OK);
 
-                    NoticeItems.Where(p => p.ID == selectedId).First().ggbt = ggxg.ggbt;
-                    NoticeItems.Where(p => p.ID == selectedId).First().bt = ggxg.bt;
-                    NoticeItems.Where(p => p.ID == selectedId).First().nr = ggxg.nr;
-                    NoticeItems.Where(p => p.ID == selectedId).First().ggsj = ggxg.ggsj;
+                        //重新加载列表
+                        NoticeItem ggxg = listbox_ggbt.SelectedItem as NoticeItem;
+
+                        ggxg.bt = editTitleBox.Text.Trim();
+
+                        ggxg.nr = SaveXAML;
+
+                        ggxg.ggsj = fwqsj.ToLongDateString();
+
+                        string ggbt = "";
+                        if (editTitleBox.Text.Trim().Length > 18)
+                        {
+                            ggbt = editTitleBox.Text.Trim().Substring(0, 18) + "...";
+                        }
+                        else
+                        {
+                            ggbt = editTitleBox.Text.Trim();
+                        }
+
+                        ggxg.ggbt = ggbt;
+
+                        NoticeItems.Where(p => p.ID == selectedId).First().ggbt = ggxg.ggbt;
+                        NoticeItems.Where(p => p.ID == selectedId).First().bt = ggxg.bt;
+                        NoticeItems.Where(p => p.ID == selectedId).First().nr = ggxg.nr;
+                        NoticeItems.Where(p => p.ID == selectedId).First().ggsj = ggxg.ggsj;
 
 
-                    //重新刷新绑定列表
-                    listbox_ggbt.ItemsSource = null;
-                    listbox_ggbt.ItemsSource = NoticeItems;
+                        //重新刷新绑定列表
+                        listbox_ggbt.ItemsSource = null;
+                        listbox_ggbt.ItemsSource = NoticeItems;
+                    }, null);
                 };
             }
             catch (Exception ex)
@@ -392,17 +416,26 @@ namespace Silverlight.Views
 
                         ds.wn_xtggs.Remove(hqxgxx.First());
 
-                        ds.SubmitChanges();
+                        ds.SubmitChanges(so =>
+                        {
+                            if (so.HasError)
+                            {
+                                so.MarkErrorAsHandled();
+                                ds.RejectChanges();
+                                MessageBox.Show("数据库修改出错.\r\n错误原因:" + so.Error.Message, "提示信息", MessageBoxButton.OK);
+                                return;
+                            }
 
-                        MessageBox.Show("公告已经删除成功", "提示信息", MessageBoxButton.OK);
+                            MessageBox.Show("公告已经删除成功", "提示信息", MessageBoxButton.OK);
 
-                        //移除列表
-                        NoticeItem ggsc = listbox_ggbt.SelectedItem as NoticeItem;
-                        NoticeItems.Remove(ggsc);
+                            //移除列表
+                            NoticeItem ggsc = listbox_ggbt.SelectedItem as NoticeItem;
+                            NoticeItems.Remove(ggsc);
 
-                        //清空显示
-                        editTitleBox.Text = "";
-                        editor1.Xaml = "";
+                            //清空显示
+                            editTitleBox.Text = "";
+                            editor1.Xaml = "";
+                        }, null);
 
                       };
                 }

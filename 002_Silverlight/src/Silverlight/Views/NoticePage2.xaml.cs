@@ -80,9 +80,8 @@ namespace Silverlight.Views {
                 NoticeItem a = listbox_ggbt.SelectedItem as NoticeItem;
                 TitleTextBlock.DataContext = a;
                 TimeTextBlock.DataContext = a;
-                // When the selection is cleared, the item is null and the exception is swallowed,
-                // so the previous details stay on screen.
-                this.editor.SetXaml(a.nr);                
+                // When the selection is cleared, the item is null and the editor is emptied.
+                this.editor.SetXaml(a == null ? null : a.nr);                
             }
             catch
             { }
@@ -98,9 +97,12 @@ namespace Silverlight.Views {
                 MessageBox.Show("年份或月份不能为空，请重新输入", "查询错误提示", MessageBoxButton.OK);
                 return;
             }
-            // Non-numeric year or month text throws here; only empty text is checked above.
-            var nf = int.Parse(YearTextBox.Text.Trim());
-            var yf = int.Parse(MonthTextBox.Text.Trim());
+            int nf, yf;
+            if (!(int.TryParse(YearTextBox.Text.Trim(), out nf) & int.TryParse(MonthTextBox.Text.Trim(), out yf)))
+            {
+                MessageBox.Show("年份或月份必须为数字，请重新输入", "查询错误提示", MessageBoxButton.OK);
+                return;
+            }
             q = ctx.GetWn_xtggQuery().OrderByDescending(a => a.StartTime);
             op = ctx.Load(q);
             op.Completed += (SS, EE) =>

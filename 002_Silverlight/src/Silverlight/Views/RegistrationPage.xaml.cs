@@ -287,6 +287,8 @@ namespace Silverlight.Views
             else
             {
                 UploadStatusText.Text = e.Error.Message;
+                MyButton.IsEnabled = true;
+                MyButton.Content = "上传照片";
             }
         }
         
@@ -337,6 +339,12 @@ namespace Silverlight.Views
             }
 
             _yhm = _gjqm.ConvertSQL(RegisterUserNameBox.Text.Trim());
+
+            if (!_sfxk && RegisterUserNameBox.Text.Trim() != GlobalState.yhm.Trim())
+            {
+                MessageBox.Show("非管理员只能修改本人资料！", "系统提示", MessageBoxButton.OK);
+                return;
+            }
 
             if (RegisterPasswordBox.Password.Trim() == string.Empty)
             {
@@ -407,7 +415,7 @@ namespace Silverlight.Views
                 return;
             }
 
-            if (GlobalState.yhm == "管理员")
+            if (_yhm == "管理员")
             {
                 _Adj = "管理员";
             }
@@ -422,6 +430,18 @@ namespace Silverlight.Views
 
                 wn_yhLoadOp.Completed += (SS, EE) =>
                 {
+                    if (wn_yhLoadOp.HasError)
+                    {
+                        wn_yhLoadOp.MarkErrorAsHandled();
+                        MessageBox.Show("更改操作出错：" + wn_yhLoadOp.Error.Message, "系统提示", MessageBoxButton.OK);
+                        return;
+                    }
+                    if (wn_yhLoadOp.Entities.Count() == 0)
+                    {
+                        MessageBox.Show("对不起，系统用户：" + _yhm + " 不存在！", "系统提示", MessageBoxButton.OK);
+                        return;
+                    }
+
                     if (GlobalState.yhm == "管理员")
                     {
                         wn_yhLoadOp.Entities.First().Code = _Bm;
@@ -445,16 +465,24 @@ namespace Silverlight.Views
                         wn_yhLoadOp.Entities.First().Photo = _yhzp;
                     }
 
-                    context2.SubmitChanges();
+                    context2.SubmitChanges(so =>
+                    {
+                        if (so.HasError)
+                        {
+                            so.MarkErrorAsHandled();
+                            MessageBox.Show("更改操作出错：" + so.Error.Message, "系统提示", MessageBoxButton.OK);
+                            return;
+                        }
 
-                    if (_sfxk)
-                    {
-                        MessageBox.Show("您已修改系统用户：" + _yhm + " 资料成功！请重新登录系统使用", "系统提示", MessageBoxButton.OK);
-                    }
-                    else
-                    {
-                        MessageBox.Show("您已修改系统用户：" + _yhm + " 资料成功！请通知管理员重新核准企业权限", "系统提示", MessageBoxButton.OK);
-                    }
+                        if (_sfxk)
+                        {
+                            MessageBox.Show("您已修改系统用户：" + _yhm + " 资料成功！请重新登录系统使用", "系统提示", MessageBoxButton.OK);
+                        }
+                        else
+                        {
+                            MessageBox.Show("您已修改系统用户：" + _yhm + " 资料成功！请通知管理员重新核准企业权限", "系统提示", MessageBoxButton.OK);
+                        }
+                    }, null);
 
                     
                 };
@@ -607,7 +635,7 @@ namespace Silverlight.Views
         //发送完成
         void client_SendCompleted(object SS1, Jalrafen.ServiceReference_wcfhs.SendCompletedEventArgs EE1)
         {
-            if (EE1.Result == true)
+            if (EE1.Error == null && EE1.Result == true)
             {
                 MessageBox.Show("您的密码已发送邮箱，请注意查收！", "系统提示", MessageBoxButton.OK);
                 ResetPasswordButton.IsEnabled = true;

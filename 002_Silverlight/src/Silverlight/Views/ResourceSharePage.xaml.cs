@@ -61,7 +61,7 @@ namespace Silverlight.Views
             {
                 this.Content = new Default();
             }
-            LoginStatusText.Text = GlobalState.zsxm + "(" + GlobalState.yhqx;
+            LoginStatusText.Text = GlobalState.zsxm + "(" + GlobalState.yhqx + ")";
             //隐藏分类子项
             this.stackpanel_gyfl.Visibility = System.Windows.Visibility.Collapsed;
             new FzztClass().creatMenu(this.Category1TextBox);
@@ -208,7 +208,7 @@ namespace Silverlight.Views
                             str_new1 = str_new1.Replace("\t", "排序");
                             str_new1 = str_new1.Replace(" ", "排序");
                             str_new1 = str_new1.Trim();
-                            string[] spyqkx1 = str_new1.Split(' ');
+                            string[] spyqkx1 = str_new1.Split(new string[] { "排序" }, StringSplitOptions.RemoveEmptyEntries);
                             foreach (string oneitem in spyqkx1)
                             {
                                 TextBlock tbk1 = new TextBlock();
@@ -243,7 +243,7 @@ namespace Silverlight.Views
                             str_new2 = str_new2.Replace("\t", "排序");
                             str_new2 = str_new2.Replace(" ", "排序");
                             str_new2 = str_new2.Trim();
-                            string[] spyqkx2 = str_new2.Split(' ');
+                            string[] spyqkx2 = str_new2.Split(new string[] { "排序" }, StringSplitOptions.RemoveEmptyEntries);
                             foreach (string oneitem in spyqkx2)
                             {
                                 TextBlock tbk1 = new TextBlock();
@@ -278,7 +278,7 @@ namespace Silverlight.Views
                             str_new3 = str_new3.Replace("\t", "排序");
                             str_new3 = str_new3.Replace(" ", "排序");
                             str_new3 = str_new3.Trim();
-                            string[] spyqkx3 = str_new3.Split(' ');
+                            string[] spyqkx3 = str_new3.Split(new string[] { "排序" }, StringSplitOptions.RemoveEmptyEntries);
                             foreach (string oneitem in spyqkx3)
                             {
                                 TextBlock tbk1 = new TextBlock();
@@ -313,7 +313,7 @@ namespace Silverlight.Views
                             str_new4 = str_new4.Replace("\t", "排序");
                             str_new4 = str_new4.Replace(" ", "排序");
                             str_new4 = str_new4.Trim();
-                            string[] spyqkx4 = str_new4.Split(' ');
+                            string[] spyqkx4 = str_new4.Split(new string[] { "排序" }, StringSplitOptions.RemoveEmptyEntries);
                             foreach (string oneitem in spyqkx4)
                             {
                                 TextBlock tbk1 = new TextBlock();
@@ -348,7 +348,7 @@ namespace Silverlight.Views
                             str_new5 = str_new5.Replace("\t", "排序");
                             str_new5 = str_new5.Replace(" ", "排序");
                             str_new5 = str_new5.Trim();
-                            string[] spyqkx5 = str_new5.Split(' ');
+                            string[] spyqkx5 = str_new5.Split(new string[] { "排序" }, StringSplitOptions.RemoveEmptyEntries);
                             foreach (string oneitem in spyqkx5)
                             {
                                 TextBlock tbk1 = new TextBlock();
@@ -506,6 +506,8 @@ namespace Silverlight.Views
             else
             {
                 this.UploadStatusText.Text = e.Error.Message;
+                this.MyButton.IsEnabled = true;
+                this.MyButton.Content = "点一点上传...";
             }
 
 
@@ -554,7 +556,7 @@ namespace Silverlight.Views
         }
         void service_DeleteCompleted(object sender, FileDeleteCompletedEventArgs e)
         {
-            if (e.Result.Trim() == "file deleted")
+            if (e.Error == null && e.Result.Trim() == "file deleted")
             {
                 MessageBox.Show("请求已成功处理", "系统提示", MessageBoxButton.OK);
                 //根据ID从图纸列表删除相应值
@@ -827,7 +829,7 @@ namespace Silverlight.Views
                     this.PublishStatusText.Text = "正在处理，请稍后...";
                     //分为母亲账号登录和子账号登录。
 
-                    if (GlobalState.yhqx == "母亲账号")
+                    if (GlobalState.yhqx != "母亲账号")
                     {
                         ResourceFile gyzyfb = new ResourceFile()
                         {
@@ -890,6 +892,9 @@ namespace Silverlight.Views
                 }
                 catch
                 {
+                    this.PublishStatusText.Text = "";
+                    MessageBox.Show("发布失败，请重新发布", "系统提示", MessageBoxButton.OK);
+                    return;
                 }
 
                 //初始化

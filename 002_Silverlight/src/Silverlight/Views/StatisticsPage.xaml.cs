@@ -52,9 +52,9 @@ namespace Silverlight.Views
             // Loads the scoring settings that every ranking method reads through wn_jfszs.
             datadomain.Load(datadomain.GetWn_jfszQuery()).Completed += (se, ev) =>
             {
-                btn_pmdy.IsEnabled = false;
-                RankStatButton.IsEnabled = false;
-                SearchStatButton.IsEnabled = false;
+                btn_pmdy.IsEnabled = !datadomain.IsLoading;
+                RankStatButton.IsEnabled = !datadomain.IsLoading;
+                SearchStatButton.IsEnabled = !datadomain.IsLoading;
            
             };
 
@@ -83,7 +83,7 @@ namespace Silverlight.Views
                     StatusText.Text = "开始排名统计...";
                     // First() throws when no scoring settings are loaded, and .Value throws when a
                     // bound is null. Both bounds are later used as divisors, so a zero here makes
-                    // the division throw. Every case lands in the catch, which returns null.
+                    // the division throw. Every case lands in the catch, which returns the empty list.
                     GlobalState.hqscfs = datadomain.wn_jfszs.First().LowerBound.Value;
                     GlobalState.hqxzsf = datadomain.wn_jfszs.First().UpperBound.Value;
 
@@ -163,10 +163,10 @@ namespace Silverlight.Views
                 }
                 catch (Exception ex)
                 {
-                    // Only this variant shows the error text; the other ranking methods return
-                    // null silently.
+                    // The error text is shown and the emptied list is returned, so the caller's
+                    // paged view never gets null.
                     MessageBox.Show(ex.Message);
-                    return null;
+                    return datagridlist2;
                 }
         }
 
@@ -344,8 +344,9 @@ namespace Silverlight.Views
                 StatusText.Text = "完成排序统计";
                 return datagridlist4;
             }
-            catch {
-                return null;
+            catch (Exception ex) {
+                MessageBox.Show(ex.Message);
+                return datagridlist4;
             }
         }
 
@@ -401,9 +402,10 @@ namespace Silverlight.Views
                 StatusText.Text = "完成排序统计";
                 return datagridlist6;
             }
-            catch
+            catch (Exception ex)
             {
-                return null;
+                MessageBox.Show(ex.Message);
+                return datagridlist6;
             }
         }
 
@@ -435,7 +437,7 @@ namespace Silverlight.Views
 
             // After this, datagridlist5 refers to the same instance as datagridlist6, so the next
             // search's Clear in ranktype8 empties the old print source before refilling it. A
-            // failed ranking returns null here.
+            // failed ranking returns the emptied list here.
             datagridlist5 = ranktype8(SearchNameBox.Text.Trim());
 
             itemListView = new PagedCollectionView(datagridlist5);

@@ -126,7 +126,7 @@ namespace Silverlight.Views
             {
                 int recount = 0;
 
-                recount = context1.wn_yhs.Where(p => p.UserName != "admin").Count();
+                recount = context1.wn_yhs.Where(p => p.UserName != "admin" && p.Code.Contains(fullbm)).Count();
 
 
                 int page2 = recount / pagesize;
@@ -346,8 +346,8 @@ namespace Silverlight.Views
                     {
                         currpageindex = 0;
                         CurrentPage = (from p in context1.wn_yhs
-                                       where p.UserName != "admin"
-                                       select p).Skip(pagesize * currpageindex).Take(pagesize);
+                                       where p.UserName != "admin" && p.Code.Contains(fullbm)
+                                       select p).OrderBy(p => p.IsEnabled).Skip(pagesize * currpageindex).Take(pagesize);
                         datagrid_shyh.ItemsSource = CurrentPage;
                         datagrid_shyh.SelectedIndex = 0;
                         btn_wy.IsEnabled = true;
@@ -395,6 +395,10 @@ namespace Silverlight.Views
 
         private void qryshuaxin_Completed(object sender, EventArgs e)
         {
+            if (fullbm != string.Empty)//表格改绑新上下文的数据
+            {
+                qryshyh_Completed(sender, e);
+            }
             tbk_zcyhsx.Text = "已查询到统计月份数据";
             System.Threading.Thread.Sleep(500);
             tbk_zcyhsx.Text = "";

@@ -250,6 +250,8 @@ namespace Silverlight.Views
             else
             {
                 this.uploadStatusText.Text = e.Error.Message;
+                MyButton.IsEnabled = true;
+                MyButton.Content = "浏览...";
             }
         }
 
@@ -386,6 +388,12 @@ namespace Silverlight.Views
                 loadOp = this.doma.Load(ctx_wn_yh_Query);
                 loadOp.Completed += delegate
                 {
+                    if (this.loadOp.HasError)
+                    {
+                        this.loadOp.MarkErrorAsHandled();
+                        MessageBox.Show("系统故障,用户注册失败" + this.loadOp.Error.Message, "提示", MessageBoxButton.OK);
+                        return;
+                    }
                     if (this.loadOp.Entities.Count() > 0)
                     {
                         MessageBox.Show("用户名 " + str_yhm + "已存在,请更改用户名后再次注册", "提示", MessageBoxButton.OK);
@@ -405,8 +413,17 @@ namespace Silverlight.Views
                             Photo = yhzp
                         };
                         doma.wn_yhs.Add(dn_yh);
-                        doma.SubmitChanges();
-                        MessageBox.Show("用户名 " + str_yhm + "用户注册成功", "提示", MessageBoxButton.OK);
+                        doma.SubmitChanges(so =>
+                        {
+                            if (so.HasError)
+                            {
+                                so.MarkErrorAsHandled();
+                                doma.RejectChanges();
+                                MessageBox.Show("系统故障,用户注册失败" + so.Error.Message, "提示", MessageBoxButton.OK);
+                                return;
+                            }
+                            MessageBox.Show("用户名 " + str_yhm + "用户注册成功", "提示", MessageBoxButton.OK);
+                        }, null);
                     }
                 };
 

@@ -151,9 +151,9 @@ namespace Silverlight.Views
 
         void service_delete_GywjFileDeleteCompleted1(object sender, Jalrafen.ServiceReference_wcfhs.FileDeleteCompletedEventArgs e)
         {
-            // Only the expected result string counts as success; any other reply leaves the item
-            // in the list.
-            if (e.Result.Trim() == StringTable.uMNeEhpHw9(10090))
+            // Only the expected result string counts as success; a failed call or any other reply
+            // leaves the item in the list.
+            if (e.Error == null && e.Result.Trim() == StringTable.uMNeEhpHw9(10090))
             {
                 MessageBox.Show(StringTable.uMNeEhpHw9(10102), StringTable.uMNeEhpHw9(2156), MessageBoxButton.OK);
                 listbox_gywjlb1.Items.RemoveAt(i_dytj_count);
@@ -320,9 +320,10 @@ namespace Silverlight.Views
             }
             else
             {
-                // On a failed chunk the upload stops here, and the upload button is left as it was
-                // set when the upload started.
+                // On a failed chunk the upload stops here, and the upload button is enabled again.
                 tbk_sczt3.Text = e.Error.Message;
+                MyButton1.IsEnabled = true;
+                MyButton1.Content = StringTable.uMNeEhpHw9(10236);
             }
         }
 
