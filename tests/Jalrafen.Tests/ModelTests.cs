@@ -26,16 +26,11 @@ namespace Jalrafen.Tests
                 e.Name.StartsWith("System.Data.Resources.") ? Assembly.LoadFrom(Path.Combine(Server.WebRoot, "bin", "EntityFramework.dll")) : null;
         }
 
-        private static welvabexEntities Model()
-        {
-            return new welvabexEntities("metadata=res://Jalrafen.Web/welvabexData.csdl|res://Jalrafen.Web/welvabexData.ssdl|res://Jalrafen.Web/welvabexData.msl;"
-                + "provider=System.Data.SQLite;provider connection string=\"Data Source=:memory:\"", "welvabexEntities");
-        }
-
         [Fact]
         public void ChangingAnAttachedEntity_IsTrackedUnderItsPropertyName()
         {
-            using (welvabexEntities model = Model())
+            using (welvabexEntities model = new welvabexEntities("metadata=res://Jalrafen.Web/welvabexData.csdl|res://Jalrafen.Web/welvabexData.ssdl|res://Jalrafen.Web/welvabexData.msl;"
+                + "provider=System.Data.SQLite;provider connection string=\"Data Source=:memory:\"", "welvabexEntities"))
             {
                 Permission permission = Permission.Createwn_yhqx(1);
                 model.CreateObjectSet<Permission>("wn_yhqx").Attach(permission);

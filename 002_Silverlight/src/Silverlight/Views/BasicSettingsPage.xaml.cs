@@ -281,7 +281,11 @@ namespace Silverlight.Views
                         context.SubmitChanges();
                     }
                 }
-                catch { throw; }
+                catch (Exception ee)
+                {
+                    MessageBox.Show("添加二级部门不成功：" + ee.Message, "操作提示", MessageBoxButton.OK);
+                    return;
+                }
                 MessageBox.Show("添加二级部门成功！", "操作提示", MessageBoxButton.OK);
             }
             catch (Exception ee)
