@@ -19,7 +19,7 @@ namespace Beetle.Sl.EditorControl
 {
     /// <summary>
     /// A RichTextBox under a toolbar holding one button for each [ToolBarItem] class of this
-    /// assembly. The items act on the text through ExcuteCommand and read it through
+    /// assembly. The items act on the text through ExecuteCommand and read it through
     /// RichTextBoxInst.
     /// </summary>
     public partial class Editor : UserControl
@@ -175,7 +175,7 @@ namespace Beetle.Sl.EditorControl
         /// Carries out a toolbar command. SetFontStyle takes { dependency property, value } and
         /// applies it to the selection; the other commands take no argument.
         /// </summary>
-        public void ExcuteCommand(string commandText, object arg)
+        public void ExecuteCommand(string commandText, object arg)
         {
             switch (commandText)
             {

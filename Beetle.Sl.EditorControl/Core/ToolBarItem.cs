@@ -99,13 +99,13 @@ namespace Beetle.Sl.EditorControl.Core
 
         public ICommand Command
         {
-            // Created once and cached. Both commands use CanExcuteCommand, so IsEnabled gates the
+            // Created once and cached. Both commands use CanExecuteCommand, so IsEnabled gates the
             // main and popup actions alike.
             get
             {
                 if (_Command == null)
                 {
-                    _Command = new DelegateCommand(OnCommand, CanExcuteCommand);
+                    _Command = new DelegateCommand(OnCommand, CanExecuteCommand);
                 }
                 return _Command;
             }
@@ -117,7 +117,7 @@ namespace Beetle.Sl.EditorControl.Core
             {
                 if (_popupCommand == null)
                 {
-                    _popupCommand = new DelegateCommand(OnPopupCommand, CanExcuteCommand);
+                    _popupCommand = new DelegateCommand(OnPopupCommand, CanExecuteCommand);
                 }
                 return _popupCommand;
             }
@@ -187,7 +187,7 @@ namespace Beetle.Sl.EditorControl.Core
             IsOpenPopup = !IsOpenPopup;
         }
 
-        public virtual bool CanExcuteCommand()
+        public virtual bool CanExecuteCommand()
         {
             return IsEnabled;
         }

@@ -26,7 +26,7 @@ namespace Beetle.Sl.EditorControl.ToolBars
             // The alignment is applied to the blocks in the selection.
             if (this.IsEnabled)
             {
-                this.Editor.ExcuteCommand(CommandText, new object[] { Block.TextAlignmentProperty, this.TextAlignment });
+                this.Editor.ExecuteCommand(CommandText, new object[] { Block.TextAlignmentProperty, this.TextAlignment });
             }
         }
 

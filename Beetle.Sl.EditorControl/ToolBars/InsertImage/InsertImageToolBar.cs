@@ -23,7 +23,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.InsertImage
         /// </summary>
         public override void OnCommand(object arg)
         {
-            this.Editor.ExcuteCommand(COMMANDTEXT, arg);
+            this.Editor.ExecuteCommand(COMMANDTEXT, arg);
         }
 
         /// <summary>

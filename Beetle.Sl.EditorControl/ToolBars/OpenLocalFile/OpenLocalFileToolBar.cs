@@ -24,7 +24,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.OpenLocalFile
         /// </summary>
         public override void OnCommand(object arg)
         {
-            this.Editor.ExcuteCommand(COMMANDTEXT, arg);
+            this.Editor.ExecuteCommand(COMMANDTEXT, arg);
         }
 
         /// <summary>

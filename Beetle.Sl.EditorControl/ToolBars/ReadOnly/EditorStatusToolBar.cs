@@ -28,7 +28,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.ReadOnly
 
         public override void OnCommand(object arg)
         {
-            this.Editor.ExcuteCommand(COMMANDTEXT, arg);
+            this.Editor.ExecuteCommand(COMMANDTEXT, arg);
         }
         public override void UpdateVisual()
         {

@@ -29,7 +29,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontBold
         {
             // The state is toggled first so the value sent matches the button's new state.
             this.IsSelected = !this.IsSelected;
-            this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.FontWeightProperty, this.IsSelected ? FontWeights.Bold : FontWeights.Normal });
+            this.Editor.ExecuteCommand(COMMANDTEXT, new object[] { Inline.FontWeightProperty, this.IsSelected ? FontWeights.Bold : FontWeights.Normal });
         }
 
         public override void UpdateVisual()

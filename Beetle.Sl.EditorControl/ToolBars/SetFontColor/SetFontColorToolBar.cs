@@ -73,7 +73,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontColor
                 byte.Parse(s.Substring(4, 2), NumberStyles.HexNumber),
                 byte.Parse(s.Substring(6, 2), NumberStyles.HexNumber)));
 
-            this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.ForegroundProperty, scb });
+            this.Editor.ExecuteCommand(COMMANDTEXT, new object[] { Inline.ForegroundProperty, scb });
             // After a colour is applied, the popup closes and the button is released.
             this.IsSelected = false;
             this.IsOpenPopup = false;

@@ -122,7 +122,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontFamily
                 this.txtFontFamily.Text = panel.Value.Description;
                 this.txtFontFamily.FontFamily = new System.Windows.Media.FontFamily(this.fontNameTemp);
 
-                this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.FontFamilyProperty, new System.Windows.Media.FontFamily(panel.Value.Name) });
+                this.Editor.ExecuteCommand(COMMANDTEXT, new object[] { Inline.FontFamilyProperty, new System.Windows.Media.FontFamily(panel.Value.Name) });
             }
           
         }
@@ -134,7 +134,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontFamily
         {
             if (!string.IsNullOrWhiteSpace(this.fontNameTemp))
             {
-                this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.FontFamilyProperty, new System.Windows.Media.FontFamily(this.fontNameTemp) });
+                this.Editor.ExecuteCommand(COMMANDTEXT, new object[] { Inline.FontFamilyProperty, new System.Windows.Media.FontFamily(this.fontNameTemp) });
             }
         }
 

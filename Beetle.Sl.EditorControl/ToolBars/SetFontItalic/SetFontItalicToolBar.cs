@@ -26,7 +26,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontItalic
         public override void OnCommand(object arg)
         {
             this.IsSelected = !this.IsSelected;
-            this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.FontStyleProperty, this.IsSelected ? FontStyles.Italic : FontStyles.Normal});
+            this.Editor.ExecuteCommand(COMMANDTEXT, new object[] { Inline.FontStyleProperty, this.IsSelected ? FontStyles.Italic : FontStyles.Normal});
         }
 
         public override void UpdateVisual()

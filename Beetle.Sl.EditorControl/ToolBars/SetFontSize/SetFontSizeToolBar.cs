@@ -91,7 +91,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontSize
             this.txtFontSize.Text = panel.Value.ToString();
             this.fontSizeTemp = panel.Value;
 
-            this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.FontSizeProperty, panel.Value });
+            this.Editor.ExecuteCommand(COMMANDTEXT, new object[] { Inline.FontSizeProperty, panel.Value });
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontSize
         {
             if (this.fontSizeTemp > 0)
             {
-                this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.FontSizeProperty, this.fontSizeTemp });
+                this.Editor.ExecuteCommand(COMMANDTEXT, new object[] { Inline.FontSizeProperty, this.fontSizeTemp });
             }
         }
 

@@ -26,7 +26,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontUnderline
         public override void OnCommand(object arg)
         {
             this.IsSelected = !this.IsSelected;
-            this.Editor.ExcuteCommand(COMMANDTEXT, new object[] { Inline.TextDecorationsProperty, this.IsSelected ? TextDecorations.Underline : null });
+            this.Editor.ExecuteCommand(COMMANDTEXT, new object[] { Inline.TextDecorationsProperty, this.IsSelected ? TextDecorations.Underline : null });
         }
 
         public override void UpdateVisual()
