@@ -113,7 +113,7 @@ namespace Beetle.Sl.EditorControl
                 {
                     InlineUIContainer container = inlines[i] as InlineUIContainer;
                     IEditorControl control = container == null ? null : container.Child as IEditorControl;
-                    if (control != null && control.IsHasResours())
+                    if (control != null && control.HasResources())
                     {
                         control.Serialize();
                         FrameworkElement element = (FrameworkElement)container.Child;

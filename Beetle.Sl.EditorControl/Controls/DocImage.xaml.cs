@@ -122,7 +122,7 @@ namespace Beetle.Sl.EditorControl.Controls
         /// <summary>
         /// Always true: this control always carries resource bytes.
         /// </summary>
-        public bool IsHasResours()
+        public bool HasResources()
         {
             return true;
         }

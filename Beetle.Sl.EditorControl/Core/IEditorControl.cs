@@ -24,7 +24,7 @@ namespace Beetle.Sl.EditorControl.Core
     {
         void ResourceLoaded(Editor editorInst);
 
-        bool IsHasResours();
+        bool HasResources();
 
         string ResString { get; }
 
