@@ -86,7 +86,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontFamily
                         fontFamilySelectPanel.FontFamilyNames = tempFontList;
                     }
 
-                    fontFamilySelectPanel.SelectedValue += fontSizeSelectPanel_OnSelectedValue;
+                    fontFamilySelectPanel.SelectedValue += fontFamilySelectPanel_OnSelectedValue;
 
                     Border border = new Border();
                     border.MaxHeight = 200d;
@@ -102,7 +102,7 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontFamily
         /// The popup is closed before the choice is handled. Choosing nothing clears the label and
         /// the remembered font, and applies no change.
         /// </summary>
-        void fontSizeSelectPanel_OnSelectedValue(object sender, EventArgs e)
+        void fontFamilySelectPanel_OnSelectedValue(object sender, EventArgs e)
         {
             this.IsOpenPopup = false;
             this.IsSelected = false;
