@@ -9,16 +9,16 @@ namespace Beetle.Sl.EditorControl.ToolBars.ReadOnly
         private const string COMMANDTEXT = "EditorStatus";
 
         /// <summary>
-        /// isReadOnlyUri holds the Designer icon shown while the box is editable. canEditUri holds
-        /// the Edit icon shown while it is read-only.
+        /// designerIconUri holds the Designer icon shown while the box is editable. editIconUri
+        /// holds the Edit icon shown while it is read-only.
         /// </summary>
-        private Uri isReadOnlyUri = new Uri("/Beetle.Sl.EditorControl;component/ToolBars/EditorStatus/Designer.png", UriKind.Relative);
-        private Uri canEditUri = new Uri("/Beetle.Sl.EditorControl;component/ToolBars/EditorStatus/Edit.png", UriKind.Relative);
+        private Uri designerIconUri = new Uri("/Beetle.Sl.EditorControl;component/ToolBars/EditorStatus/Designer.png", UriKind.Relative);
+        private Uri editIconUri = new Uri("/Beetle.Sl.EditorControl;component/ToolBars/EditorStatus/Edit.png", UriKind.Relative);
 
         public EditorStatusToolBar()
         {
             // Starts with the editable-state icon until the first UpdateVisual.
-            this.ImageButtonUri = this.isReadOnlyUri;
+            this.ImageButtonUri = this.designerIconUri;
         }
 
         public override string Name
@@ -35,12 +35,12 @@ namespace Beetle.Sl.EditorControl.ToolBars.ReadOnly
             // A read-only box shows the Edit icon with the button pressed.
             if (Editor.RichTextBoxInst.IsReadOnly)
             {
-                this.ImageButtonUri = canEditUri;
+                this.ImageButtonUri = editIconUri;
                 this.IsSelected = true;
             }
             else
             {
-                this.ImageButtonUri = this.isReadOnlyUri;
+                this.ImageButtonUri = this.designerIconUri;
                 this.IsSelected = false;
             }
         }
