@@ -12,18 +12,18 @@ namespace Beetle.Sl.EditorControl.Converters
         {
             // The parameter has the form "trueValue-falseValue", e.g. "1-0.3" gives 1 when true
             // and 0.3 when false.
-            string caller = "1-0";
-            if (parameter != null) { caller = parameter.ToString(); }
+            string parameterText = "1-0";
+            if (parameter != null) { parameterText = parameter.ToString(); }
 
             double tv = 1, fv = 0;
-            var callers = caller.Split('-');
+            var parts = parameterText.Split('-');
             // Any other number of parts, including values with a minus sign, keeps the 1 and 0
             // defaults.
-            if (callers.Length == 2)
+            if (parts.Length == 2)
             {
                 // A part that fails to parse becomes 0.
-                double.TryParse(callers[0], NumberStyles.Float, CultureInfo.InvariantCulture, out tv);
-                double.TryParse(callers[1], NumberStyles.Float, CultureInfo.InvariantCulture, out fv);
+                double.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out tv);
+                double.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out fv);
             }
 
             var isChecked = value as bool?;
