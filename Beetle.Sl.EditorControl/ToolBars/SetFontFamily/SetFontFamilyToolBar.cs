@@ -73,9 +73,8 @@ namespace Beetle.Sl.EditorControl.ToolBars.SetFontFamily
                     if (this.Editor.FontFamilyNames != null)
                     {
                         ObservableCollection<FontFamilyInfo> tempFontList = new ObservableCollection<FontFamilyInfo>();
-                        foreach (FontFamilyInfo temp in this.Editor.FontFamilyNames)
+                        foreach (FontFamilyInfo familyTemp in this.Editor.FontFamilyNames)
                         {
-                            FontFamilyInfo familyTemp = temp;
                             // Null entries are skipped. If the editor has no list at all, the
                             // panel gets none.
                             if (familyTemp != null)
