@@ -226,7 +226,7 @@ namespace Silverlight.Views
                     stream.Close();
 
                     HttpTransportBindingElement binding1 = new HttpTransportBindingElement();
-                    binding1.MaxReceivedMessageSize = 2147483647;
+                    binding1.MaxReceivedMessageSize = int.MaxValue;
                     binding1.MaxBufferSize = int.MaxValue;
                     BinaryMessageEncodingBindingElement binding2 = new BinaryMessageEncodingBindingElement();
                     CustomBinding LibBinding = new CustomBinding(binding2, binding1);
@@ -601,7 +601,7 @@ namespace Silverlight.Views
 
                     //邮件服务
                     HttpTransportBindingElement binding1 = new HttpTransportBindingElement();
-                    binding1.MaxReceivedMessageSize = 2147483647;
+                    binding1.MaxReceivedMessageSize = int.MaxValue;
                     binding1.MaxBufferSize = int.MaxValue;
                     BinaryMessageEncodingBindingElement binding2 = new BinaryMessageEncodingBindingElement();
                     CustomBinding LibBinding = new CustomBinding(binding2, binding1);

@@ -450,8 +450,8 @@ namespace Silverlight.Views
                     }
                     uploadFileStream.Close();
                     HttpTransportBindingElement httpTransport = new HttpTransportBindingElement();
-                    httpTransport.MaxReceivedMessageSize = 2147483647;
-                    httpTransport.MaxBufferSize = 2147483647;
+                    httpTransport.MaxReceivedMessageSize = int.MaxValue;
+                    httpTransport.MaxBufferSize = int.MaxValue;
                     BinaryMessageEncodingBindingElement binaryEncoding = new BinaryMessageEncodingBindingElement();
                     CustomBinding binding = new CustomBinding(binaryEncoding, httpTransport);
                     binding.Name = "BasicHttpBinding_IService1";
@@ -536,8 +536,8 @@ namespace Silverlight.Views
                         filenamex = textbokuai.Text.Trim();
                         rid1 = listbox_gywjlb.SelectedIndex;
                         HttpTransportBindingElement httpTransport = new HttpTransportBindingElement();
-                        httpTransport.MaxReceivedMessageSize = 2147483647;
-                        httpTransport.MaxBufferSize = 2147483647;
+                        httpTransport.MaxReceivedMessageSize = int.MaxValue;
+                        httpTransport.MaxBufferSize = int.MaxValue;
                         BinaryMessageEncodingBindingElement binaryEncoding = new BinaryMessageEncodingBindingElement();
                         CustomBinding binding = new CustomBinding(binaryEncoding, httpTransport);
                         binding.Name = "BasicHttpBinding_IService1";
