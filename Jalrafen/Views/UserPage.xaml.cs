@@ -172,7 +172,7 @@ namespace Silverlight.Views
 
         private void shyh_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            CurrentPage = context1.wn_yhs.Where(p => p.UserName != "admin").Take(6);
+            CurrentPage = context1.wn_yhs.Where(p => p.UserName != "admin").Take(pagesize);
 
             pageview = new PagedCollectionView(CurrentPage);
             datagrid_shyh.ItemsSource = pageview;
