@@ -41,7 +41,7 @@ namespace Silverlight.Views
 
 
         SecurityHelper securityHelper = new SecurityHelper();
-        private Silverlight.Web.DomainService1 dataContext_pelberia = new Silverlight.Web.DomainService1();
+        private Silverlight.Web.DomainService1 dataContext = new Silverlight.Web.DomainService1();
         public ObservableCollection<ApplicantRecord> ApplicantRows = new ObservableCollection<ApplicantRecord>();
         public ObservableCollection<DepartmentEntry> DepartmentRows = new ObservableCollection<DepartmentEntry>();
         string ssbmmc = "";
@@ -55,8 +55,8 @@ namespace Silverlight.Views
         public ResourceSharePage()
         {
             InitializeComponent();
-            dataContext_pelberia.Load(dataContext_pelberia.GetWn_gyzyfbQuery());
-            dataContext_pelberia.Load(dataContext_pelberia.GetWn_yhQuery());
+            dataContext.Load(dataContext.GetWn_gyzyfbQuery());
+            dataContext.Load(dataContext.GetWn_yhQuery());
             if (GlobalState.IsLogin == false)
             {
                 this.Content = new Default();
@@ -70,18 +70,18 @@ namespace Silverlight.Views
             new FzztClass().creatMenu(this.Category4TextBox);
             new FzztClass().creatMenu(this.Category5TextBox);
             new FzztClass().creatMenu(this.SummaryTextBox);
-            dataContext_pelberia.Load<Contact>(dataContext_pelberia.GetWn_bmQuery()).Completed += (s, e) =>
+            dataContext.Load<Contact>(dataContext.GetWn_bmQuery()).Completed += (s, e) =>
             {
                 try
                 {
                     this.DepartmentTree.Items.Clear();
-                    IEnumerable<string> queryList = from c in dataContext_pelberia.wn_bms
+                    IEnumerable<string> queryList = from c in dataContext.wn_bms
                                                     select c.Owner;
                     foreach (string groupName in queryList.Distinct())
                     {
                         TreeViewItem parentNode = new TreeViewItem();
                         parentNode.Header = groupName;
-                        IEnumerable<string> queryChildList = from c in dataContext_pelberia.wn_bms where c.Owner == groupName && c.Title != null select c.Title;
+                        IEnumerable<string> queryChildList = from c in dataContext.wn_bms where c.Owner == groupName && c.Title != null select c.Title;
                         foreach (string childName in queryChildList.Distinct())
                         {
                             TreeViewItem treenodej2 = new TreeViewItem();
@@ -90,7 +90,7 @@ namespace Silverlight.Views
 
 
                             //查询组成员
-                            IEnumerable<string> queryChildList1 = from c in dataContext_pelberia.wn_bms where c.Owner == groupName && c.Title == childName && c.Code != null select c.Code;
+                            IEnumerable<string> queryChildList1 = from c in dataContext.wn_bms where c.Owner == groupName && c.Title == childName && c.Code != null select c.Code;
                             foreach (string childName11 in queryChildList1.Distinct())
                             {
                                 TreeViewItem treenodej3 = new TreeViewItem();
@@ -106,11 +106,11 @@ namespace Silverlight.Views
                 }
             };
             //资源分类
-            dataContext_pelberia.Load<ResourceCategory>(dataContext_pelberia.GetWn_gyflQuery()).Completed += (s, e) =>
+            dataContext.Load<ResourceCategory>(dataContext.GetWn_gyflQuery()).Completed += (s, e) =>
             {
                 try
                 {
-                    IEnumerable<string> queryreg = from c in dataContext_pelberia.wn_gyfls where c.Description != null select c.Description;
+                    IEnumerable<string> queryreg = from c in dataContext.wn_gyfls where c.Description != null select c.Description;
                     this.CategoryComboBox.Items.Clear();
                     foreach (string c in queryreg)
                     {
@@ -124,8 +124,8 @@ namespace Silverlight.Views
                 {
                 }
             };
-            this.query_searchgyzyfb = dataContext_pelberia.GetWn_gyzyfbQuery().Where(e => e.ID == -1);
-            this.load_searchgyzyfb = this.dataContext_pelberia.Load(query_searchgyzyfb);
+            this.query_searchgyzyfb = dataContext.GetWn_gyzyfbQuery().Where(e => e.ID == -1);
+            this.load_searchgyzyfb = this.dataContext.Load(query_searchgyzyfb);
         }
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
@@ -140,7 +140,7 @@ namespace Silverlight.Views
             try
             {
                 this.stackpanel_gyfl.Visibility = System.Windows.Visibility.Visible;
-                IEnumerable<ResourceCategory> query_flmc = from c in dataContext_pelberia.wn_gyfls where c.Description == ((TextBlock)CategoryComboBox.SelectedItem).Text select c;
+                IEnumerable<ResourceCategory> query_flmc = from c in dataContext.wn_gyfls where c.Description == ((TextBlock)CategoryComboBox.SelectedItem).Text select c;
                 if (query_flmc.Count() > 0)
                 {
                     spyqk = query_flmc.First().CategoryName.Replace("排序", "").Trim();
@@ -621,8 +621,8 @@ namespace Silverlight.Views
                 }
                 this.ApplicantSearchLabel.Text = "正在搜索，请稍后...";
                 string cxyh = this.ApplicantSearchTextBox.Text.Trim();
-                this.queryyh1 = dataContext_pelberia.GetWn_yhQuery().Where(c => (c.UserName.Contains(cxyh) || c.RealName.Contains(cxyh)) && c.IsEnabled == true);
-                this.loadoperationyh1 = this.dataContext_pelberia.Load(queryyh1);
+                this.queryyh1 = dataContext.GetWn_yhQuery().Where(c => (c.UserName.Contains(cxyh) || c.RealName.Contains(cxyh)) && c.IsEnabled == true);
+                this.loadoperationyh1 = this.dataContext.Load(queryyh1);
                 this.loadoperationyh1.Completed += (ss, ee) =>
                 {
                     foreach (UserAccount e_new in this.loadoperationyh1.Entities)
@@ -695,7 +695,7 @@ namespace Silverlight.Views
             string fl5xx = "";
             try
             {
-                int lb_fl = (from c in dataContext_pelberia.wn_gyfls where c.Description == ((TextBlock)this.CategoryComboBox.SelectedItem).Text select c.ID).First();
+                int lb_fl = (from c in dataContext.wn_gyfls where c.Description == ((TextBlock)this.CategoryComboBox.SelectedItem).Text select c.ID).First();
                 fl1mc = this.Category1Label.Text.Trim();
                 fl2mc = this.Category2Label.Text.Trim();
                 try
@@ -846,8 +846,8 @@ namespace Silverlight.Views
                         };
                         load_searchgyzyfb.Completed += (SS6, EE6) =>
                         {
-                            this.dataContext_pelberia.wn_gyzyfbs.Add(gyzyfb);
-                            this.dataContext_pelberia.SubmitChanges();
+                            this.dataContext.wn_gyzyfbs.Add(gyzyfb);
+                            this.dataContext.SubmitChanges();
                             this.PublishStatusText.Text = "";
                         };
                     }
@@ -871,10 +871,10 @@ namespace Silverlight.Views
                         };
                         load_searchgyzyfb.Completed += (SS6, EE6) =>
                         {
-                            this.dataContext_pelberia.wn_gyzyfbs.Add(gyzyfb);
+                            this.dataContext.wn_gyzyfbs.Add(gyzyfb);
                             this.PublishStatusText.Text = "";
 
-                            IEnumerable<UserAccount> query_yh = from c in this.dataContext_pelberia.wn_yhs where (c.UserName == gyzyfb.FileName.Split(' ')[0]) select c;
+                            IEnumerable<UserAccount> query_yh = from c in this.dataContext.wn_yhs where (c.UserName == gyzyfb.FileName.Split(' ')[0]) select c;
                             if (query_yh.First().CityCode == null)
                             {
                                 query_yh.First().CityCode = GlobalState.hqscfs;
@@ -885,7 +885,7 @@ namespace Silverlight.Views
                                 query_yh.First().CityCode = query_yh.First().CityCode + GlobalState.hqscfs;
                                 query_yh.First().Points = query_yh.First().Points + GlobalState.hqxzsf;
                             }
-                            this.dataContext_pelberia.SubmitChanges();
+                            this.dataContext.SubmitChanges();
 
                         };
                     }
