@@ -18,7 +18,7 @@ namespace Silverlight.Views
         EntityQuery<UserAccount> lcdzq;
         LoadOperation<UserAccount> zxlcdzq = null;
 
-        DomainService1 dsvus = new DomainService1();
+        DomainService1 ds = new DomainService1();
 
 
         String dqxzbmdm = "";
@@ -32,20 +32,20 @@ namespace Silverlight.Views
                 // Clear first so that building again does not duplicate nodes.
                 DepartmentTree.Items.Clear();
                 IEnumerable<String> departments
-                    = (from department in dsvus.wn_bms select department.Owner).Distinct();
+                    = (from department in ds.wn_bms select department.Owner).Distinct();
                 foreach (String DepartmentName in departments)
                 {
                     TreeViewItem departmentNode = new TreeViewItem { Header = DepartmentName };
-                    // These queries run over the entities already loaded into dsvus.wn_bms. Owner
+                    // These queries run over the entities already loaded into ds.wn_bms. Owner
                     // is the first level, Title the second, Code the third.
                     IEnumerable<String> sections
-                        = (from contact in dsvus.wn_bms where contact.Owner == DepartmentName where contact.Title != null select contact.Title).Distinct();
+                        = (from contact in ds.wn_bms where contact.Owner == DepartmentName where contact.Title != null select contact.Title).Distinct();
                     foreach (String SectionName in sections)
                     {
                         TreeViewItem sectionNode = new TreeViewItem { Header = SectionName };
                         departmentNode.Items.Add(sectionNode);
                         IEnumerable<String> units
-                            = (from contact in dsvus.wn_bms where contact.Owner == DepartmentName where contact.Title == SectionName where contact.Code != null select contact.Code).Distinct();
+                            = (from contact in ds.wn_bms where contact.Owner == DepartmentName where contact.Title == SectionName where contact.Code != null select contact.Code).Distinct();
                         foreach (String unitName in units)
                         {
                             TreeViewItem unitNode = new TreeViewItem { Header = unitName };
@@ -86,7 +86,7 @@ namespace Silverlight.Views
 
             // Departments load asynchronously, and the tree is built only once Completed fires.
             // This also runs when the login view has replaced the content.
-            LoadOperation<Contact> departmentLoad = dsvus.Load<Contact>(dsvus.GetWn_bmQuery());
+            LoadOperation<Contact> departmentLoad = ds.Load<Contact>(ds.GetWn_bmQuery());
             departmentLoad.Completed += OnDepartmentsLoaded;
         }
 
@@ -135,7 +135,7 @@ namespace Silverlight.Views
                     }
                     // Precise mode needs both a name and a department. Both are matched with
                     // Contains and combined with AND, and only users with sfxk true are returned.
-                    lcdzq = dsvus.GetWn_yhQuery().Where(user => user.RealName.Contains(criteria.NameKeyword) && user.Code.Contains(criteria.DepartmentKeyword) && user.IsEnabled == true);
+                    lcdzq = ds.GetWn_yhQuery().Where(user => user.RealName.Contains(criteria.NameKeyword) && user.Code.Contains(criteria.DepartmentKeyword) && user.IsEnabled == true);
                 }
                 else if (FuzzySearchRadio.IsChecked.Value)
                 {
@@ -144,17 +144,17 @@ namespace Silverlight.Views
                     {
                         // In fuzzy mode with both terms given, a user matches on the name OR on
                         // the department path, as long as sfxk is true.
-                        lcdzq = dsvus.GetWn_yhQuery().Where(user => ( user.RealName.Contains(criteria.NameKeyword)  ||  user.Code.Contains(criteria.DepartmentKeyword))   &&   user.IsEnabled == true);
+                        lcdzq = ds.GetWn_yhQuery().Where(user => ( user.RealName.Contains(criteria.NameKeyword)  ||  user.Code.Contains(criteria.DepartmentKeyword))   &&   user.IsEnabled == true);
 
                     }
                     else if (criteria.NameKeyword != string.Empty && criteria.DepartmentKeyword == string.Empty)
                     {
-                        lcdzq = dsvus.GetWn_yhQuery().Where(user => user.RealName.Contains(criteria.NameKeyword) && user.IsEnabled == true);
+                        lcdzq = ds.GetWn_yhQuery().Where(user => user.RealName.Contains(criteria.NameKeyword) && user.IsEnabled == true);
 
                     }
                     else if (criteria.NameKeyword == string.Empty && criteria.DepartmentKeyword != string.Empty)
                     {
-                        lcdzq = dsvus.GetWn_yhQuery().Where(user => user.Code.Contains(criteria.DepartmentKeyword) && user.IsEnabled == true);
+                        lcdzq = ds.GetWn_yhQuery().Where(user => user.Code.Contains(criteria.DepartmentKeyword) && user.IsEnabled == true);
 
                     }
                     else
@@ -168,7 +168,7 @@ namespace Silverlight.Views
                 StatusText.Text = "数据加载中......";
                 // Load returns at once. The grid is filled in OnUsersLoaded when the query
                 // completes.
-                zxlcdzq = dsvus.Load<UserAccount>(lcdzq);
+                zxlcdzq = ds.Load<UserAccount>(lcdzq);
                 zxlcdzq.Completed += OnUsersLoaded;
 
 
