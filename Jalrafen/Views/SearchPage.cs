@@ -23,7 +23,7 @@ namespace Silverlight.Views
 
         String dqxzbmdm = "";
 
-        private void OnDepartmentsLoaded(object e, EventArgs aa)
+        private void OnDepartmentsLoaded(object sender, EventArgs e)
         {
 
             try
@@ -64,7 +64,7 @@ namespace Silverlight.Views
             }
         }
 
-        void OnUsersLoaded(object e, EventArgs aa)
+        void OnUsersLoaded(object sender, EventArgs e)
         {
             StatusText.Text = "";
             // Entities of this load operation become the grid's source. The grid's selection is

@@ -353,7 +353,7 @@ namespace Silverlight.Views
        
 
         //指定小组统计
-        private ObservableCollection<MetricsRecord> ranktype8(string e)
+        private ObservableCollection<MetricsRecord> ranktype8(string xzmc)
         {
             datagridlist6.Clear();
             datagridlist.Clear();
@@ -367,7 +367,7 @@ namespace Silverlight.Views
                 // Matches accounts whose Code contains "所组" followed by the typed text. An
                 // unmatched name yields an empty, not null, list.
                 var glist = from p in datadomain.wn_yhs
-                            where p.Code.Contains("所组" + e)
+                            where p.Code.Contains("所组" + xzmc)
                             select p;
 
                 foreach (var q in glist)

@@ -90,7 +90,7 @@ namespace Silverlight.Views
         {
         }
 
-        private void jczl_Loaded(object aore, RoutedEventArgs e)
+        private void jczl_Loaded(object sender, RoutedEventArgs e)
         {
         }
 
