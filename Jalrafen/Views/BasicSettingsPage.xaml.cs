@@ -1046,8 +1046,8 @@ namespace Silverlight.Views
                         MessageBox.Show("修改公用文件分类不成功，您选定的分类已不在数据调服中", "操作提示", MessageBoxButton.OK);
                         return;
                     }
-                    MessageBoxResult edoMC = MessageBox.Show("删除操作不可恢复，确定要删除吗？", "操作提示", MessageBoxButton.OKCancel);
-                    if (edoMC == MessageBoxResult.OK)
+                    MessageBoxResult result = MessageBox.Show("删除操作不可恢复，确定要删除吗？", "操作提示", MessageBoxButton.OKCancel);
+                    if (result == MessageBoxResult.OK)
                     {
                         context.wn_gyfls.Remove(obj.First());
                         context.SubmitChanges();

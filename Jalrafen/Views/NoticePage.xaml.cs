@@ -404,8 +404,8 @@ namespace Silverlight.Views
             }
 
             //提示确认
-            MessageBoxResult und = MessageBox.Show("你确定要删除纳计公告吗？", "提示信息", MessageBoxButton.OKCancel);
-            if (und == MessageBoxResult.OK)
+            MessageBoxResult result = MessageBox.Show("你确定要删除纳计公告吗？", "提示信息", MessageBoxButton.OKCancel);
+            if (result == MessageBoxResult.OK)
             {
                 try
                 {

@@ -107,10 +107,10 @@ namespace Silverlight.Views
                 if (listbox_gywjlb1.SelectedIndex >= 0)
                 {
                     TextBlock myTextblock = (TextBlock)(listbox_gywjlb1.SelectedItem);
-                    System.Windows.MessageBoxResult dash_regs;
+                    System.Windows.MessageBoxResult result;
                     
-                    dash_regs = MessageBox.Show(StringTable.uMNeEhpHw9(10024), StringTable.uMNeEhpHw9(10040), MessageBoxButton.OKCancel);
-                    switch (dash_regs)
+                    result = MessageBox.Show(StringTable.uMNeEhpHw9(10024), StringTable.uMNeEhpHw9(10040), MessageBoxButton.OKCancel);
+                    switch (result)
                     {
                         case MessageBoxResult.OK:
                             break;
