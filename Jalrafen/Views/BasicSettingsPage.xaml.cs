@@ -65,11 +65,11 @@ namespace Silverlight.Views
         {
             try
             {
-                var ddd = from rr in context.wn_gyfls where (rr.Description != null) select rr;
+                var res = from rr in context.wn_gyfls where (rr.Description != null) select rr;
                 cbx_gyflsm.Items.Clear();
-                if (ddd.Count() > 0)
+                if (res.Count() > 0)
                 {
-                    foreach (var item in ddd)
+                    foreach (var item in res)
                     {
                         TextBlock tb = new TextBlock();
                         tb.FontSize = 12;
@@ -131,11 +131,11 @@ namespace Silverlight.Views
 
         void xjbm(string ej, ComboBox obj)
         {
-            var oot = (from r in context.wn_bms
+            var res = (from r in context.wn_bms
                        where r.Owner == ej && r.Title != null
                        select new { r.Title }).Distinct();
             obj.Items.Clear();
-            foreach (var item in oot)
+            foreach (var item in res)
             {
                 TextBlock tb = new TextBlock();
                 tb.FontSize = 12;
@@ -147,11 +147,11 @@ namespace Silverlight.Views
 
         void zjbm(string yj, string ej, ComboBox obj)
         {
-            var oot = (from r in context.wn_bms
+            var res = (from r in context.wn_bms
                        where r.Owner == yj && r.Title == ej && r.Code != null
                        select new { r.Code }).Distinct();
             obj.Items.Clear();
-            foreach (var item in oot)
+            foreach (var item in res)
             {
                 TextBlock tb = new TextBlock();
                 tb.FontSize = 12;
@@ -474,10 +474,10 @@ namespace Silverlight.Views
             else
             {
                 string xgbm = tbx_xg_yjbm.Text.Trim();
-                var qike = from r in context.wn_bms
-                           where r.Owner == (cbx_xg_yjbm_a.SelectedItem as TextBlock).Text.Trim()
-                           select r;
-                foreach (var item in qike)
+                var obj = from r in context.wn_bms
+                          where r.Owner == (cbx_xg_yjbm_a.SelectedItem as TextBlock).Text.Trim()
+                          select r;
+                foreach (var item in obj)
                 {
                     item.Owner = xgbm;
                 }
@@ -554,13 +554,13 @@ namespace Silverlight.Views
             {
                 yjbm = (cbx_xg_xzyjbm.SelectedItem as TextBlock).Text.Trim();
                 ejbm = tbx_xg_ejbm.Text.Trim();
-                var booj = from r in context.wn_bms
-                           where r.Owner == (cbx_xg_xzyjbm.SelectedItem as TextBlock).Text.Trim() && r.Title == (cbx_xg_xzejbm_Copy.SelectedItem as TextBlock).Text.Trim()
-                           select r;
+                var obj = from r in context.wn_bms
+                          where r.Owner == (cbx_xg_xzyjbm.SelectedItem as TextBlock).Text.Trim() && r.Title == (cbx_xg_xzejbm_Copy.SelectedItem as TextBlock).Text.Trim()
+                          select r;
 
-                foreach (var SS in booj)
+                foreach (var item in obj)
                 {
-                    SS.Title = ejbm;
+                    item.Title = ejbm;
                 }
                 context.SubmitChanges();
                 MessageBox.Show("修改二级部门名称成功！", "操作提示", MessageBoxButton.OK);
