@@ -37,7 +37,7 @@ namespace Silverlight.Views
         LoadOperation<UserAccount> wn_yhLoadOp;
         DomainService1 context2 = new DomainService1();
         string _Bm = "";
-        string _Adj = "";
+        string _Qx = "";
 
         public RegistrationPage()
         {
@@ -297,9 +297,9 @@ namespace Silverlight.Views
         private void zc_qx_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             TextBlock textItem = (TextBlock)PositionList.SelectedItem;
-            _Adj = textItem.Text.Trim();
-            PositionList.Tag = _Adj;
-            SelectedPositionText.Text = "已选择：" + _Adj;
+            _Qx = textItem.Text.Trim();
+            PositionList.Tag = _Qx;
+            SelectedPositionText.Text = "已选择：" + _Qx;
         }
 
         //刷新验证码
@@ -403,13 +403,13 @@ namespace Silverlight.Views
                 MessageBox.Show("请选择部门！", "系统提示", MessageBoxButton.OK);
                 return;
             }
-            if (_Adj == string.Empty)
+            if (_Qx == string.Empty)
             {
                 MessageBox.Show("请选择权限！", "系统提示", MessageBoxButton.OK);
                 return;
             }
 
-            if (_Adj == "管理员" && GlobalState.yhm!="管理员")
+            if (_Qx == "管理员" && GlobalState.yhm!="管理员")
             {
                 MessageBox.Show("非管理员不能修改权限为：管理员！", "系统提示", MessageBoxButton.OK);
                 return;
@@ -417,7 +417,7 @@ namespace Silverlight.Views
 
             if (_yhm == "管理员")
             {
-                _Adj = "管理员";
+                _Qx = "管理员";
             }
            
 
@@ -447,7 +447,7 @@ namespace Silverlight.Views
                         wn_yhLoadOp.Entities.First().Code = _Bm;
                         wn_yhLoadOp.Entities.First().email = _dzyx;
                         wn_yhLoadOp.Entities.First().Password = _yhmm;
-                        wn_yhLoadOp.Entities.First().Role = _Adj;
+                        wn_yhLoadOp.Entities.First().Role = _Qx;
                         wn_yhLoadOp.Entities.First().IsEnabled = _sfxk;
                         wn_yhLoadOp.Entities.First().Mobile = _sjhm;
                         wn_yhLoadOp.Entities.First().RealName = _xm;
@@ -458,7 +458,7 @@ namespace Silverlight.Views
                     {
                         wn_yhLoadOp.Entities.First().email = _dzyx;
                         wn_yhLoadOp.Entities.First().Password = _yhmm;
-                        wn_yhLoadOp.Entities.First().Role = _Adj;
+                        wn_yhLoadOp.Entities.First().Role = _Qx;
                         wn_yhLoadOp.Entities.First().IsEnabled = _sfxk;
                         wn_yhLoadOp.Entities.First().Mobile = _sjhm;
                         wn_yhLoadOp.Entities.First().RealName = _xm;
@@ -532,7 +532,7 @@ namespace Silverlight.Views
                     }
 
                     _Bm = wn_yhLoadOp.Entities.First().Code;
-                    _Adj = wn_yhLoadOp.Entities.First().Role;
+                    _Qx = wn_yhLoadOp.Entities.First().Role;
 
 
                 };
@@ -615,12 +615,12 @@ namespace Silverlight.Views
                     ResetPasswordButton.IsEnabled = false;
                     ResetPasswordButton.Content = "验证成功，正在为您处理...";
 
-                    string _fromMail = _gjqm.Decrypt(wn_yhLoadOp.Entities.First().Password , GlobalState.salt, GlobalState.jmmy);
+                    string _yhmm = _gjqm.Decrypt(wn_yhLoadOp.Entities.First().Password , GlobalState.salt, GlobalState.jmmy);
                     string _fromName = "系统密码找回";
                     string _fromPass = "";
                     string _TO = wn_yhLoadOp.Entities.First().email;
                     string _SUBJECT= "密码找回";
-                    string _BODY = "亲爱的注册用户 "+_yhm + " ：<br>　　您的密文密码是： " + _fromMail +"<br>　　如果还有其他问题请与系统管理员联系。";//邮件正文
+                    string _BODY = "亲爱的注册用户 "+_yhm + " ：<br>　　您的密文密码是： " + _yhmm +"<br>　　如果还有其他问题请与系统管理员联系。";//邮件正文
 
                     client.SendAsync(_fromName, _TO, _SUBJECT, _BODY, _fromPass, "", "");
                 };
