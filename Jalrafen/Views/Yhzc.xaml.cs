@@ -27,22 +27,22 @@ namespace Silverlight.Views
 
         SecurityHelper Gjqmc = new SecurityHelper();
         IndentifyCodeClass IndentifyCodeClss = new IndentifyCodeClass();
-        private string SandomStr = "";
+        private string yzmzfc = "";
 
         private EntityQuery<UserAccount> ctx_wn_yh_Query;
         private LoadOperation<UserAccount> loadOp;
         #endregion
 
         DomainService1 doma = new DomainService1();
-        private string FileName_bm = "";
-        private string FileName_qx = "";
+        private string str_bm = "";
+        private string str_qx = "";
 
         public RegisterPage()
         {
             InitializeComponent();
 
-            SandomStr = IndentifyCodeClss.CreateIndentifyCode(4);
-            IndentifyCodeClss.CreatImage(SandomStr, image_yzm, 150, 30);
+            yzmzfc = IndentifyCodeClss.CreateIndentifyCode(4);
+            IndentifyCodeClss.CreatImage(yzmzfc, image_yzm, 150, 30);
 
             LoadOperation<Contact> load_bm = this.doma.Load(this.doma.GetWn_bmQuery());
             load_bm.Completed += new EventHandler(load_bm_Completed);
@@ -120,7 +120,7 @@ namespace Silverlight.Views
 
         private void zc_ssbm_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            FileName_bm = "";
+            str_bm = "";
             string n1 = "";
             string n2 = "";
             string n3 = "";
@@ -137,18 +137,18 @@ namespace Silverlight.Views
             }
             if (n1 != string.Empty && n2 == string.Empty)
             {
-                FileName_bm = n1;
+                str_bm = n1;
             }
             if (n1 != string.Empty && n2 != string.Empty && n3 == string.Empty)
             {
-                FileName_bm = n2 + "-" + n1;
+                str_bm = n2 + "-" + n1;
             }
             if (n1 != string.Empty && n2 != string.Empty && n3 != string.Empty)
             {
-                FileName_bm = n3 + "-" + n2 + "-" + n1;
+                str_bm = n3 + "-" + n2 + "-" + n1;
             }
-            departmentTree.Tag = FileName_bm;
-            selectedDepartmentLabel.Text = "您当前选择的组织部门是：" + FileName_bm;
+            departmentTree.Tag = str_bm;
+            selectedDepartmentLabel.Text = "您当前选择的组织部门是：" + str_bm;
         }
 
         private void MyButton_Click(object sender, RoutedEventArgs e)//浏览
@@ -258,17 +258,17 @@ namespace Silverlight.Views
         private void zc_qx_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             TextBlock tt = (TextBlock)this.roleList.SelectedItem;
-            FileName_qx = tt.Text.Trim();
-            roleList.Tag = FileName_qx;
-            selectedRoleLabel.Text = "您当前操作权限是：" + FileName_qx;
+            str_qx = tt.Text.Trim();
+            roleList.Tag = str_qx;
+            selectedRoleLabel.Text = "您当前操作权限是：" + str_qx;
         }
 
         private void textblock_sxyzm_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             try
             {
-                SandomStr = IndentifyCodeClss.CreateIndentifyCode(4);
-                IndentifyCodeClss.CreatImage(SandomStr, image_yzm, 150, 30);
+                yzmzfc = IndentifyCodeClss.CreateIndentifyCode(4);
+                IndentifyCodeClss.CreatImage(yzmzfc, image_yzm, 150, 30);
             }
             catch (Exception wn)
             {
@@ -349,24 +349,24 @@ namespace Silverlight.Views
                 str_yhmm = SecurityHelper.Encrypt(Gjqmc.ConvertSQL(passwordBox.Password.Trim()), GlobalState.salt, GlobalState.jmmy);
             }
 
-            if (textbox_yzm.Text.Trim().ToUpper() != SandomStr.ToUpper())
+            if (textbox_yzm.Text.Trim().ToUpper() != yzmzfc.ToUpper())
             {
                 MessageBox.Show("验证码 不一致", "提示", MessageBoxButton.OK);
                 return;
             }
 
-            if (FileName_bm == string.Empty)
+            if (str_bm == string.Empty)
             {
                 MessageBox.Show("请设置部门", "提示", MessageBoxButton.OK);
                 return;
             }
 
-            if (FileName_qx == string.Empty)
+            if (str_qx == string.Empty)
             {
                 MessageBox.Show("请设置权限", "提示", MessageBoxButton.OK);
                 return;
             }
-            if (FileName_qx == "管理者权限")
+            if (str_qx == "管理者权限")
             {
                 MessageBox.Show("请重新选择权限", "提示", MessageBoxButton.OK);
                 return;
@@ -403,10 +403,10 @@ namespace Silverlight.Views
                         UserAccount dn_yh = new UserAccount()
                         {
                             UserName = str_yhm,
-                            Code = FileName_bm,
+                            Code = str_bm,
                             email = str_dzyx,
                             Password = str_yhmm,
-                            Role = FileName_qx,
+                            Role = str_qx,
                             IsEnabled = false,
                             Mobile = str_sjhm,
                             RealName = str_xm,
