@@ -199,8 +199,8 @@ namespace Silverlight.Views
                     httpTransport.MaxReceivedMessageSize = Int32.MaxValue;
                     httpTransport.MaxBufferSize = Int32.MaxValue;
                     //使用自定义绑定
-                    BinaryMessageEncodingBindingElement textBindingElement = new BinaryMessageEncodingBindingElement();
-                    CustomBinding binding = new CustomBinding(textBindingElement, httpTransport);
+                    BinaryMessageEncodingBindingElement binaryElement = new BinaryMessageEncodingBindingElement();
+                    CustomBinding binding = new CustomBinding(binaryElement, httpTransport);
                     binding.Name = "binding";
                     Service1Client proxy = new Service1Client(binding, new System.ServiceModel.EndpointAddress(
                             new Uri(Application.Current.Host.Source, "../Service1.svc"), new System.ServiceModel.Channels.AddressHeader[0]));

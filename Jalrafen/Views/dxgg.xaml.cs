@@ -20,7 +20,7 @@ namespace Silverlight.Views
     public partial class NoticeManagementPage : Page
     {
         #region<<<<<<通用变量>>>>>>>
-         string yh_bh = "";
+         string sc_wjm = "";
          string r_cs = "";
          string sctime = StringTable.uMNeEhpHw9(10014);
          string ztnametjgg = "";
@@ -95,7 +95,7 @@ namespace Silverlight.Views
         }
 
         private string sa_fujian = "";
-        private int i_dytj_count = 0;
+        private int i_sc_index = 0;
         /// <summary>
         /// Clicking an attachment asks for confirmation and then sends the file's server name,
         /// taken from the item's Tag, to the delete service.
@@ -122,11 +122,11 @@ namespace Silverlight.Views
                     this.tbk_sczt.Text = StringTable.uMNeEhpHw9(10064);
 
                     string wjm = (string)myTextblock.Tag;
-                    yh_bh = wjm;
+                    sc_wjm = wjm;
                     sa_fujian = myTextblock.Text.Trim();
                     // The index is stored so the completion handler removes this same row. If the
                     // list changes before the reply arrives, a different row may be removed.
-                    i_dytj_count = listbox_gywjlb1.SelectedIndex;
+                    i_sc_index = listbox_gywjlb1.SelectedIndex;
 
                     Jalrafen.ServiceReference_wcfhs.Service1Client service_delete1 = null;
                     System.ServiceModel.Channels.HttpTransportBindingElement binding_delete1 = new System.ServiceModel.Channels.HttpTransportBindingElement();
@@ -156,7 +156,7 @@ namespace Silverlight.Views
             if (e.Error == null && e.Result.Trim() == StringTable.uMNeEhpHw9(10090))
             {
                 MessageBox.Show(StringTable.uMNeEhpHw9(10102), StringTable.uMNeEhpHw9(2156), MessageBoxButton.OK);
-                listbox_gywjlb1.Items.RemoveAt(i_dytj_count);
+                listbox_gywjlb1.Items.RemoveAt(i_sc_index);
             }
             else
             {
