@@ -35,7 +35,7 @@ namespace SilverlightPrint
 
         protected override void OnOpened()
         {
-            if (Report.AutoResziePreview)
+            if (Report.AutoResizePreview)
             {
                 FrameworkElement rootElement = System.Windows.Application.Current.RootVisual as FrameworkElement;
 

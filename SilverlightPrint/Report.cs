@@ -30,7 +30,7 @@ namespace SilverlightPrint
         {
             this.Visibility = Visibility.Collapsed;
             this.DefaultPageSize = PageSizes.A4;
-            this.AutoResziePreview = true;
+            this.AutoResizePreview = true;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -42,7 +42,7 @@ namespace SilverlightPrint
         /// <summary>
         /// When true the open preview follows the size of the host.
         /// </summary>
-        public bool AutoResziePreview { get; set; }
+        public bool AutoResizePreview { get; set; }
 
         /// <summary>
         /// 1-based page shown in the preview's page box (bound two-way).
