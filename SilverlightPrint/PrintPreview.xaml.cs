@@ -157,7 +157,7 @@ namespace SilverlightPrint
             pageSetUp.PrintPageSize = PageSizes.GetPageSizes().FirstOrDefault(p => p.Size == pageSetUp.PageSize || p.Size == new Size(pageSetUp.PageSize.Height, pageSetUp.PageSize.Width)) ?? PageSizes.Page_A4;
             pageSetUp.IsVertical = pageSetUp.PageSize.Width <= pageSetUp.PageSize.Height;
             pageSetUp.PageFontSize = Report.FontSize;
-            pageSetUp.PropertyChanged = false; ;
+            pageSetUp.PropertyChanged = false;
             pageSetUp.Show();
         }
 
