@@ -45,7 +45,7 @@ namespace Jalrafen
         public Default()
         {
             InitializeComponent();
-            Rotate_hqflmc();
+            Load_hqjqm();
             gzqks();
         }
 
@@ -54,7 +54,7 @@ namespace Jalrafen
         /// GlobalState.hqjqm holds a value. The value comes back from Service1 only once per
         /// session; later page instances find it set and re-enable the controls at once.
         /// </summary>
-        private void Rotate_hqflmc()
+        private void Load_hqjqm()
         {
             noticeList.IsEnabled = false;
             loginRect.Opacity = 0; uploadRect.Opacity = 0;
@@ -112,7 +112,7 @@ namespace Jalrafen
             // before Take so the cut keeps the latest ones.
             wn_xtggQuery = wn_xtggQuery.OrderByDescending(m => m.StartTime).Take(16);
             LO = context.Load<Notice>(wn_xtggQuery);
-            LO.Completed += RotateLO_Completed;
+            LO.Completed += LO_Completed;
             // The first ScoreRange row supplies the two divisors used by every score total below.
             // The zxfw and wztj_bs methods reload it themselves, so their totals do not depend on
             // this handler running first.
@@ -145,7 +145,7 @@ namespace Jalrafen
         /// Turns each loaded notice into a list row. The full title and content are kept alongside
         /// the shortened title so the tooltip can show them.
         /// </summary>
-        private void RotateLO_Completed(object sender, EventArgs e)
+        private void LO_Completed(object sender, EventArgs e)
         {
             foreach (Notice notice in LO.Entities)
             {
