@@ -71,7 +71,7 @@ namespace Jalrafen
             binding_t.Name = "hqjqmHttpBinding1";
             // The endpoint address is resolved relative to the XAP's own origin, so Service1.svc
             // must sit next to the hosting page on the same server.
-            Service1Client client = new Service1Client((System.ServiceModel.Channels.Binding)binding_t, new System.ServiceModel.EndpointAddress(new Uri(Application.Current.Host.Source, "Service1.svc")));
+            Service1Client client = new Service1Client(binding_t, new System.ServiceModel.EndpointAddress(new Uri(Application.Current.Host.Source, "Service1.svc")));
 
             // The machine-name call is made only while GlobalState.hqjqm is still empty. The else
             // branch applies the same enabling as client_hqjqmCompleted.

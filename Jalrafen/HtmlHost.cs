@@ -22,7 +22,7 @@ namespace Jalrafen
         static HtmlHost()
         {
             SourceHtmlProperty = DependencyProperty.Register("SourceHtml", typeof(string), typeof(HtmlHost), new PropertyMetadata(string.Empty, new PropertyChangedCallback(OnSourceHtmlChanged)));
-            SourceUriProperty = DependencyProperty.Register("SourceUri", typeof(Uri), typeof(HtmlHost), new PropertyMetadata((object)null, new PropertyChangedCallback(OnSourceUriChanged)));
+            SourceUriProperty = DependencyProperty.Register("SourceUri", typeof(Uri), typeof(HtmlHost), new PropertyMetadata(null, new PropertyChangedCallback(OnSourceUriChanged)));
         }
         private HtmlElement FrameElement
         {
@@ -103,8 +103,7 @@ namespace Jalrafen
         {
             get
             {
-                HtmlWindow window = frame.GetProperty("contentWindow") as HtmlWindow;
-                return window;
+                return frame.GetProperty("contentWindow") as HtmlWindow;
             }
         }
         public string SourceHtml
