@@ -36,9 +36,9 @@ namespace Jalrafen
                 SubmitButton.IsEnabled = false;
                 SubmitButton.Content = "提交处理中...";
                 System.ServiceModel.Channels.HttpTransportBindingElement httpBindleon = new System.ServiceModel.Channels.HttpTransportBindingElement();
-                // This is int.MaxValue, the same as the buffer limit below, so the reply size is
-                // capped only by what an Int32 can hold.
-                httpBindleon.MaxReceivedMessageSize = 2147483647;
+                // The same limit as the buffer below, so the reply size is capped only by what an
+                // Int32 can hold.
+                httpBindleon.MaxReceivedMessageSize = int.MaxValue;
                 httpBindleon.MaxBufferSize = int.MaxValue;
                 System.ServiceModel.Channels.BinaryMessageEncodingBindingElement et = new System.ServiceModel.Channels.BinaryMessageEncodingBindingElement();
                 // The order matters: the encoder must come before the transport, because the

@@ -35,8 +35,8 @@ namespace Jalrafen
                 SubmitButton.IsEnabled = false;
                 SubmitButton.Content = "提交处理中...";
                 System.ServiceModel.Channels.HttpTransportBindingElement httpBindleon = new System.ServiceModel.Channels.HttpTransportBindingElement();
-                // 2147483647 equals int.MaxValue, which keeps it consistent with MaxBufferSize.
-                httpBindleon.MaxReceivedMessageSize = 2147483647;
+                // The same limit as MaxBufferSize.
+                httpBindleon.MaxReceivedMessageSize = int.MaxValue;
                 httpBindleon.MaxBufferSize = int.MaxValue;
                 System.ServiceModel.Channels.BinaryMessageEncodingBindingElement et = new System.ServiceModel.Channels.BinaryMessageEncodingBindingElement();
                 // The encoder element must come before the transport element, since the transport

@@ -64,7 +64,7 @@ namespace Jalrafen
             // Both size limits are raised to Int32.MaxValue (2147483647) so large replies from
             // Service1 are not rejected by the default message quotas. The binding uses binary
             // encoding, so the service endpoint must also use binary encoding.
-            ttbinding.MaxReceivedMessageSize = 2147483647;
+            ttbinding.MaxReceivedMessageSize = Int32.MaxValue;
             ttbinding.MaxBufferSize = Int32.MaxValue;
             var binaryEncodingBindingElement = new BinaryMessageEncodingBindingElement();
             CustomBinding binding_t = new CustomBinding(binaryEncodingBindingElement, ttbinding);

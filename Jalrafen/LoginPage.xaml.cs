@@ -383,7 +383,7 @@ namespace Jalrafen
                         }
                         System.ServiceModel.Channels.BinaryMessageEncodingBindingElement binding = new System.ServiceModel.Channels.BinaryMessageEncodingBindingElement();
                         System.ServiceModel.Channels.HttpTransportBindingElement transport = new System.ServiceModel.Channels.HttpTransportBindingElement();
-                        transport.MaxReceivedMessageSize = 2147483647;    //传输大小修改
+                        transport.MaxReceivedMessageSize = int.MaxValue;    //传输大小修改
                         transport.MaxBufferSize = int.MaxValue;
 
                         System.ServiceModel.Channels.CustomBinding mybinding = new System.ServiceModel.Channels.CustomBinding(new System.ServiceModel.Channels.BindingElement[] { binding, transport });
