@@ -24,7 +24,7 @@ t.Interval = TimeSpan.FromMilliseconds(600) ;
 
         }
 
-        private void b_Tick(object e, EventArgs aa)
+        private void b_Tick(object sender, EventArgs e)
         {
             try
             {
@@ -41,13 +41,13 @@ t.Interval = TimeSpan.FromMilliseconds(600) ;
             };
         }
 
-        private void OKButton_Click(object e, RoutedEventArgs aa)
+        private void OKButton_Click(object sender, RoutedEventArgs e)
         {
 
         }
 
 
-        private void CancelButton_Click(object e, RoutedEventArgs aa)
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = false;
          }

@@ -432,7 +432,7 @@ namespace Jalrafen
             #endregion
         }
 
-        private void hqbt_Completed(object e, EventArgs aa)
+        private void hqbt_Completed(object sender, EventArgs e)
         {
             hqbt();
         }

@@ -258,12 +258,12 @@ namespace Jalrafen
             }
         }
 
-        private void OKButton_Click(object e, RoutedEventArgs aa)
+        private void OKButton_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = true;
         }
 
-        private void CancelButton_Click(object e, RoutedEventArgs aa)
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = false;
         }

@@ -34,7 +34,7 @@ namespace Jalrafen
             
         }
         
-            void dispatchertimerTick(Object e, EventArgs aa)
+            void dispatchertimerTick(Object sender, EventArgs e)
             {
             // Stopping first makes this handler run only once, so the frame is not reset to the
             // home view every second.
