@@ -20,7 +20,7 @@ namespace Jalrafen
     {
         #region 定义变量
         SecurityHelper jmsfjy=new SecurityHelper();
-        IndentifyCodeClass rjzc = new IndentifyCodeClass();
+        IndentifyCodeClass yzmsc = new IndentifyCodeClass();
         string dlyzm = "";
         string zydz = "";    
         DomainService1 dmsflg = new DomainService1();
@@ -45,8 +45,8 @@ namespace Jalrafen
 
             sfgj = xdzy;
             btn_rjzc.Visibility = Visibility.Collapsed;
-            dlyzm = rjzc.CreateIndentifyCode(4);
-            rjzc.CreatImage(dlyzm, image_dlyzm, 150, 30);
+            dlyzm = yzmsc.CreateIndentifyCode(4);
+            yzmsc.CreatImage(dlyzm, image_dlyzm, 150, 30);
             try
             {
                 CheckZC();
@@ -155,8 +155,8 @@ namespace Jalrafen
         {
             try
             {
-                dlyzm = rjzc.CreateIndentifyCode(4);
-            rjzc.CreatImage(dlyzm, image_dlyzm, 150, 30);
+                dlyzm = yzmsc.CreateIndentifyCode(4);
+            yzmsc.CreatImage(dlyzm, image_dlyzm, 150, 30);
             }
             catch(Exception e1)
             {
@@ -200,8 +200,8 @@ namespace Jalrafen
                 if (textbox_dlyzm.Text.Trim() == string.Empty || textbox_dlyzm.Text.Trim().ToUpper() != dlyzm.ToUpper())
                 {
                     MessageBox.Show("验证码不能为空或者输入错误!", "提示", MessageBoxButton.OK);
-                    dlyzm = rjzc.CreateIndentifyCode(4);
-                    rjzc.CreatImage(dlyzm, image_dlyzm, 150, 30);
+                    dlyzm = yzmsc.CreateIndentifyCode(4);
+                    yzmsc.CreatImage(dlyzm, image_dlyzm, 150, 30);
                     return;
                 }
                 textblock_bgts.Visibility = Visibility.Visible;
