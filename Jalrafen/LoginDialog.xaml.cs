@@ -119,7 +119,7 @@ namespace Jalrafen
 
                 syb = CheckUserLimit();
                 e1.UserName = "";
-                e1.EncryptedPassword = "";
+                e1.Password = "";
                 if (UserNameInput.Text.Trim() == string.Empty)
                 {
                     MessageBox.Show("请输入用户名", "提示", MessageBoxButton.OK);
@@ -132,7 +132,7 @@ namespace Jalrafen
                     MessageBox.Show("请输入密码", "提示", MessageBoxButton.OK);
                     return;
                 }
-                e1.EncryptedPassword = gj.ConvertSQL(PasswordInput.Password.Trim());
+                e1.Password = gj.ConvertSQL(PasswordInput.Password.Trim());
 
                 if (textbox_dlyzm.Text.Trim() == string.Empty || textbox_dlyzm.Text.Trim().ToUpper() != yzm.ToUpper())
                 {
@@ -145,7 +145,7 @@ namespace Jalrafen
                 textblock_bgts.Text = "请稍候，正在检查账号密码";
 
                 var query2 = from ld in DomainService1.GetWn_yhQuery()
-                             where ld.UserName.Trim() == e1.UserName && ld.Password == SecurityHelper.Encrypt(e1.EncryptedPassword, GlobalState.salt, GlobalState.jmmy)
+                             where ld.UserName.Trim() == e1.UserName && ld.Password == SecurityHelper.Encrypt(e1.Password, GlobalState.salt, GlobalState.jmmy)
                              && ld.IsEnabled == true
                              select ld;
                 login_op = DomainService1.Load(query2);
@@ -290,7 +290,7 @@ namespace Jalrafen
         private sealed class LoginCredentials
         {
             public string UserName;
-            public string EncryptedPassword;
+            public string Password;
         }
 
     }
