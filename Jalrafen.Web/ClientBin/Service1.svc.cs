@@ -138,9 +138,8 @@ namespace Jalrafen.Web.ClientBin
         [OperationContract(Name = "sqlbf")]
         public string BackupDatabase(string ljzf, string xzsjk, string bflj, string wjm)
         {
-            string TempPollConnStr = ljzf;
             string sql = "BACKUP DATABASE @xzsjk TO DISK = @bfwj";
-            SqlConnection con = new SqlConnection(TempPollConnStr);
+            SqlConnection con = new SqlConnection(ljzf);
             try
             {
                 con.Open();
@@ -183,9 +182,8 @@ namespace Jalrafen.Web.ClientBin
         [OperationContract(Name = "sqlhf")]
         public string RestoreDatabase(string ljzf, string xzsjk, string bflj, string wjm)
         {
-            string TempPollConnStr = ljzf;
             string sql = "RESTORE DATABASE @xzsjk FROM DISK = @bfwj";
-            SqlConnection con = new SqlConnection(TempPollConnStr);
+            SqlConnection con = new SqlConnection(ljzf);
             try
             {
                 con.Open();
