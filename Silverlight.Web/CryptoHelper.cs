@@ -127,8 +127,7 @@ namespace Silverlight.Web {
             System.Security.Cryptography.CryptoStreamMode.Write);
             navigator.Write(byteCipher, 0, byteCipher.Length);
             navigator.Close();
-            string teststr = Convert.ToBase64String(encryptStream.ToArray());
-            return teststr.ToString();
+            return Convert.ToBase64String(encryptStream.ToArray());
         } 
 
         /// <summary>
@@ -156,8 +155,7 @@ namespace Silverlight.Web {
             navigator.Write(ciphertext, 0, ciphertext.Length);
             navigator.Close();
             byte[] dtrbyte = decryptStream.ToArray();
-            string testdtsr = System.Text.Encoding.UTF8.GetString(dtrbyte, 0, dtrbyte.Length);
-            return testdtsr;
+            return System.Text.Encoding.UTF8.GetString(dtrbyte, 0, dtrbyte.Length);
         }
 
     }
