@@ -111,7 +111,7 @@ namespace Silverlight.Web {
         /// <returns></returns>
         public static string Encrypt(string input, string saltValue, string pwdValue)
         {
-            byte[] byteCipher = Encoding.UTF8.GetBytes(input);
+            byte[] byteInput = Encoding.UTF8.GetBytes(input);
             byte[] byteSalt = Encoding.UTF8.GetBytes(saltValue);
             System.Security.Cryptography.AesManaged algorithm = new
 
@@ -123,10 +123,10 @@ namespace Silverlight.Web {
             algorithm.IV = rdb.GetBytes(algorithm.BlockSize / 8);
             System.Security.Cryptography.ICryptoTransform encryptor = algorithm.CreateEncryptor();
             System.IO.MemoryStream encryptStream = new System.IO.MemoryStream();
-            System.Security.Cryptography.CryptoStream navigator = new System.Security.Cryptography.CryptoStream(encryptStream, encryptor,
+            System.Security.Cryptography.CryptoStream cryptoStream = new System.Security.Cryptography.CryptoStream(encryptStream, encryptor,
             System.Security.Cryptography.CryptoStreamMode.Write);
-            navigator.Write(byteCipher, 0, byteCipher.Length);
-            navigator.Close();
+            cryptoStream.Write(byteInput, 0, byteInput.Length);
+            cryptoStream.Close();
             return Convert.ToBase64String(encryptStream.ToArray());
         } 
 
@@ -151,9 +151,9 @@ namespace Silverlight.Web {
             algorithm.IV = rdb.GetBytes(algorithm.BlockSize / 8);
             System.Security.Cryptography.ICryptoTransform decryptor = algorithm.CreateDecryptor();
             System.IO.MemoryStream decryptStream = new System.IO.MemoryStream();
-            System.Security.Cryptography.CryptoStream navigator = new System.Security.Cryptography.CryptoStream(decryptStream, decryptor, System.Security.Cryptography.CryptoStreamMode.Write);
-            navigator.Write(ciphertext, 0, ciphertext.Length);
-            navigator.Close();
+            System.Security.Cryptography.CryptoStream cryptoStream = new System.Security.Cryptography.CryptoStream(decryptStream, decryptor, System.Security.Cryptography.CryptoStreamMode.Write);
+            cryptoStream.Write(ciphertext, 0, ciphertext.Length);
+            cryptoStream.Close();
             byte[] dtrbyte = decryptStream.ToArray();
             return System.Text.Encoding.UTF8.GetString(dtrbyte, 0, dtrbyte.Length);
         }
