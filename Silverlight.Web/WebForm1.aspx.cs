@@ -15,7 +15,7 @@ namespace Silverlight.Web
     {
 
         welvabexEntities model = new welvabexEntities();
-        CryptoHelper dl = new CryptoHelper();
+        CryptoHelper cryptoHelper = new CryptoHelper();
         
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -112,7 +112,7 @@ namespace Silverlight.Web
                 // The trimmed password goes through ConvertSQL and then Encrypt before it is
                 // compared, so a stored mm value only matches if it was produced by the same two
                 // steps.
-                String str1 = dl.ConvertSQL(TextBox_dlmm.Text.Trim());
+                String str1 = cryptoHelper.ConvertSQL(TextBox_dlmm.Text.Trim());
                 String mmpd = CryptoHelper.Encrypt(str1, CryptoHelper.salt, CryptoHelper.Password);
 
                 // Only the account with user name "admin" can log in.
@@ -336,7 +336,7 @@ namespace Silverlight.Web
 
                 // The title goes through ConvertSQL, while the content in str2 is stored as
                 // entered.
-                str1 = dl.ConvertSQL(TextBox_bt.Text.Trim());
+                str1 = cryptoHelper.ConvertSQL(TextBox_bt.Text.Trim());
 
                 if (content1.Value == String.Empty)
                 {

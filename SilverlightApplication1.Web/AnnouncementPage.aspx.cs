@@ -17,7 +17,7 @@ namespace SilverlightApplication1.Web
         /// </summary>
         welvabexEntities dbEnti = new welvabexEntities();
 
-        CryptoHelper cs1 = new CryptoHelper();
+        CryptoHelper cryptoHelper = new CryptoHelper();
 
         protected HtmlHead Head1;
         protected HtmlForm example;
@@ -39,11 +39,11 @@ namespace SilverlightApplication1.Web
         {
             if (!IsPostBack && Session["sfdl"] != null)
             {
-                string sfzh = cs1.GetMachineCode();
+                string sfzh = cryptoHelper.GetMachineCode();
                 var g = (from p in dbEnti.t_base_xzgk_cjglyxggg where p.Bgbm == sfzh select p).FirstOrDefault();
                 if (g != null)
                 {
-                    this.TextBox_dlmm.Text = cs1.Decrypt(g.XKXM, CryptoHelper.Password, CryptoHelper.salt);
+                    this.TextBox_dlmm.Text = cryptoHelper.Decrypt(g.XKXM, CryptoHelper.Password, CryptoHelper.salt);
                 }
             }
         }
@@ -55,7 +55,7 @@ namespace SilverlightApplication1.Web
                 Label_xszt.Text = "请先验证身份";
                 return;
             }
-            string sfzh = cs1.GetMachineCode();
+            string sfzh = cryptoHelper.GetMachineCode();
             var g = (from p in dbEnti.t_base_xzgk_cjglyxggg where p.Bgbm == sfzh select p).FirstOrDefault();
             if (g == null)
             {
