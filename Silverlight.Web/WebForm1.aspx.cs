@@ -112,8 +112,8 @@ namespace Silverlight.Web
                 // The trimmed password goes through ConvertSQL and then Encrypt before it is
                 // compared, so a stored mm value only matches if it was produced by the same two
                 // steps.
-                String str1 = cryptoHelper.ConvertSQL(TextBox_dlmm.Text.Trim());
-                String mmpd = CryptoHelper.Encrypt(str1, CryptoHelper.salt, CryptoHelper.Password);
+                String password = cryptoHelper.ConvertSQL(TextBox_dlmm.Text.Trim());
+                String mmpd = CryptoHelper.Encrypt(password, CryptoHelper.salt, CryptoHelper.Password);
 
                 // Only the account with user name "admin" can log in.
                 var query1 = from c in model.Users
@@ -321,7 +321,7 @@ namespace Silverlight.Web
         {
             try
             {
-                string str1 = "",str2="";
+                string biaoti = "",neirong="";
                 if (Session["SF_rz"] == null)
                 {
                     Label_xsgssj.Text = "请登录后再进行查询";
@@ -334,16 +334,16 @@ namespace Silverlight.Web
                     return;
                 }
 
-                // The title goes through ConvertSQL, while the content in str2 is stored as
+                // The title goes through ConvertSQL, while the content in neirong is stored as
                 // entered.
-                str1 = cryptoHelper.ConvertSQL(TextBox_bt.Text.Trim());
+                biaoti = cryptoHelper.ConvertSQL(TextBox_bt.Text.Trim());
 
                 if (content1.Value == String.Empty)
                 {
                     Label_xsgssj.Text = "公告内容不能为空";
                     return;
                 }
-                str2 = content1.Value;
+                neirong = content1.Value;
 
 
                 if (ViewState["BH_ID"] == null)
@@ -364,8 +364,8 @@ namespace Silverlight.Web
                             // Setting kssj to now moves the edited notice into the current year
                             // and month, where it sorts as the newest.
                             query.First().kssj = DateTime.Now;
-                            query.First().ggbt = str1;
-                            query.First().ggnr = str2;
+                            query.First().ggbt = biaoti;
+                            query.First().ggnr = neirong;
                        
                         model.SaveChanges();
                         Label_xsgssj.Text = "修改成功！";
