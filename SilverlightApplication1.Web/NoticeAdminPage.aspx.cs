@@ -99,17 +99,17 @@ namespace SilverlightApplication1.Web
                 string password = cryptoHelper.ConvertSQL(TextBox_dlmm.Text.Trim());
                 string mmpd;
                 mmpd = CryptoHelper.Encrypt(password, CryptoHelper.salt, CryptoHelper.Password);
-                IQueryable<Silverlight.Web.User> ie3;
-                 ie3 = from u in wanerxuexiao.Users
+                IQueryable<Silverlight.Web.User> admins;
+                 admins = from u in wanerxuexiao.Users
                       where
                       (u.yhm == "admin" && u.mm == mmpd)
                       select u;
-                if (ie3.Count() > 0)
+                if (admins.Count() > 0)
                 {
                     
                     Label_xsgssj.Text = "认证成功";
                     this.Session["sfdl"] = true;
-                    this.ViewState["yhm"]=ie3.First().yhm+"—"+ie3.First().zsxm+"—"+ie3.First().qx+"—"+ie3.First().bm;
+                    this.ViewState["yhm"]=admins.First().yhm+"—"+admins.First().zsxm+"—"+admins.First().qx+"—"+admins.First().bm;
                 }
                 else
                 {
