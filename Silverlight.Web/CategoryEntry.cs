@@ -19,9 +19,9 @@ namespace Silverlight.Web {
         /// <param name="id">Initial value of the ID property.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static CategoryEntry Createwn_gyfl(global::System.Int32 id) {
-            CategoryEntry wn_gyfl_local = new CategoryEntry();
-            wn_gyfl_local.ID = id;
-            return wn_gyfl_local;
+            CategoryEntry categoryEntry = new CategoryEntry();
+            categoryEntry.ID = id;
+            return categoryEntry;
         }
         [EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         [DataMemberAttribute()]

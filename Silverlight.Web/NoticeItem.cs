@@ -20,9 +20,9 @@ namespace Silverlight.Web {
         /// <param name="id">Initial value of the ID property.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static NoticeItem Createwn_grxsl(global::System.Int64 id) {
-            NoticeItem wn_grxsl_local = new NoticeItem();
-            wn_grxsl_local.ID = id;
-            return wn_grxsl_local;
+            NoticeItem noticeItem = new NoticeItem();
+            noticeItem.ID = id;
+            return noticeItem;
         }
         [EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         [DataMemberAttribute()]

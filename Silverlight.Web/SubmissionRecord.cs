@@ -21,9 +21,9 @@ namespace Silverlight.Web {
         /// <param name="id">Initial value of the ID property.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static SubmissionRecord Createwn_grswtx(global::System.Int64 id) {
-            SubmissionRecord wn_grswtx_local = new SubmissionRecord();
-            wn_grswtx_local.ID = id;
-            return wn_grswtx_local;
+            SubmissionRecord submissionRecord = new SubmissionRecord();
+            submissionRecord.ID = id;
+            return submissionRecord;
         }
         /// <summary>
         /// ID is the entity key. Once an attached object's key is changed, Entity Framework rejects
