@@ -17,10 +17,8 @@ namespace Silverlight.Views
 
     public partial class ClassificationPage : Page
     {
-        private static Func<ResourceCategory, bool> CategoryFilter;
-
         /// <summary>
-        /// Builds the filter area from the first category that CategoryFilter accepts. The name
+        /// Builds the filter area from the first category that MatchesCategoryCode accepts. The name
         /// field gives the labels and the code field gives the options for up to five levels. Any
         /// exception reaching the outer catch hides the panel and is shown to the user.
         /// </summary>
@@ -41,15 +39,9 @@ namespace Silverlight.Views
                 string str7 = "";
                 string str8 = "";
                 EntitySet<ResourceCategory> categories = this.domainService.wn_gyfls;
-                // The delegate is created once and cached in CategoryFilter, then reused on later
-                // calls.
-                if (CategoryFilter == null)
-                {
-                    CategoryFilter = new Func<ResourceCategory, bool>(MatchesCategoryCode);
-                }
                 // The query is lazy. Count and each First call below run the filter over wn_gyfls
                 // again.
-                IEnumerable<ResourceCategory> source = categories.Where<ResourceCategory>(CategoryFilter);
+                IEnumerable<ResourceCategory> source = categories.Where(MatchesCategoryCode);
                 // When no category matches, the else branch hides the whole filter panel.
                 if (source.Count<ResourceCategory>() > 0)
                 {

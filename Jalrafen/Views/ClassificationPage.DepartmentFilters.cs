@@ -10,27 +10,6 @@ namespace Silverlight.Views
     {
         private sealed partial class FilterContext
         {
-            private static Func<string, bool> CachedTokenPredicate1;
-            private static Func<string, bool> CachedTokenPredicate2;
-            private static Func<string, bool> CachedTokenPredicate3;
-            private static Func<string, bool> CachedTokenPredicate4;
-            private static Func<string, bool> CachedTokenPredicate5;
-            private static Func<string, bool> CachedTokenPredicate6;
-            private static Func<string, bool> CachedTokenPredicate7;
-            private static Func<string, bool> CachedTokenPredicate8;
-            private static Func<string, bool> CachedTokenPredicate9;
-            private static Func<string, bool> CachedTokenPredicate10;
-            private static Func<string, bool> CachedTokenPredicate11;
-            private static Func<string, bool> CachedTokenPredicate12;
-            private static Func<string, bool> CachedTokenPredicate13;
-            private static Func<string, bool> CachedTokenPredicate14;
-            private static Func<string, bool> CachedTokenPredicate15;
-            private static Func<string, bool> CachedTokenPredicate16;
-            private static Func<string, bool> CachedTokenPredicate17;
-            private static Func<string, bool> CachedTokenPredicate18;
-            private static Func<string, bool> CachedTokenPredicate19;
-            private static Func<string, bool> CachedTokenPredicate20;
-
             /// <summary>
             /// Keeps a reviewed file of category flid only if its lower-cased remark contains all
             /// five '|'-separated keyword terms and its upload year equals YearText. No applicant
@@ -80,23 +59,12 @@ namespace Silverlight.Views
                         // second predicate. An empty token is a prefix of any ssbm, so a trailing
                         // '|' makes every user match.
                         string[] applicants = aa.ApplicantName.Split('|');
-                        // The delegate is created once and reused for every later file. The field
-                        // is assigned without a lock, so two threads can both create it, which
-                        // only costs an extra allocation.
-                        if (CachedTokenPredicate1 == null)
-                        {
-                            CachedTokenPredicate1 = new Func<string, bool>(TokenPrefixOfCode1);
-                        }
                         // The first test asks whether a token is a prefix of the user's ssbm (the
                         // department code lies within that applicant entry). The second test below
                         // asks the reverse. Either one succeeding returns true.
-                        if (applicants.Where(CachedTokenPredicate1).Count<string>() <= 0)
+                        if (applicants.Where(TokenPrefixOfCode1).Count() <= 0)
                         {
-                            if (CachedTokenPredicate2 == null)
-                            {
-                                CachedTokenPredicate2 = new Func<string, bool>(CodePrefixOfToken1);
-                            }
-                            if (applicants.Where(CachedTokenPredicate2).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken1).Count() <= 0)
                             {
                                 // Last resort: a substring match of yhm against the raw
                                 // ApplicantName, separators included. A partial name can therefore
@@ -123,17 +91,9 @@ namespace Silverlight.Views
                     if (remark.Contains(keys[0]) && remark.Contains(keys[1]))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate3 == null)
+                        if (applicants.Where(TokenPrefixOfCode2).Count() <= 0)
                         {
-                            CachedTokenPredicate3 = new Func<string, bool>(TokenPrefixOfCode2);
-                        }
-                        if (applicants.Where(CachedTokenPredicate3).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate4 == null)
-                            {
-                                CachedTokenPredicate4 = new Func<string, bool>(CodePrefixOfToken2);
-                            }
-                            if (applicants.Where(CachedTokenPredicate4).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken2).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -156,17 +116,9 @@ namespace Silverlight.Views
                     if (remark.Contains(keys[0]) && remark.Contains(keys[1]) && remark.Contains(keys[2]))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate5 == null)
+                        if (applicants.Where(TokenPrefixOfCode3).Count() <= 0)
                         {
-                            CachedTokenPredicate5 = new Func<string, bool>(TokenPrefixOfCode3);
-                        }
-                        if (applicants.Where(CachedTokenPredicate5).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate6 == null)
-                            {
-                                CachedTokenPredicate6 = new Func<string, bool>(CodePrefixOfToken3);
-                            }
-                            if (applicants.Where(CachedTokenPredicate6).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken3).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -190,17 +142,9 @@ namespace Silverlight.Views
                         && remark.Contains(keys[3]))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate7 == null)
+                        if (applicants.Where(TokenPrefixOfCode4).Count() <= 0)
                         {
-                            CachedTokenPredicate7 = new Func<string, bool>(TokenPrefixOfCode4);
-                        }
-                        if (applicants.Where(CachedTokenPredicate7).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate8 == null)
-                            {
-                                CachedTokenPredicate8 = new Func<string, bool>(CodePrefixOfToken4);
-                            }
-                            if (applicants.Where(CachedTokenPredicate8).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken4).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -225,17 +169,9 @@ namespace Silverlight.Views
                         && remark.Contains(keys[3]) && remark.Contains(keys[4]))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate9 == null)
+                        if (applicants.Where(TokenPrefixOfCode5).Count() <= 0)
                         {
-                            CachedTokenPredicate9 = new Func<string, bool>(TokenPrefixOfCode5);
-                        }
-                        if (applicants.Where(CachedTokenPredicate9).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate10 == null)
-                            {
-                                CachedTokenPredicate10 = new Func<string, bool>(CodePrefixOfToken5);
-                            }
-                            if (applicants.Where(CachedTokenPredicate10).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken5).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -262,17 +198,9 @@ namespace Silverlight.Views
                     if (remark.Contains(keys[0]) && aa.UploadTime.Value.Year == Convert.ToInt32(YearText))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate11 == null)
+                        if (applicants.Where(TokenPrefixOfCode6).Count() <= 0)
                         {
-                            CachedTokenPredicate11 = new Func<string, bool>(TokenPrefixOfCode6);
-                        }
-                        if (applicants.Where(CachedTokenPredicate11).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate12 == null)
-                            {
-                                CachedTokenPredicate12 = new Func<string, bool>(CodePrefixOfToken6);
-                            }
-                            if (applicants.Where(CachedTokenPredicate12).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken6).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -296,17 +224,9 @@ namespace Silverlight.Views
                         && aa.UploadTime.Value.Year == Convert.ToInt32(YearText))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate13 == null)
+                        if (applicants.Where(TokenPrefixOfCode7).Count() <= 0)
                         {
-                            CachedTokenPredicate13 = new Func<string, bool>(TokenPrefixOfCode7);
-                        }
-                        if (applicants.Where(CachedTokenPredicate13).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate14 == null)
-                            {
-                                CachedTokenPredicate14 = new Func<string, bool>(CodePrefixOfToken7);
-                            }
-                            if (applicants.Where(CachedTokenPredicate14).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken7).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -330,17 +250,9 @@ namespace Silverlight.Views
                         && aa.UploadTime.Value.Year == Convert.ToInt32(YearText))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate15 == null)
+                        if (applicants.Where(TokenPrefixOfCode8).Count() <= 0)
                         {
-                            CachedTokenPredicate15 = new Func<string, bool>(TokenPrefixOfCode8);
-                        }
-                        if (applicants.Where(CachedTokenPredicate15).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate16 == null)
-                            {
-                                CachedTokenPredicate16 = new Func<string, bool>(CodePrefixOfToken8);
-                            }
-                            if (applicants.Where(CachedTokenPredicate16).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken8).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -364,17 +276,9 @@ namespace Silverlight.Views
                         && remark.Contains(keys[3]) && aa.UploadTime.Value.Year == Convert.ToInt32(YearText))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate17 == null)
+                        if (applicants.Where(TokenPrefixOfCode9).Count() <= 0)
                         {
-                            CachedTokenPredicate17 = new Func<string, bool>(TokenPrefixOfCode9);
-                        }
-                        if (applicants.Where(CachedTokenPredicate17).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate18 == null)
-                            {
-                                CachedTokenPredicate18 = new Func<string, bool>(CodePrefixOfToken9);
-                            }
-                            if (applicants.Where(CachedTokenPredicate18).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken9).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -400,17 +304,9 @@ namespace Silverlight.Views
                         && aa.UploadTime.Value.Year == Convert.ToInt32(YearText))
                     {
                         string[] applicants = aa.ApplicantName.Split('|');
-                        if (CachedTokenPredicate19 == null)
+                        if (applicants.Where(TokenPrefixOfCode10).Count() <= 0)
                         {
-                            CachedTokenPredicate19 = new Func<string, bool>(TokenPrefixOfCode10);
-                        }
-                        if (applicants.Where(CachedTokenPredicate19).Count<string>() <= 0)
-                        {
-                            if (CachedTokenPredicate20 == null)
-                            {
-                                CachedTokenPredicate20 = new Func<string, bool>(CodePrefixOfToken10);
-                            }
-                            if (applicants.Where(CachedTokenPredicate20).Count<string>() <= 0)
+                            if (applicants.Where(CodePrefixOfToken10).Count() <= 0)
                             {
                                 return aa.ApplicantName.Contains(GlobalState.yhm);
                             }
@@ -541,8 +437,6 @@ namespace Silverlight.Views
             /// are used as predicates.
             /// </summary>
             public int flid;
-            private static Func<string, bool> CachedTokenPredicate21;
-            private static Func<string, bool> CachedTokenPredicate22;
 
             /// <summary>
             /// Category and review filter with no applicant restriction.
@@ -561,17 +455,9 @@ namespace Silverlight.Views
                 if (aa.CategoryId == flid && aa.IsReviewed.Value)
                 {
                     string[] applicants = aa.ApplicantName.Split('|');
-                    if (CachedTokenPredicate21 == null)
+                    if (applicants.Where(TokenPrefixOfCode11).Count() <= 0)
                     {
-                        CachedTokenPredicate21 = new Func<string, bool>(TokenPrefixOfCode11);
-                    }
-                    if (applicants.Where(CachedTokenPredicate21).Count<string>() <= 0)
-                    {
-                        if (CachedTokenPredicate22 == null)
-                        {
-                            CachedTokenPredicate22 = new Func<string, bool>(CodePrefixOfToken11);
-                        }
-                        if (applicants.Where(CachedTokenPredicate22).Count<string>() <= 0)
+                        if (applicants.Where(CodePrefixOfToken11).Count() <= 0)
                         {
                             return aa.ApplicantName.Contains(GlobalState.yhm);
                         }
@@ -595,8 +481,6 @@ namespace Silverlight.Views
         private sealed partial class CategoryFilterTwo
         {
             public int flid;
-            private static Func<string, bool> CachedTokenPredicate23;
-            private static Func<string, bool> CachedTokenPredicate24;
 
             /// <summary>
             /// Category and review filter with no applicant restriction.
@@ -607,25 +491,16 @@ namespace Silverlight.Views
             }
 
             /// <summary>
-            /// Same rule as CategoryFilterOne.MatchesCodeExcluded, using this class's own cached
-            /// delegates.
+            /// Same rule as CategoryFilterOne.MatchesCodeExcluded, with the same prefix tests.
             /// </summary>
             public bool MatchesCodeExcluded(ResourceFile aa)
             {
                 if (aa.CategoryId == flid && aa.IsReviewed.Value)
                 {
                     string[] applicants = aa.ApplicantName.Split('|');
-                    if (CachedTokenPredicate23 == null)
+                    if (applicants.Where(CategoryFilterOne.TokenPrefixOfCode11).Count() <= 0)
                     {
-                        CachedTokenPredicate23 = new Func<string, bool>(CategoryFilterOne.TokenPrefixOfCode11);
-                    }
-                    if (applicants.Where(CachedTokenPredicate23).Count<string>() <= 0)
-                    {
-                        if (CachedTokenPredicate24 == null)
-                        {
-                            CachedTokenPredicate24 = new Func<string, bool>(CategoryFilterOne.CodePrefixOfToken11);
-                        }
-                        if (applicants.Where(CachedTokenPredicate24).Count<string>() <= 0)
+                        if (applicants.Where(CategoryFilterOne.CodePrefixOfToken11).Count() <= 0)
                         {
                             return aa.ApplicantName.Contains(GlobalState.yhm);
                         }
