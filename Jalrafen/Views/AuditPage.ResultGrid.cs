@@ -217,7 +217,7 @@ namespace Silverlight.Views
                     // A new paged view is built on every call and shared by the grid and the
                     // pager, so both show the same page of 15 rows.
                     itemListView = new PagedCollectionView(data_zysh);
-                    itemListView.PageSize = 15;
+                    itemListView.PageSize = pageSize;
                     itemListView.Refresh();
                     datagrid_xszy.ItemsSource = itemListView;
                     // The first row is selected so that a row is always current after a load. This

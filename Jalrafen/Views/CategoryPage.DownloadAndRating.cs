@@ -131,8 +131,8 @@ namespace Silverlight.Views
 new BinaryMessageEncodingBindingElement()
 ,
 new HttpTransportBindingElement()
-{ MaxReceivedMessageSize  = 2147483647,
-MaxBufferSize =2147483647
+{ MaxReceivedMessageSize  = int.MaxValue,
+MaxBufferSize =int.MaxValue
 }
 });
                     binding.Name = "CustomBinding_Service";

@@ -211,7 +211,7 @@ namespace Silverlight.Views
                 // A new view is built on every bind. With PageSize 30, for example, 75 rows give
                 // three pages of 30, 30 and 15.
                 this.itemListView = new PagedCollectionView(data_zysh);  // PagedCollectionView为集合增加分页支持
-                this.itemListView.PageSize = 30;
+                this.itemListView.PageSize = pageSize;
                 this.itemListView.Refresh();
                 this.datagrid_xszy.ItemsSource = this.itemListView;
 

@@ -207,7 +207,7 @@ namespace Silverlight.Views
                 // current page.
                 itemListView = new PagedCollectionView(data_zysh);
                 // Up to 30 rows per page, for example 75 rows give pages of 30, 30 and 15.
-                itemListView.PageSize = 30;
+                itemListView.PageSize = pageSize;
                 itemListView.Refresh();
                 datagrid_xszy.ItemsSource = itemListView;
                 // Selecting row 0 raises SelectionChanged, which fills the applicant, department
