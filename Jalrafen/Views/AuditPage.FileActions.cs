@@ -54,7 +54,7 @@ namespace Silverlight.Views
                     DeleteStatusText.Text = "正在删除资源，请等待！";
 
                     string path = (string)selItem.Tag;//获取文件路径
-                    applicantFilter = path;
+                    deletedFilePath = path;
                     deletedFileName = selItem.Text.Trim(); //获取文件名称
                     selectedFileIndex = listbox_gywjlb1.SelectedIndex;
 
@@ -124,16 +124,15 @@ namespace Silverlight.Views
 
                 service.IsFileexcistAsync(path);//验证选中的文件是否存在
 
-                string bytess = string.Format("{0}", string.Concat("", path));
-                departmentFilter = bytess;
+                downloadPath = string.Format("{0}", string.Concat("", path));
                 try
                 {
                     GlobalState.BasePath = (string)selItem.Tag;
                     if (GlobalState.BasePath.Contains("rmvb") || GlobalState.BasePath.Contains("asf") || GlobalState.BasePath.Contains("avi"))
                     {
                         //打开视频播放框
-                        approvalDialog = new ChildWindow_spbf(this);
-                        approvalDialog.Show();
+                        videoDialog = new ChildWindow_spbf(this);
+                        videoDialog.Show();
                     }
                     else
                     {
@@ -162,7 +161,7 @@ namespace Silverlight.Views
                 domainService = new DomainService1();
 
                 LoadOperation<ResourceFile> load = domainService.Load(domainService.GetWn_gyzyfbQuery());
-                load.Completed += OnQueryStatusChanged;
+                load.Completed += OnRefreshLoaded;
             }
             catch
             {

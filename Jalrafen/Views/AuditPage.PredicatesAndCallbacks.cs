@@ -70,7 +70,7 @@ namespace Silverlight.Views
         private static bool IsRejectedWithNote(ResourceFile e) => e.IsReviewed == false && e.ReviewerName != null;
 
         #region 删除操作成功后调用的委托；
-        private void OnDeleteResourceClick(object sender, EventArgs e)
+        private void OnDeleteRecordLoaded(object sender, EventArgs e)
         {
             // The grid's ItemsSource is cleared and then set again so it rebinds to the list that
             // no longer holds the removed entry.
@@ -101,7 +101,7 @@ namespace Silverlight.Views
                 TextBlock wj = new TextBlock();
                 wj.FontSize = 12;
                 wj.Text = deletedFileName;
-                wj.Tag = applicantFilter;
+                wj.Tag = deletedFilePath;
                 // selectedFileIndex must still point at the deleted file in the list when this
                 // callback arrives. RemoveAt throws if the index is out of range.
                 listbox_gywjlb1.Items.RemoveAt(selectedFileIndex);
@@ -130,7 +130,7 @@ namespace Silverlight.Views
         }
         #endregion
 
-        private void OnQueryStatusChanged(object e, EventArgs aa)
+        private void OnRefreshLoaded(object sender, EventArgs e)
         {
             QueryStatusText.Text = "数据查询完毕！";
         }

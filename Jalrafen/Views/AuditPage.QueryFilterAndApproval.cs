@@ -232,7 +232,7 @@ namespace Silverlight.Views
             /// <summary>
             /// 审核按钮：通过或不通过，通过时给上传人加分并保存
             /// </summary>
-            public void OnApproveClick(object sender, EventArgs e)
+            public void OnApproveRecordLoaded(object sender, EventArgs e)
             {
                 // The query is deferred: every later use of files (the foreach and each First())
                 // re-runs the filter over loadOperation.Entities, and First() throws if no loaded

@@ -25,13 +25,13 @@ namespace Silverlight.Views
             try
             {
                 PublishButton.IsEnabled =true;
-                dateFilter = "";
+                reviewerUserName = "";
                 ApplicantInfoText.Text = "";
                 this.data_sqsyyh.Clear();
                 this.data_sqsybm.Clear();
                 ResourceItem changetype = (ResourceItem)datagrid_xszy.SelectedItem;
                 selectedResource = changetype;
-                reviewerFilter = changetype.sqyhm;
+                applicantList = changetype.sqyhm;
                 string lx = changetype.sqyhm;
                 // sqyhm is a '|' separated list. Entries that pass TextContainsMarker are users
                 // written as "username name department" separated by spaces; an entry with fewer
@@ -83,12 +83,12 @@ namespace Silverlight.Views
                 try
                 {
                     // shyhm is "username name department" separated by spaces; with fewer than
-                    // three parts the catch clears the text. dateFilter takes the reviewer's
-                    // username.
+                    // three parts the catch clears the text. reviewerUserName takes the
+                    // reviewer's username.
                     if (shy != null && shy != string.Empty)
                     {
                         ApproverText.Text = "审核人：" + (shy.Split(' '))[0] + "-" + (shy.Split(' '))[1] + "-" + (shy.Split(' '))[2];
-                        dateFilter = (shy.Split(' '))[0];
+                        reviewerUserName = (shy.Split(' '))[0];
                     }
                     else
                     {
@@ -150,7 +150,7 @@ namespace Silverlight.Views
 
        /// <summary>
        /// The three filter buttons share this reset: highlight the active button, clear the lists
-       /// and detail panels, then reload page pageIndex2 from matchingItems.
+       /// and detail panels, then reload the filtered matchingItems with visibleLevelCount levels.
        /// </summary>
        private void btn_tgshyh_Click(object sender, RoutedEventArgs e)
         {
@@ -176,7 +176,7 @@ namespace Silverlight.Views
                     // empty sequence to LoadRecords.
                     if (mm.Count() > 0)
                     {
-                        LoadRecords(pageIndex2, mm, filterKey);
+                        LoadRecords(visibleLevelCount, mm, filterKey);
                     }
                     else
                     {
@@ -214,7 +214,7 @@ namespace Silverlight.Views
                 {
                     IEnumerable<ResourceFile> mm = null;
                     mm = matchingItems.Where(IsRejectedWithoutNote);
-                    LoadRecords(pageIndex2, mm, filterKey);
+                    LoadRecords(visibleLevelCount, mm, filterKey);
                 }
                 else
                 {
@@ -246,7 +246,7 @@ namespace Silverlight.Views
                 {
                     IEnumerable<ResourceFile> mm = null;
                     mm = matchingItems.Where(IsRejectedWithNote);
-                    LoadRecords(pageIndex2, mm, filterKey);
+                    LoadRecords(visibleLevelCount, mm, filterKey);
                 }
                 else
                 {
@@ -314,7 +314,7 @@ namespace Silverlight.Views
                     MessageBox.Show("该资源已上传文件，不能删除，请先调整资源文件！", "察看",MessageBoxButton.OK); return;
                 }
                
-                // The delete itself happens in OnDeleteResourceClick, after the single record with
+                // The delete itself happens in OnDeleteRecordLoaded, after the single record with
                 // this ID has been loaded.
                 DeleteStatusText.Text = "删除中";
                 datagrid_sqyh.ItemsSource = null;
@@ -328,7 +328,7 @@ namespace Silverlight.Views
                 loadOperation = domainService.Load(detailQuery);
                 // The load completes asynchronously, so attaching the handler after Load still
                 // catches completion.
-                loadOperation.Completed += new EventHandler(OnDeleteResourceClick);
+                loadOperation.Completed += new EventHandler(OnDeleteRecordLoaded);
             }
             catch (Exception ex)
             {
@@ -384,8 +384,8 @@ namespace Silverlight.Views
                 long dzid = zyxx.ID;
                 detailQuery = domainService.GetWn_gyzyfbQuery().Where(c => c.ID == dzid);
                 loadOperation = domainService.Load(detailQuery);
-                // The edit continues in OnApproveClick once the record is loaded.
-                loadOperation.Completed += new EventHandler(new ApproveScope { State = zyxx, RecordId = dzid, Page = this }.OnApproveClick);
+                // The edit continues in OnApproveRecordLoaded once the record is loaded.
+                loadOperation.Completed += new EventHandler(new ApproveScope { State = zyxx, RecordId = dzid, Page = this }.OnApproveRecordLoaded);
             }
             catch 
             { }

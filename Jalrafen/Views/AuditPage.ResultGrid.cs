@@ -15,12 +15,13 @@ namespace Silverlight.Views
     public partial class AuditPage : Page
     {
         /// <summary>
-        /// e is the number of category levels, from 1 to 5. It selects how many Remark parts are
-        /// read for each row and how many grid columns are shown. Values outside 1 to 5 add no rows
-        /// and change no columns. The headings come from text, so e should equal the number of
-        /// parts text splits into, or the column switch reads heading fields that were never set.
+        /// levelCount is the number of category levels, from 1 to 5. It selects how many Remark
+        /// parts are read for each row and how many grid columns are shown. Values outside 1 to 5
+        /// add no rows and change no columns. The headings come from text, so levelCount should
+        /// equal the number of parts text splits into, or the column switch reads heading fields
+        /// that were never set.
         /// </summary>
-        private void LoadRecords(int e, IEnumerable<ResourceFile> list,String text)
+        private void LoadRecords(int levelCount, IEnumerable<ResourceFile> list,String text)
         {
             try
             {
@@ -98,7 +99,7 @@ namespace Silverlight.Views
                     }
                     // The five cases differ only in how many Remark parts they copy into aa1 to
                     // aa5. Every other ResourceItem field is copied the same way in each case.
-                    switch (e)
+                    switch (levelCount)
                     {
                         case 1:
                             foreach (ResourceFile item in list)
@@ -222,19 +223,20 @@ namespace Silverlight.Views
                     datagrid_xszy.ItemsSource = itemListView;
                     // The first row is selected so that a row is always current after a load. This
                     // relies on there being at least one row, which the empty check above
-                    // guarantees only when e is from 1 to 5.
+                    // guarantees only when levelCount is from 1 to 5.
                     datagrid_xszy.SelectedIndex = 0;
                     datapager_xzfy.Source = itemListView;
                     // The column layout assumes the grid defines at least five columns, with the
                     // level columns at indexes 0 to 4 in order, matching aa1 to aa5.
-                    switch (e)
+                    switch (levelCount)
                     {
                         case 1:
                                         // Each visible level column gets an equal share of 688
-                                        // pixels, so with e = 1 the one column is 688 wide, and
-                                        // with e = 4 each column is 172 wide. Columns that are not
-                                        // used are both collapsed and set to width 0.
-                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0/e);
+                                        // pixels, so with levelCount = 1 the one column is 688
+                                        // wide, and with levelCount = 4 each column is 172 wide.
+                                        // Columns that are not used are both collapsed and set to
+                                        // width 0.
+                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0/levelCount);
                                         // The header text comes from the split category path, so
                                         // the headings line up with the Remark parts by position.
                                         datagrid_xszy.Columns[0].Header = data_bt[0].bb1;
@@ -243,14 +245,14 @@ namespace Silverlight.Views
                                         datagrid_xszy.Columns[2].Visibility = Visibility.Collapsed;
                                         datagrid_xszy.Columns[3].Visibility = Visibility.Collapsed;
                                         datagrid_xszy.Columns[4].Visibility = Visibility.Collapsed;
-                                        datagrid_xszy.Columns[1].Width = new DataGridLength(0.0/e);
-                                        datagrid_xszy.Columns[2].Width = new DataGridLength(0.0/e);
-                                        datagrid_xszy.Columns[3].Width = new DataGridLength(0.0/e);
-                                        datagrid_xszy.Columns[4].Width = new DataGridLength(0.0/e);
+                                        datagrid_xszy.Columns[1].Width = new DataGridLength(0.0/levelCount);
+                                        datagrid_xszy.Columns[2].Width = new DataGridLength(0.0/levelCount);
+                                        datagrid_xszy.Columns[3].Width = new DataGridLength(0.0/levelCount);
+                                        datagrid_xszy.Columns[4].Width = new DataGridLength(0.0/levelCount);
                             break;
                         case 2:
-                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[1].Width = new DataGridLength(688.0 / e);
+                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[1].Width = new DataGridLength(688.0 / levelCount);
                                         datagrid_xszy.Columns[0].Header = data_bt[0].bb1;
                                         datagrid_xszy.Columns[1].Header = data_bt[0].bb2;
                                         datagrid_xszy.Columns[0].Visibility = Visibility.Visible;
@@ -258,14 +260,14 @@ namespace Silverlight.Views
                                         datagrid_xszy.Columns[2].Visibility = Visibility.Collapsed;
                                         datagrid_xszy.Columns[3].Visibility = Visibility.Collapsed;
                                         datagrid_xszy.Columns[4].Visibility = Visibility.Collapsed;
-                                        datagrid_xszy.Columns[2].Width = new DataGridLength(0.0/e);
-                                        datagrid_xszy.Columns[3].Width = new DataGridLength(0.0/e);
-                                        datagrid_xszy.Columns[4].Width = new DataGridLength(0.0/e);
+                                        datagrid_xszy.Columns[2].Width = new DataGridLength(0.0/levelCount);
+                                        datagrid_xszy.Columns[3].Width = new DataGridLength(0.0/levelCount);
+                                        datagrid_xszy.Columns[4].Width = new DataGridLength(0.0/levelCount);
                             break;
                         case 3:
-                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[1].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[2].Width = new DataGridLength(688.0 / e);
+                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[1].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[2].Width = new DataGridLength(688.0 / levelCount);
                                         datagrid_xszy.Columns[0].Header = data_bt[0].bb1;
                                         datagrid_xszy.Columns[1].Header = data_bt[0].bb2;
                                         datagrid_xszy.Columns[2].Header = data_bt[0].bb3;
@@ -274,14 +276,14 @@ namespace Silverlight.Views
                                         datagrid_xszy.Columns[2].Visibility = Visibility.Visible;
                                         datagrid_xszy.Columns[3].Visibility = Visibility.Collapsed;
                                         datagrid_xszy.Columns[4].Visibility = Visibility.Collapsed;
-                                        datagrid_xszy.Columns[3].Width = new DataGridLength(0.0/e);
-                                        datagrid_xszy.Columns[4].Width = new DataGridLength(0.0/e);
+                                        datagrid_xszy.Columns[3].Width = new DataGridLength(0.0/levelCount);
+                                        datagrid_xszy.Columns[4].Width = new DataGridLength(0.0/levelCount);
                             break;
                         case 4:
-                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[1].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[2].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[3].Width = new DataGridLength(688.0 / e);
+                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[1].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[2].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[3].Width = new DataGridLength(688.0 / levelCount);
                                         datagrid_xszy.Columns[0].Header = data_bt[0].bb1;
                                         datagrid_xszy.Columns[1].Header = data_bt[0].bb2;
                                         datagrid_xszy.Columns[2].Header = data_bt[0].bb3;
@@ -291,14 +293,14 @@ namespace Silverlight.Views
                                         datagrid_xszy.Columns[2].Visibility = Visibility.Visible;
                                         datagrid_xszy.Columns[3].Visibility = Visibility.Visible;
                                         datagrid_xszy.Columns[4].Visibility = Visibility.Collapsed;
-                                        datagrid_xszy.Columns[4].Width = new DataGridLength(0.0/e);
+                                        datagrid_xszy.Columns[4].Width = new DataGridLength(0.0/levelCount);
                             break;
                         case 5:
-                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[1].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[2].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[3].Width = new DataGridLength(688.0 / e);
-                                        datagrid_xszy.Columns[4].Width = new DataGridLength(688.0 / e);
+                                        datagrid_xszy.Columns[0].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[1].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[2].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[3].Width = new DataGridLength(688.0 / levelCount);
+                                        datagrid_xszy.Columns[4].Width = new DataGridLength(688.0 / levelCount);
                                         datagrid_xszy.Columns[0].Header = data_bt[0].bb1;
                                         datagrid_xszy.Columns[1].Header = data_bt[0].bb2;
                                         datagrid_xszy.Columns[2].Header = data_bt[0].bb3;

@@ -29,7 +29,7 @@ namespace Silverlight.Views
                 // A new filter is built for each search, so no keyword or year state carries over
                 // from the previous query.
                 QueryFilter filter = new QueryFilter();
-                pageIndex2 = 0;
+                visibleLevelCount = 0;
                 // The previous results, detail fields and file list are cleared before validation.
                 // A search that is rejected below still leaves the view empty.
                 data_zysh.Clear();
@@ -61,10 +61,10 @@ namespace Silverlight.Views
                 int sl = 0;
                 if (LevelLabel1.Visibility == Visibility.Visible)
                 {
-                    // pageIndex2 is reset to 0 above and then increased once per visible level
-                    // label. It ends as the number of level fields shown (0 to 5) and is passed to
-                    // LoadRecords as its first argument.
-                    pageIndex2 = pageIndex2 + 1;
+                    // visibleLevelCount is reset to 0 above and then increased once per visible
+                    // level label. It ends as the number of level fields shown (0 to 5) and is
+                    // passed to LoadRecords as its first argument.
+                    visibleLevelCount = visibleLevelCount + 1;
                     if (LevelCombo1.Visibility == Visibility.Visible)
                     {
                         // This cast and its .Text read throw if the combo has no selection or
@@ -82,7 +82,7 @@ namespace Silverlight.Views
               
                 if (LevelLabel2.Visibility == Visibility.Visible)
                 {
-                    pageIndex2 = pageIndex2 + 1;
+                    visibleLevelCount = visibleLevelCount + 1;
 
                     if (LevelCombo2.Visibility == Visibility.Visible)
                     {
@@ -95,7 +95,7 @@ namespace Silverlight.Views
                 }
                 if (LevelLabel3.Visibility == Visibility.Visible)
                 {
-                    pageIndex2 = pageIndex2 + 1;
+                    visibleLevelCount = visibleLevelCount + 1;
 
                     if (LevelCombo3.Visibility == Visibility.Visible)
                     {
@@ -108,7 +108,7 @@ namespace Silverlight.Views
                 }
                 if (LevelLabel4.Visibility == Visibility.Visible)
                 {
-                    pageIndex2 = pageIndex2 + 1;
+                    visibleLevelCount = visibleLevelCount + 1;
 
                     if (LevelCombo4.Visibility == Visibility.Visible)
                     {
@@ -122,7 +122,7 @@ namespace Silverlight.Views
                 }
                 if (LevelLabel5.Visibility == Visibility.Visible)
                 {
-                    pageIndex2 = pageIndex2 + 1;
+                    visibleLevelCount = visibleLevelCount + 1;
 
                     if (LevelCombo5.Visibility == Visibility.Visible)
                     {
@@ -387,7 +387,7 @@ namespace Silverlight.Views
                 // LoadRecords receives the query before it is stored in matchingItems. Anything
                 // LoadRecords reads from matchingItems still holds the previous search at this
                 // point.
-                LoadRecords(pageIndex2, qj, filterKey);
+                LoadRecords(visibleLevelCount, qj, filterKey);
              
 
                 // This keeps the query for later use after the current search.

@@ -22,7 +22,7 @@ namespace Silverlight.Views
     public partial class AuditPage : Page
     {
         private ChildWindow_htmlhost_zysh resourceHostDialog = null;
-        private ChildWindow_spbf approvalDialog = null;
+        private ChildWindow_spbf videoDialog = null;
 
 
 
@@ -34,7 +34,7 @@ namespace Silverlight.Views
         public PagedCollectionView pageview;
         private int pageSize = 15;         //设置每页条数
         private int pageIndex = 0;  //当前页
-        private int pageIndex2 = 0;
+        private int visibleLevelCount = 0;
         private string filterKey = "";
         public ObservableCollection<ResourceItem> data_zysh = new ObservableCollection<ResourceItem>();
         public ObservableCollection<CategoryItem> data_bt = new ObservableCollection<CategoryItem>();
@@ -46,10 +46,10 @@ namespace Silverlight.Views
         private string titleFilter = "";
         private string deletedFileName = "";
         private int selectedFileIndex = 0;
-        private string applicantFilter = "";
-        private string departmentFilter = "";
-        private string dateFilter = "";
-        private string reviewerFilter = "";
+        private string deletedFilePath = "";
+        private string downloadPath = "";
+        private string reviewerUserName = "";
+        private string applicantList = "";
         private ResourceItem selectedResource = null;
         private IEnumerable<ResourceFile> matchingItems = null;
         private EntityQuery<ResourceFile> detailQuery = null;
