@@ -351,7 +351,7 @@ namespace Silverlight.Views
                 LoadOperation<ResourceFile> lo = domainContext.Load(domainContext.GetWn_gyzyfbQuery());
                 // The handler is attached after Load returns. This still works because RIA
                 // Services raises Completed on the UI thread, later than this call.
-                lo.Completed += OnQueryProgressTick;
+                lo.Completed += OnQueryLoaded;
             }
             catch
             { }

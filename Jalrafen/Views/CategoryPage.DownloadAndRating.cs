@@ -17,7 +17,7 @@ namespace Silverlight.Views
 {
     public partial class CategoryPage : Page
     {
-        private void LoadCategories(object e, System.EventArgs aa)
+        private void LoadCategories(object sender, System.EventArgs e)
         {
             try
             {
@@ -34,7 +34,7 @@ namespace Silverlight.Views
             }
             catch { }
         }
-        private void OnQueryProgressTick(object e, System.EventArgs aa)
+        private void OnQueryLoaded(object sender, System.EventArgs e)
         {
             QueryProgressBlock.Text = "已查询所有匹配的资源";
             RunSearch();
@@ -43,9 +43,9 @@ namespace Silverlight.Views
         {
             try
             {
-                if (departmentIndex < 1)
+                if (downloadsCounted < 1)
                 {
-                    departmentIndex = 1;
+                    downloadsCounted = 1;
                     var t = domainContext.wn_gyzyfbs.Where(IsSelectedRecord);
                     if (t.Count() > 0)
                     {
@@ -74,9 +74,9 @@ namespace Silverlight.Views
         {
             try
             {
-                if (applicantIndex < 1)
+                if (ratingsSubmitted < 1)
                 {
-                    applicantIndex = 1;
+                    ratingsSubmitted = 1;
                     if ((bool)(FirstOptionRadio.IsChecked) == true)
                     {
                         var w = domainContext.wn_gyzyfbs.Where(IsSelectedEntry);
@@ -141,14 +141,14 @@ MaxBufferSize =int.MaxValue
                     s.IsFileexcistCompleted += OnFileCheckCompleted;
                     s.IsFileexcistAsync(flurl);
                     flurl = string.Format("{0}", string.Concat("http://127.0.0.1/~~/ashx/clientbin/filereader.ashx?filepath=", System.Windows.Browser.HttpUtility.UrlEncode(flurl)));
-                    category5Name = flurl;
+                    downloadUrl = flurl;
                     try
                     {
                         GlobalState.BasePath=(String)nodename.Tag;
                         if(GlobalState.BasePath.Contains("mp4")||GlobalState.BasePath.Contains("wmv")||GlobalState.BasePath.Contains("flv"))
                         {
-                            approvalDialog = new ChildWindow_tyzx_spbf(this);
-                            approvalDialog.Show();
+                            videoDialog = new ChildWindow_tyzx_spbf(this);
+                            videoDialog.Show();
                         }
                         else
                         {

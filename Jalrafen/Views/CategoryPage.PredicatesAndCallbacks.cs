@@ -143,9 +143,9 @@ namespace Silverlight.Views
             return e.Substring(0, 2);
         }
         /// <summary>
-        /// Clears the status text on every event it is wired to, despite its name.
+        /// Clears the status text on every event it is wired to.
         /// </summary>
-        private void ShowLoadingStatus(object sender, EventArgs e)
+        private void ClearQueryStatus(object sender, EventArgs e)
         {   
             this.QueryProgressBlock.Text = "";
         }

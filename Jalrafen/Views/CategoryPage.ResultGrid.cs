@@ -333,8 +333,8 @@ namespace Silverlight.Views
                 // The detail state is reset before the selection is read. If the grid's selection
                 // becomes null, the cast below throws into the outer catch, and the panes are left
                 // empty instead of showing the previous entry.
-                applicantIndex = 0;
-                departmentIndex = 0;
+                ratingsSubmitted = 0;
+                downloadsCounted = 0;
                 applicantKey = "";
                 ApplicantInfoText.Text = "";
                 data_sqsyyh.Clear();
@@ -423,10 +423,10 @@ namespace Silverlight.Views
                 // asynchronous query runs.
                 QueryProgressBlock.Text = "正在重新查询内容...";
                 // A fresh DomainService1 is created for every query, so entities loaded earlier
-                // are not merged into this load. ShowLoadingStatus handles the result when the
+                // are not merged into this load. ClearQueryStatus handles the result when the
                 // load completes.
                 domainContext = new DomainService1();
-                domainContext.Load(domainContext.GetWn_gyzyfbQuery()).Completed += new EventHandler(ShowLoadingStatus);
+                domainContext.Load(domainContext.GetWn_gyzyfbQuery()).Completed += new EventHandler(ClearQueryStatus);
             }
             catch
             {

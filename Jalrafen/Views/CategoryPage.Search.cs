@@ -21,9 +21,9 @@ namespace Silverlight.Views
             {
                 FilterCriteria criteria = new FilterCriteria();
 
-                // recordCount counts visible category fields, whether or not they are filled, and
-                // is passed to BindFiles.
-                recordCount = 0;
+                // visibleFieldCount counts visible category fields, whether or not they are
+                // filled, and is passed to BindFiles.
+                visibleFieldCount = 0;
                 // The lists, result box and applicant text are cleared before validation, so an
                 // early return leaves them empty.
                 data_zysh.Clear();
@@ -48,7 +48,7 @@ namespace Silverlight.Views
                 criteria.YearText = "";
                 if (this.Category1Label.Visibility == System.Windows.Visibility.Visible)
                 {
-                    recordCount = recordCount + 1;
+                    visibleFieldCount = visibleFieldCount + 1;
                     if (this.Category1ComboBox.Visibility == System.Windows.Visibility.Visible)
                     {
                         // Items in these combo boxes must be TextBlocks. A null SelectedItem or
@@ -65,7 +65,7 @@ namespace Silverlight.Views
                 }
                 if (this.Category2Label.Visibility == System.Windows.Visibility.Visible)
                 {
-                    recordCount = recordCount + 1;
+                    visibleFieldCount = visibleFieldCount + 1;
                     if (this.Category2ComboBox.Visibility == System.Windows.Visibility.Visible)
                     {
                         zdxz2 = ((TextBlock)this.Category2ComboBox.SelectedItem).Text.Trim().ToLower();
@@ -77,7 +77,7 @@ namespace Silverlight.Views
                 }
                 if (this.Category3Label.Visibility == System.Windows.Visibility.Visible)
                 {
-                    recordCount = recordCount + 1;
+                    visibleFieldCount = visibleFieldCount + 1;
                     if (this.Category3ComboBox.Visibility == System.Windows.Visibility.Visible)
                     {
                         zdxz3 = ((TextBlock)this.Category3ComboBox.SelectedItem).Text.Trim().ToLower();
@@ -89,7 +89,7 @@ namespace Silverlight.Views
                 }
                 if (this.Category4Label.Visibility == System.Windows.Visibility.Visible)
                 {
-                    recordCount = recordCount + 1;
+                    visibleFieldCount = visibleFieldCount + 1;
                     if (this.Category4ComboBox.Visibility == System.Windows.Visibility.Visible)
                     {
                         zdxz4 = ((TextBlock)this.Category4ComboBox.SelectedItem).Text.Trim().ToLower();
@@ -101,7 +101,7 @@ namespace Silverlight.Views
                 }
                 if (this.Category5Label.Visibility == System.Windows.Visibility.Visible)
                 {
-                    recordCount = recordCount + 1;
+                    visibleFieldCount = visibleFieldCount + 1;
                     if (this.Category5ComboBox.Visibility == System.Windows.Visibility.Visible)
                     {
                         zdxz5 = ((TextBlock)this.Category5ComboBox.SelectedItem).Text.Trim().ToLower();
@@ -361,8 +361,8 @@ namespace Silverlight.Views
                     }
                 }
 
-                // recordCount and keyword go to BindFiles together with results.
-                BindFiles(recordCount, results, this.keyword);//绑定，用于查询完成后的结果显示
+                // visibleFieldCount and keyword go to BindFiles together with results.
+                BindFiles(visibleFieldCount, results, this.keyword);//绑定，用于查询完成后的结果显示
                 // Kept after binding so later actions on the page can reuse the same query.
                 this.matchingResources = results;
                 this.QueryProgressBlock.Text = "检索完成.";

@@ -21,7 +21,7 @@ namespace Silverlight.Views
     public partial class CategoryPage : Page
     {
         ChildWindow_htmlhost_tyzy htmlHostDialog;
-        ChildWindow_tyzx_spbf approvalDialog;
+        ChildWindow_tyzx_spbf videoDialog;
 
         public PagedCollectionView itemListView;
         SecurityHelper queryState = new SecurityHelper();
@@ -30,7 +30,7 @@ namespace Silverlight.Views
         public PagedCollectionView pageview;
         private int pageSize = 30;
         int pageIndex = 0;
-        int recordCount = 0;
+        int visibleFieldCount = 0;
         string keyword = "";
         public ObservableCollection<ResourceItem> data_zysh = new ObservableCollection<ResourceItem>();
         public ObservableCollection<CategoryItem> data_bt = new ObservableCollection<CategoryItem>();
@@ -45,15 +45,15 @@ namespace Silverlight.Views
         private string category3Name = "";
         private int yearIndex = 0;
         private string category4Name = "";
-        private string category5Name = "";
+        private string downloadUrl = "";
         private string applicantKey = "";
         private string applicantField = "";
         private ResourceItem selectedFile = null;
         private IEnumerable<ResourceFile> matchingResources = null;
         private EntityQuery<ResourceFile> resourceQuery = null;
         private LoadOperation<ResourceFile> resourceLoad = null;
-        private int departmentIndex = 0;
-        private int applicantIndex = 0;
+        private int downloadsCounted = 0;
+        private int ratingsSubmitted = 0;
         public CategoryPage()
         {
             InitializeComponent();
