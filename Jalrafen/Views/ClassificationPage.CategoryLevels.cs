@@ -18,9 +18,9 @@ namespace Silverlight.Views
     public partial class ClassificationPage : Page
     {
         /// <summary>
-        /// Builds the filter area from the first category that MatchesCategoryCode accepts. The name
-        /// field gives the labels and the code field gives the options for up to five levels. Any
-        /// exception reaching the outer catch hides the panel and is shown to the user.
+        /// Builds the filter area from the first category that HasEmptyDescription accepts. The
+        /// name field gives the labels and the code field gives the options for up to five levels.
+        /// Any exception reaching the outer catch hides the panel and is shown to the user.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadCategoryFilters()
@@ -41,7 +41,7 @@ namespace Silverlight.Views
                 EntitySet<ResourceCategory> categories = this.domainService.wn_gyfls;
                 // The query is lazy. Count and each First call below run the filter over wn_gyfls
                 // again.
-                IEnumerable<ResourceCategory> source = categories.Where(MatchesCategoryCode);
+                IEnumerable<ResourceCategory> source = categories.Where(HasEmptyDescription);
                 // When no category matches, the else branch hides the whole filter panel.
                 if (source.Count<ResourceCategory>() > 0)
                 {
@@ -427,7 +427,7 @@ namespace Silverlight.Views
                 // Services raises Completed asynchronously on the UI thread. A synchronous
                 // exception from Load is swallowed, and in that case the status message stays as
                 // set.
-                operation.Completed += new EventHandler(this.HandleRefreshProgress);
+                operation.Completed += new EventHandler(this.OnQueryLoaded);
             }
             catch
             {

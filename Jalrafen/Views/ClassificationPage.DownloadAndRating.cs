@@ -28,9 +28,9 @@ namespace Silverlight.Views
         {
             try
             {
-                if (currentPage < 1)
+                if (downloadsCounted < 1)
                 {
-                    currentPage = 1;
+                    downloadsCounted = 1;
                     var myLinqQuery1 = domainService.wn_gyzyfbs.Where(IsSelectedRecord);
                     if (myLinqQuery1.Count() > 0)
                     {
@@ -83,9 +83,9 @@ namespace Silverlight.Views
         {
             try
             {
-                if (pageCount < 1)
+                if (ratingsSubmitted < 1)
                 {
-                    pageCount = 1;
+                    ratingsSubmitted = 1;
                     if (directRadio.IsChecked.Value)
                     {
                         var myLinqQuery1 = domainService.wn_gyzyfbs.Where(MatchesSelectedRecordId);
@@ -134,7 +134,7 @@ namespace Silverlight.Views
                         {
                             so.MarkErrorAsHandled();
                             domainService.RejectChanges();
-                            pageCount = 0;
+                            ratingsSubmitted = 0;
                             MessageBox.Show("评价失败：" + so.Error.Message, "结果框", MessageBoxButton.OK);
                             return;
                         }
@@ -151,7 +151,7 @@ namespace Silverlight.Views
             catch (Exception ex)
             {
                 domainService.RejectChanges();
-                pageCount = 0;
+                ratingsSubmitted = 0;
                 MessageBox.Show("评价失败：" + ex.Message, "结果框", MessageBoxButton.OK);
             }
 
@@ -194,7 +194,7 @@ namespace Silverlight.Views
 
                     //自建服务---------------------------------------------------------------------
                     strgylj = string.Format(GlobalState.WCFfwdz + "Uploads/" + strgylj);
-                    category2Filter = strgylj;
+                    downloadUrl = strgylj;
                     try
                     {
                         GlobalState.BasePath = (string)mytext1.Tag;
@@ -243,7 +243,7 @@ namespace Silverlight.Views
             {
                 QueryStatusText.Text = "正在下载资源......";
                 LoadOperation<ResourceFile> loadOp1 = domainService.Load(domainService.GetWn_gyzyfbQuery());
-                loadOp1.Completed += new EventHandler(OnFirstFilterClick);
+                loadOp1.Completed += new EventHandler(OnMostDownloadedLoaded);
             }
             catch
             {
@@ -258,7 +258,7 @@ namespace Silverlight.Views
             {
                 QueryStatusText.Text = "正在下载资源......";
                 LoadOperation<ResourceFile> loadOp1 = domainService.Load(domainService.GetWn_gyzyfbQuery());
-                loadOp1.Completed += new EventHandler(OnSecondFilterClick);
+                loadOp1.Completed += new EventHandler(OnBestRatedLoaded);
             }
             catch
             {
@@ -273,7 +273,7 @@ namespace Silverlight.Views
             {
                 QueryStatusText.Text = "正在下载资源......";
                 LoadOperation<ResourceFile> loadOp1 = domainService.Load(domainService.GetWn_gyzyfbQuery());
-                loadOp1.Completed += new EventHandler(OnThirdFilterClick);
+                loadOp1.Completed += new EventHandler(OnNewestLoaded);
             }
             catch
             {
@@ -290,12 +290,12 @@ namespace Silverlight.Views
             LoadCategoryFilters();
         }
 
-        private static bool MatchesCategoryCode(ResourceCategory e)
+        private static bool HasEmptyDescription(ResourceCategory e)
         {
             return e.Description == "";
         }
 
-        private void HandleRefreshProgress(object sender, EventArgs e)
+        private void OnQueryLoaded(object sender, EventArgs e)
         {
             QueryStatusText.Text = "";
             LoadFilteredData();

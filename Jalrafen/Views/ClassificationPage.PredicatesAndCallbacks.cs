@@ -183,7 +183,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectCategory01(ResourceFile file)
+        private static int? SelectRating01(ResourceFile file)
         {
             return file.ReviewStatus;
         }
@@ -193,7 +193,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectCategory02(ResourceFile file)
+        private static int? SelectRating02(ResourceFile file)
         {
             return file.ReviewStatus;
         }
@@ -228,7 +228,7 @@ namespace Silverlight.Views
             return text.Substring(0, 2);
         }
 
-        private void OnPageLoaded(object sender, EventArgs e)
+        private void OnRefreshLoaded(object sender, EventArgs e)
         {
             QueryStatusText.Text = StringTable.uMNeEhpHw9(17808);
         }
@@ -274,22 +274,22 @@ namespace Silverlight.Views
             }
         }
 
-        private void OnFirstFilterClick(object sender, EventArgs e)
+        private void OnMostDownloadedLoaded(object sender, EventArgs e)
         {
             QueryStatusText.Text = StringTable.uMNeEhpHw9(17808);
-            SearchWithFilterOne();
+            ListMostDownloaded();
         }
 
-        private void OnSecondFilterClick(object sender, EventArgs e)
+        private void OnBestRatedLoaded(object sender, EventArgs e)
         {
             QueryStatusText.Text = StringTable.uMNeEhpHw9(17808);
-            SearchWithFilterTwo();
+            ListBestRated();
         }
 
-        private void OnThirdFilterClick(object sender, EventArgs e)
+        private void OnNewestLoaded(object sender, EventArgs e)
         {
             QueryStatusText.Text = StringTable.uMNeEhpHw9(17808);
-            SearchWithFilterThree();
+            ListNewest();
         }
 
         private sealed partial class FilterContext

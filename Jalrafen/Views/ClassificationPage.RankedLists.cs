@@ -21,7 +21,7 @@ using System.Linq;
 /// category filterId. Files are ordered by download count, then by newest upload, and at most 1000
 /// are kept.
 /// </summary>
-private void SearchWithFilterOne()
+private void ListMostDownloaded()
 {
     try
     {
@@ -104,10 +104,10 @@ private void SearchWithFilterOne()
 
                 }
  /// <summary>
- /// Same as SearchWithFilterOne, but ordered by the count of good ratings (ReviewStatus), then by
+ /// Same as ListMostDownloaded, but ordered by the count of good ratings (ReviewStatus), then by
  /// newest upload.
  /// </summary>
- private void SearchWithFilterTwo()
+ private void ListBestRated()
         {
             try
             {
@@ -144,7 +144,7 @@ private void SearchWithFilterOne()
         {
                 var gg = this.domainService.wn_gyzyfbs
                          .Where(new CategoryFilterTwo { flid = flid }.MatchesId)
-                         .OrderByDescending(SelectCategory01)
+                         .OrderByDescending(SelectRating01)
                          .ThenByDescending(SelectDate18);
                 results = gg.Take(1000);
         }
@@ -152,7 +152,7 @@ private void SearchWithFilterOne()
         {
             var gg = this.domainService.wn_gyzyfbs
                      .Where(new CategoryFilterTwo { flid = flid }.MatchesCodeExcluded)
-                     .OrderByDescending(SelectCategory02)
+                     .OrderByDescending(SelectRating02)
                      .ThenByDescending(SelectDate19);
             results = gg.Take(1000);
         }
@@ -176,7 +176,7 @@ private void SearchWithFilterOne()
  /// Differs from the other two searches only in ordering: it sorts by upload time alone, newest
  /// first, so the download count does not group the list.
  /// </summary>
- private void SearchWithFilterThree()
+ private void ListNewest()
  {
         try
         {

@@ -41,8 +41,8 @@ namespace Silverlight.Views
                 else datagrid_xszy.Visibility = Visibility.Visible;
                 // Full-width commas become ASCII commas before the split. The title line itself is
                 // split only on single spaces, so "A B  C" yields four parts, one of them empty.
-                string qq5100_1 = bt.Replace("，", ",").Trim();
-                string[] qq = qq5100_1.Split(' ');
+                string titleLine = bt.Replace("，", ",").Trim();
+                string[] qq = titleLine.Split(' ');
                 // Only 1 to 5 parts produce a header item. Any other count leaves data_bt empty,
                 // and the data_bt[0] reads below then throw into the catch.
                 switch (qq.Length)
@@ -323,9 +323,10 @@ namespace Silverlight.Views
         {
             try
             {
-                // Paging and the category filter restart for each newly selected resource.
-                pageCount = 0;
-                currentPage = 0;
+                // The rating and download flags and category3Filter restart for each newly
+                // selected resource.
+                ratingsSubmitted = 0;
+                downloadsCounted = 0;
                 category3Filter = "";
               
                 // The applicant and department lists are cleared before the selection is read, so
@@ -337,7 +338,7 @@ namespace Silverlight.Views
                 // rebound. cs.sqyhm then throws into the outer catch.
                 gyzysh_bt = (ResourceItem)datagrid_xszy.SelectedItem;
                 ResourceItem cs = (ResourceItem)datagrid_xszy.SelectedItem;
-                wj_id = cs.sqyhm;
+                applicantList = cs.sqyhm;
                 string smm = cs.sqyhm;
                 // sqyhm is a '|'-separated list that mixes users and departments. Entries accepted
                 // by HasKeyword are users.
@@ -411,7 +412,7 @@ namespace Silverlight.Views
 
         /// <summary>
         /// Reloads all resources from the server. The result is handled asynchronously by
-        /// OnPageLoaded.
+        /// OnRefreshLoaded.
         /// </summary>
         private void btn_tbsx_Click(object sender, RoutedEventArgs e)
         {
@@ -425,7 +426,7 @@ namespace Silverlight.Views
                 var dd = domainService.Load<ResourceFile>(domainService.GetWn_gyzyfbQuery());
                 // The handler is attached after Load returns, which works because RIA Services
                 // raises Completed asynchronously on the UI thread.
-                dd.Completed += OnPageLoaded;
+                dd.Completed += OnRefreshLoaded;
             }
             catch
             {

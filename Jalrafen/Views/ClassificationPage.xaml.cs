@@ -30,8 +30,7 @@ namespace Silverlight.Views
         public IEnumerable<UserAccount> Users = null;
         public PagedCollectionView pageview;
         /// <summary>
-        /// Fixed page size of 30 results; paging arithmetic with pageIndex and pageCount depends on
-        /// this value.
+        /// Fixed page size of 30 results for the result grid's paged view.
         /// </summary>
         private int pageSize = 30;
         private int pageIndex = 0;
@@ -48,15 +47,15 @@ namespace Silverlight.Views
         private string filterKeyword = "";
         private int zy_pcid = 0;
         private string zy_lypch = "";
-        private string category2Filter = "";
+        private string downloadUrl = "";
         private string category3Filter = "";
-        private string wj_id = "";
+        private string applicantList = "";
         private ResourceItem gyzysh_bt = null;
         private IEnumerable<ResourceFile> lastResults = null;
         private EntityQuery<ResourceFile> entityQuery = null;
         private LoadOperation<ResourceFile> loadOperation = null;
-        private int currentPage = 0;
-        private int pageCount = 0;
+        private int downloadsCounted = 0;
+        private int ratingsSubmitted = 0;
         private int filterId = 0;
         private bool isBusy;
 
