@@ -20,7 +20,7 @@ namespace Silverlight.Views
             try
             {
                 FilterContext filter = new FilterContext();
-                // All state from the previous query is reset first. The early return at 143 then
+                // All state from the previous query is reset first. The early return below then
                 // leaves an empty page rather than stale results.
                 visibleFilterCount = 0;
                 data_zysh.Clear();
@@ -190,7 +190,8 @@ namespace Silverlight.Views
                 if (GlobalState.yhm == "ADMIN_ACCOUNT")
                 {
                     // YearText was set to the placeholder just above, so only this branch and the
-                    // one at 245 run from this method. The year-matching branches are not reached.
+                    // non-admin one below run from this method. The year-matching branches are not
+                    // reached.
                     if (filter.YearText == "-请选择-")
                     {
                         // Split gives one piece per term, so a single term "a" reaches the == 1
