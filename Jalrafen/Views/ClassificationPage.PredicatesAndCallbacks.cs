@@ -13,7 +13,7 @@ namespace Silverlight.Views
     using StringTable = global::StringTable.StringTable;
     public partial class ClassificationPage : Page
     {
-        private static int? SelectSequence01(ResourceFile file)
+        private static int? SelectDownloadCount01(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -23,7 +23,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence02(ResourceFile file)
+        private static int? SelectDownloadCount02(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -33,7 +33,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence03(ResourceFile file)
+        private static int? SelectDownloadCount03(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -43,7 +43,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence04(ResourceFile file)
+        private static int? SelectDownloadCount04(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -53,7 +53,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence05(ResourceFile file)
+        private static int? SelectDownloadCount05(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -63,7 +63,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence06(ResourceFile file)
+        private static int? SelectDownloadCount06(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -73,7 +73,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence07(ResourceFile file)
+        private static int? SelectDownloadCount07(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -83,7 +83,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence08(ResourceFile file)
+        private static int? SelectDownloadCount08(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -93,7 +93,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence09(ResourceFile file)
+        private static int? SelectDownloadCount09(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -103,7 +103,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence10(ResourceFile file)
+        private static int? SelectDownloadCount10(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -113,7 +113,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence11(ResourceFile file)
+        private static int? SelectDownloadCount11(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -123,7 +123,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence12(ResourceFile file)
+        private static int? SelectDownloadCount12(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -133,7 +133,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence13(ResourceFile file)
+        private static int? SelectDownloadCount13(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -143,7 +143,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence14(ResourceFile file)
+        private static int? SelectDownloadCount14(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -153,7 +153,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence15(ResourceFile file)
+        private static int? SelectDownloadCount15(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -163,7 +163,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence16(ResourceFile file)
+        private static int? SelectDownloadCount16(ResourceFile file)
         {
             return file.DownloadCount;
         }
@@ -173,7 +173,7 @@ namespace Silverlight.Views
             return file.UploadTime;
         }
 
-        private static int? SelectSequence17(ResourceFile file)
+        private static int? SelectDownloadCount17(ResourceFile file)
         {
             return file.DownloadCount;
         }

@@ -68,7 +68,7 @@ private void ListMostDownloaded()
         {
                 var gg = this.domainService.wn_gyzyfbs
                          .Where(new CategoryFilterOne { flid = flid }.MatchesId)
-                         .OrderByDescending(SelectSequence16)
+                         .OrderByDescending(SelectDownloadCount16)
                          .ThenByDescending(SelectDate16);
                 // Take comes after the ordering, so the 1000 kept are the most downloaded and,
                 // among equal counts, the most recent. Files beyond that are dropped.
@@ -80,7 +80,7 @@ private void ListMostDownloaded()
             // department or name, so other users see only those files.
             var gg = this.domainService.wn_gyzyfbs
                      .Where(new CategoryFilterOne { flid = flid }.MatchesCodeExcluded)
-                     .OrderByDescending(SelectSequence17)
+                     .OrderByDescending(SelectDownloadCount17)
                      .ThenByDescending(SelectDate17);
             results = gg.Take(1000);
         }

@@ -241,35 +241,35 @@ namespace Silverlight.Views
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchKeywordAndYear)
-                                     .OrderByDescending(SelectSequence01)
+                                     .OrderByDescending(SelectDownloadCount01)
                                      .ThenByDescending(SelectDate01);
                         }
                         if (filter.Keywords.Split('|').Length == 2)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchTwoKeywordsAndYear)
-                                     .OrderByDescending(SelectSequence02)
+                                     .OrderByDescending(SelectDownloadCount02)
                                      .ThenByDescending(SelectDate02);
                         }
                         if (filter.Keywords.Split('|').Length == 3)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchThreeKeywordsAndYear)
-                                     .OrderByDescending(SelectSequence03)
+                                     .OrderByDescending(SelectDownloadCount03)
                                      .ThenByDescending(SelectDate03);
                         }
                         if (filter.Keywords.Split('|').Length == 4)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchFourKeywordsAndYear)
-                                     .OrderByDescending(SelectSequence04)
+                                     .OrderByDescending(SelectDownloadCount04)
                                      .ThenByDescending(SelectDate04);
                         }
                         if (filter.Keywords.Split('|').Length == 5)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchFiveTokensYear)
-                                     .OrderByDescending(SelectSequence05)
+                                     .OrderByDescending(SelectDownloadCount05)
                                      .ThenByDescending(SelectDate05);
                         }
                     }
@@ -282,35 +282,35 @@ namespace Silverlight.Views
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchOneTokenExcluded)
-                                     .OrderByDescending(SelectSequence06)
+                                     .OrderByDescending(SelectDownloadCount06)
                                      .ThenByDescending(SelectDate06);
                         }
                         if (filter.Keywords.Split('|').Length == 2)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchTwoTokensExcluded)
-                                     .OrderByDescending(SelectSequence07)
+                                     .OrderByDescending(SelectDownloadCount07)
                                      .ThenByDescending(SelectDate07);
                         }
                         if (filter.Keywords.Split('|').Length == 3)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchThreeTokensExcluded)
-                                     .OrderByDescending(SelectSequence08)
+                                     .OrderByDescending(SelectDownloadCount08)
                                      .ThenByDescending(SelectDate08);
                         }
                         if (filter.Keywords.Split('|').Length == 4)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchFourTokensExcluded)
-                                     .OrderByDescending(SelectSequence09)
+                                     .OrderByDescending(SelectDownloadCount09)
                                      .ThenByDescending(SelectDate09);
                         }
                         if (filter.Keywords.Split('|').Length == 5)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchFiveTokensExcluded)
-                                     .OrderByDescending(SelectSequence10)
+                                     .OrderByDescending(SelectDownloadCount10)
                                      .ThenByDescending(SelectDate10);
                         }
                     }
@@ -320,35 +320,35 @@ namespace Silverlight.Views
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchOneTokenYear)
-                                     .OrderByDescending(SelectSequence11)
+                                     .OrderByDescending(SelectDownloadCount11)
                                      .ThenByDescending(SelectDate11);
                         }
                         if (filter.Keywords.Split('|').Length == 2)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchTwoTokensYear)
-                                     .OrderByDescending(SelectSequence12)
+                                     .OrderByDescending(SelectDownloadCount12)
                                      .ThenByDescending(SelectDate12);
                         }
                         if (filter.Keywords.Split('|').Length == 3)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchThreeTokensYear)
-                                     .OrderByDescending(SelectSequence13)
+                                     .OrderByDescending(SelectDownloadCount13)
                                      .ThenByDescending(SelectDate13);
                         }
                         if (filter.Keywords.Split('|').Length == 4)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchFourTokensYear)
-                                     .OrderByDescending(SelectSequence14)
+                                     .OrderByDescending(SelectDownloadCount14)
                                      .ThenByDescending(SelectDate14);
                         }
                         if (filter.Keywords.Split('|').Length == 5)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
                                      .Where(filter.MatchFiveTokensYearExcluded)
-                                     .OrderByDescending(SelectSequence15)
+                                     .OrderByDescending(SelectDownloadCount15)
                                      .ThenByDescending(SelectDate15);
                         }
                     }
