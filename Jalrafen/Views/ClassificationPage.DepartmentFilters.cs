@@ -13,9 +13,9 @@ namespace Silverlight.Views
             /// <summary>
             /// Keeps a reviewed file of category flid only if its lower-cased remark contains all
             /// five '|'-separated keyword terms and its upload year equals YearText. No applicant
-            /// check is made here, unlike the Excluded and other Year variants.
+            /// check is made here, unlike the Tokens variants.
             /// </summary>
-            public bool MatchFiveTokensYear(ResourceFile aa)
+            public bool MatchFiveKeywordsAndYear(ResourceFile aa)
             {
                 // IsReviewed is nullable; .Value throws when it is null, so a file with no review
                 // flag raises an exception instead of being skipped. CategoryId is compared first,
@@ -293,7 +293,7 @@ namespace Silverlight.Views
             /// Requires all five keyword terms and the upload year, then applies the applicant
             /// rule. This is the strictest filter.
             /// </summary>
-            public bool MatchFiveTokensYearExcluded(ResourceFile aa)
+            public bool MatchFiveTokensYear(ResourceFile aa)
             {
                 if (aa.CategoryId == flid && aa.IsReviewed.Value)
                 {

@@ -298,7 +298,7 @@ namespace Silverlight.Views
             public string Keywords;
             public int flid;
 
-            public bool MatchLibraryKeyword(ResourceFile aa)
+            public bool MatchOneKeyword(ResourceFile aa)
             {
                 return aa.CategoryId == flid && aa.IsReviewed.Value && aa.Remark.ToLower().Contains(Keywords.Split('|')[0]);
             }

@@ -202,7 +202,7 @@ namespace Silverlight.Views
                             // Each branch sorts by the download-points selector first and uses the
                             // submit-time selector only to break ties. Both sorts are descending.
                             jyzilb = this.domainService.wn_gyzyfbs
-                                     .Where(filter.MatchLibraryKeyword)
+                                     .Where(filter.MatchOneKeyword)
                                      .OrderByDescending(GetDownloadPoints)
                                      .ThenByDescending(GetSubmitTime);
                         }
@@ -268,7 +268,7 @@ namespace Silverlight.Views
                         if (filter.Keywords.Split('|').Length == 5)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
-                                     .Where(filter.MatchFiveTokensYear)
+                                     .Where(filter.MatchFiveKeywordsAndYear)
                                      .OrderByDescending(SelectDownloadCount05)
                                      .ThenByDescending(SelectDate05);
                         }
@@ -347,7 +347,7 @@ namespace Silverlight.Views
                         if (filter.Keywords.Split('|').Length == 5)
                         {
                             jyzilb = this.domainService.wn_gyzyfbs
-                                     .Where(filter.MatchFiveTokensYearExcluded)
+                                     .Where(filter.MatchFiveTokensYear)
                                      .OrderByDescending(SelectDownloadCount15)
                                      .ThenByDescending(SelectDate15);
                         }
