@@ -7,8 +7,10 @@ using System.Windows.Media.Animation;
 namespace Jalrafen
 {
     /// <summary>
-    /// Plain holder of timing figures for one named step, identified by Index and Label; it
-    /// computes nothing, so Elapsed, Min, Max and Total stay zero until a caller sets them.
+    /// One row of StatisticsPage's rankings: Label is the department or user, Index the rank;
+    /// StartTicks holds the login total, ElapsedTicks the upload points, EndTicks the download
+    /// points, MinTicks the likes, MaxTicks the complaints and TotalTicks the combined score. The
+    /// grid shows the property names as its column headers.
     /// </summary>
     public class MetricsRecord
     {

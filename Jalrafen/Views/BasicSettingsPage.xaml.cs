@@ -768,45 +768,45 @@ namespace Silverlight.Views
                                         string flxx = "";
                                         if (tbx_fl1xx.Text.Trim() == string.Empty)
                                         {
-                                            flxx += "0" + MessageBoxPlus.divskf_2011;
+                                            flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                         }
                                         else
                                         {
-                                            flxx += tbx_fl1xx.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                            flxx += tbx_fl1xx.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                         }
                                         if (tbx_fl2xx.Text.Trim() == string.Empty)
                                         {
-                                            flxx += "0" + MessageBoxPlus.divskf_2011;
+                                            flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                         }
                                         else
                                         {
-                                            flxx += tbx_fl2xx.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                            flxx += tbx_fl2xx.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                         }
                                         if (tbx_fl3xx.Text.Trim() == string.Empty)
                                         {
-                                            flxx += "0" + MessageBoxPlus.divskf_2011;
+                                            flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                         }
                                         else
                                         {
-                                            flxx += tbx_fl3xx.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                            flxx += tbx_fl3xx.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                         }
                                         if (tbx_fl4xx.Text.Trim() == string.Empty)
                                         {
-                                            flxx += "0" + MessageBoxPlus.divskf_2011;
+                                            flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                         }
                                         else
                                         {
-                                            flxx += tbx_fl4xx.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                            flxx += tbx_fl4xx.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                         }
                                         if (tbx_fl5xx.Text.Trim() == string.Empty)
                                         {
-                                            flxx += "0" + MessageBoxPlus.divskf_2011;
+                                            flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                         }
                                         else
                                         {
-                                            flxx += tbx_fl5xx.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                            flxx += tbx_fl5xx.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                         }
-                                        flxx = flxx.Remove(flxx.LastIndexOf(MessageBoxPlus.divskf_2011));
+                                        flxx = flxx.Remove(flxx.LastIndexOf(CategoryCodeFormat.LevelSeparator));
                                         ResourceCategory gyfl = new ResourceCategory()
                                         {
                                             Description = tbx_flsm.Text.Trim(),
@@ -969,45 +969,45 @@ namespace Silverlight.Views
                                 string flxx = "";
                                 if (tbx_fl1xx1.Text.Trim() == string.Empty)
                                 {
-                                    flxx += "0" + MessageBoxPlus.divskf_2011;
+                                    flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                 }
                                 else
                                 {
-                                    flxx += tbx_fl1xx1.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                    flxx += tbx_fl1xx1.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                 }
                                 if (tbx_fl2xx1.Text.Trim() == string.Empty)
                                 {
-                                    flxx += "0" + MessageBoxPlus.divskf_2011;
+                                    flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                 }
                                 else
                                 {
-                                    flxx += tbx_fl2xx1.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                    flxx += tbx_fl2xx1.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                 }
                                 if (tbx_fl3xx1.Text.Trim() == string.Empty)
                                 {
-                                    flxx += "0" + MessageBoxPlus.divskf_2011;
+                                    flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                 }
                                 else
                                 {
-                                    flxx += tbx_fl3xx1.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                    flxx += tbx_fl3xx1.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                 }
                                 if (tbx_fl4xx1.Text.Trim() == string.Empty)
                                 {
-                                    flxx += "0" + MessageBoxPlus.divskf_2011;
+                                    flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                 }
                                 else
                                 {
-                                    flxx += tbx_fl4xx1.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                    flxx += tbx_fl4xx1.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                 }
                                 if (tbx_fl5xx1.Text.Trim() == string.Empty)
                                 {
-                                    flxx += "0" + MessageBoxPlus.divskf_2011;
+                                    flxx += "0" + CategoryCodeFormat.LevelSeparator;
                                 }
                                 else
                                 {
-                                    flxx += tbx_fl5xx1.Text.Trim() + MessageBoxPlus.divskf_2011;
+                                    flxx += tbx_fl5xx1.Text.Trim() + CategoryCodeFormat.LevelSeparator;
                                 }
-                                flxx = flxx.Remove(flxx.LastIndexOf(MessageBoxPlus.divskf_2011));
+                                flxx = flxx.Remove(flxx.LastIndexOf(CategoryCodeFormat.LevelSeparator));
                                 var obj = from ss in context.wn_gyfls
                                           where ss.Description == (cbx_gyflsm.SelectedItem as TextBlock).Text.Trim()
                                           select ss;

@@ -3,8 +3,8 @@ namespace Silverlight.Views
     /// <summary>
     /// 公用文件分类：CategoryCode 中各级分类选项之间的分隔符（各页面按 '|' 拆分）
     /// </summary>
-    public static class MessageBoxPlus
+    public static class CategoryCodeFormat
     {
-        public const string divskf_2011 = "|";
+        public const string LevelSeparator = "|";
     }
 }
